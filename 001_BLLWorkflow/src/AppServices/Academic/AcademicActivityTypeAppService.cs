@@ -1,0 +1,94 @@
+using AutoMapper;
+using DAL.Workflow;
+using DAL.Workflow.Entities.Academic;
+using Models.Workflow;
+using Models.Workflow.AcademicResource;
+using SharedKernel.Global.Extensions;
+using DALTATO.Exceptions;
+using System.Collections.Generic;
+using DALTATO.ArchitectureBase.IServices;
+using BLL.Workflow._IAppServices.Academic;
+using BLL.Workflow._IAppServices;
+
+namespace BLL.Workflow.AppServices.Academic
+{
+  /// <summary>
+  /// Read, save and remove for academic activity types. LogData is set by the caller and handed to
+  /// the unit of work on Save and Remove.
+  /// </summary>
+  public class AcademicActivityTypeAppService : IAcademicActivityTypeAppService
+  {
+      private readonly IMapper _mapper;
+      private readonly IUnitOfWork _unitOfWork;
+      public LogData LogData { get; set; }
+
+      public AcademicActivityTypeAppService(IUnitOfWork unitOfWork, IMapper mapper)
+      {
+          _unitOfWork = unitOfWork;
+          _mapper = mapper;
+      }
+      /// <summary>
+      /// An unknown id throws CustomException instead of returning null.
+      /// </summary>
+      public AcademicActivityTypeDto GetById(int id)
+      {
+          var getData = _unitOfWork.AcademicActivityTypeRepo.GetById(id);
+          if (getData != null)
+          {
+              var data = _mapper.Map<AcademicActivityTypeDto>(getData);
+              return data;
+          }
+          throw new CustomException(AcademicCommonRes.AcademicActivityTypeNotExist);
+
+      }
+
+      public IList<AcademicActivityTypeDto> GetAll()
+      {
+          var objData = _unitOfWork.AcademicActivityTypeRepo.GetAll();
+          var data = _mapper.Map<IList<AcademicActivityTypeDto>>(objData);
+          return data;
+      }
+
+      /// <summary>
+      /// An id of 0 inserts. Any other id updates that record and overrides the key carried in the
+      /// dto. Returns the value from Commit.
+      /// </summary>
+      public int Save(AcademicActivityTypeDto model, int id = 0)
+      {
+          _unitOfWork.LogData = LogData;
+          Academic_ActivityType objData = _mapper.Map<AcademicActivityTypeDto, Academic_ActivityType>(model);
+
+          if (id == 0) // Save
+          {
+
+              _unitOfWork.AcademicActivityTypeRepo.Add(objData);
+          }
+          else // store
+          {
+              objData.ActivityTypeCode = id;
+              _unitOfWork.AcademicActivityTypeRepo.Edit(objData);
+          }
+          int result = _unitOfWork.Commit();
+          // The key is copied back after Commit, so an insert's assigned code reaches the caller
+          // through the dto.
+          model.ActivityTypeCode = objData.ActivityTypeCode;
+          return result; ;
+      }
+
+      /// <summary>
+      /// An unknown id throws before anything is removed.
+      /// </summary>
+      public int Remove(int id)
+      {
+          _unitOfWork.LogData = LogData;
+          var getData = _unitOfWork.AcademicActivityTypeRepo.GetById(id);
+
+          if (getData == null)
+              throw new CustomException(AcademicCommonRes.AcademicActivityTypeNotExist);
+
+          _unitOfWork.AcademicActivityTypeRepo.Remove(getData);
+
+          return _unitOfWork.Commit();
+      }
+  }
+}

@@ -1,0 +1,94 @@
+using AutoMapper;
+using DAL.Workflow;
+using DAL.Workflow.Entities.Academic;
+using Models.Workflow;
+using Models.Workflow.AcademicResource;
+using SharedKernel.Global.Extensions;
+using DALTATO.Exceptions;
+using System.Collections.Generic;
+using DALTATO.ArchitectureBase.IServices;
+using BLL.Workflow._IAppServices.Academic;
+using BLL.Workflow._IAppServices;
+
+namespace BLL.Workflow.AppServices.Academic
+{
+  /// <summary>
+  /// Read, save and remove for academic agency natures. LogData is set by the caller and handed to
+  /// the unit of work on Save and Remove.
+  /// </summary>
+  public class AcademicAgencyNatureAppService : IAcademicAgencyNatureAppService
+  {
+      private readonly IMapper _mapper;
+      private readonly IUnitOfWork _unitOfWork;
+      public LogData LogData { get; set; }
+
+      public AcademicAgencyNatureAppService(IUnitOfWork unitOfWork, IMapper mapper)
+      {
+          _unitOfWork = unitOfWork;
+          _mapper = mapper;
+      }
+      /// <summary>
+      /// An unknown id throws CustomException instead of returning null.
+      /// </summary>
+      public AcademicAgencyNatureDto GetById(int id)
+      {
+          var getData = _unitOfWork.AcademicAgencyNatureRepo.GetById(id);
+          if (getData != null)
+          {
+              var data = _mapper.Map<AcademicAgencyNatureDto>(getData);
+              return data;
+          }
+          throw new CustomException(AcademicCommonRes.AcademicAgencyNatureNotExist);
+
+      }
+
+      public IList<AcademicAgencyNatureDto> GetAll()
+      {
+          var objData = _unitOfWork.AcademicAgencyNatureRepo.GetAll();
+          var data = _mapper.Map<IList<AcademicAgencyNatureDto>>(objData);
+          return data;
+      }
+
+      /// <summary>
+      /// An id of 0 inserts. Any other id updates that record and overrides the key carried in the
+      /// dto. Returns the value from Commit.
+      /// </summary>
+      public int Save(AcademicAgencyNatureDto model, int id = 0)
+      {
+          _unitOfWork.LogData = LogData;
+          Academic_AgencyNature objData = _mapper.Map<AcademicAgencyNatureDto, Academic_AgencyNature>(model);
+
+          if (id == 0) // Save
+          {
+
+              _unitOfWork.AcademicAgencyNatureRepo.Add(objData);
+          }
+          else // store
+          {
+              objData.AgencyNatureCode = id;
+              _unitOfWork.AcademicAgencyNatureRepo.Edit(objData);
+          }
+          int result = _unitOfWork.Commit();
+          // The key is copied back after Commit, so an insert's assigned code reaches the caller
+          // through the dto.
+          model.AgencyNatureCode = objData.AgencyNatureCode;
+          return result; ;
+      }
+
+      /// <summary>
+      /// An unknown id throws before anything is removed.
+      /// </summary>
+      public int Remove(int id)
+      {
+          _unitOfWork.LogData = LogData;
+          var getData = _unitOfWork.AcademicAgencyNatureRepo.GetById(id);
+
+          if (getData == null)
+              throw new CustomException(AcademicCommonRes.AcademicAgencyNatureNotExist);
+
+          _unitOfWork.AcademicAgencyNatureRepo.Remove(getData);
+
+          return _unitOfWork.Commit();
+      }
+  }
+}

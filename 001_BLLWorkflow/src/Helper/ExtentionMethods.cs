@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
+
+namespace BLL.Workflow.Helper
+{
+    public static class ExtentionMethods
+    {
+        /// <summary>
+        /// Awaits func for each item in list order, one at a time, so calls never overlap.
+        /// </summary>
+        public static async Task ForEachAsync<T>(this List<T> list, Func<T, Task> func)
+        {
+            foreach (var value in list)
+            {
+                await func(value);
+            }
+        }
+
+        public static void AddRange<T>(this ICollection<T> destination,
+            IEnumerable<T> source)
+        {
+            foreach (T item in source)
+            {
+                destination.Add(item);
+            }
+        }
+
+        /// <summary>
+        /// Reads the whole stream from its start, whatever its current position. The original
+        /// position is put back afterwards when the stream can seek.
+        /// </summary>
+        public static byte[] ToArray(this Stream s)
+        {
+            if (s == null)
+            {
+                throw new ArgumentNullException("s");
+            }
+
+            if (!s.CanRead)
+            {
+                throw new ArgumentException("Stream cannot be read");
+            }
+
+            // optimization
+            MemoryStream ms = s as MemoryStream;
+            if (ms != null)
+            {
+                // MemoryStream.ToArray copies the full contents regardless of Position.
+                return ms.ToArray();
+            }
+
+            long originalPosition = s.CanSeek ? s.Position : 0;
+
+            if (originalPosition != 0)
+            {
+                s.Seek(0, SeekOrigin.Begin);
+            }
+
+            byte[] buffer = new byte[s.Length];
+
+            int totalBytesRead = 0;
+            int bytesRead;
+
+            while (totalBytesRead < buffer.Length
+                && (bytesRead = s.Read(buffer, totalBytesRead, buffer.Length - totalBytesRead)) > 0)
+            {
+                totalBytesRead += bytesRead;
+            }
+
+            if (s.CanSeek)
+            {
+                s.Seek(originalPosition, SeekOrigin.Begin);
+            }
+
+            return buffer;
+        }
+
+    }
+}

@@ -1,0 +1,14 @@
+using DAL.Workflow.Models;
+using SST.ExtensionMethods.Paging;
+using System.Threading.Tasks;
+
+namespace BLL.Workflow._IAppServices
+{
+    /// <summary>
+    /// Does not inherit ILogData; its only query is asynchronous and paged.
+    /// </summary>
+    public interface ISyncLogExceptionAppService
+    {
+        Task<PagingResult<SyncLogExceptionModel>> GetPaginatedSyncLogException(SyncLogExceptionSearchModel search);
+    }
+}

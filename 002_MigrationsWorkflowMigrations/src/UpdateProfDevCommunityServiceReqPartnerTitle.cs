@@ -1,0 +1,14 @@
+using DAL.Workflow.ApplicationContext;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#pragma warning disable 1591
+
+namespace Migrations.Workflow.Migrations
+{
+    [DbContext(typeof(WorkflowContext))]
+    [Migration("20220511122859_UpdateProfDevCommunityServiceReqPartnerTitle")]
+    public partial class UpdateProfDevCommunityServiceReqPartnerTitle : Migration
+    {
+    }
+}

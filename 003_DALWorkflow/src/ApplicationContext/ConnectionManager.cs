@@ -1,0 +1,231 @@
+using DAL.Workflow.Models;
+using DALTATO.Dapper;
+using SharedKernel.Global;
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using DAL.Workflow.Repositories;
+
+namespace DAL.Workflow.ApplicationContext
+{
+    /// <summary>
+    /// All members are static, so every caller in the process shares one branch, client and set of
+    /// connection strings. Setting them for one branch changes them for all.
+    /// </summary>
+    public class ConnectionManager
+    {
+        public static string dbServer;
+        public static string dbClientServer;
+        public static string dbName;
+        public static string logDbName;
+        public static string PayrollServerName;
+        public static string PayrollDataBaseName;
+        public static string BranchConnectionString { get; set; }
+        public static string BranchLogConnectionString { get; set; }
+        public static string PayrollConnectionString { get; set; }
+        public static string ErpClientConnectionString { get; set; }
+
+        public static bool HasWhatsAppService { get; set; }
+
+        public static BranchModel Branch { get; set; }
+        public static ClientModel Client { get; set; }
+        public static int ClientCode { get; set; }
+        public static int ActionBy { get; set; }
+        public static int BranchId { get; set; }
+        public static List<BranchModel> BranchLst { get; set; }
+        public static string CountryCode { get; set; }
+        private static string dbClientName { get { return "DALTATO.ERP_Client"; } }
+        public static void SetAppConnectionString()
+        {
+
+            // Without both a server and a database name nothing is rebuilt, and the previous
+            // connection strings stay as they are.
+            if (string.IsNullOrEmpty(dbServer) || string.IsNullOrEmpty(dbName))
+            {
+                return;
+            }
+
+
+            BranchConnectionString = (string.IsNullOrEmpty(dbServer) || string.IsNullOrEmpty(dbName)) ? string.Empty : ConnectionStringData.GetConnectionString(null, dbServer, dbName);
+            // The log database sits on the same server as the branch database.
+            BranchLogConnectionString = ConnectionStringData.GetConnectionString(null, dbServer, logDbName);
+            // Mirrored into ConnectionStringData so that code reading it sees the same branch and
+            // user.
+            ConnectionStringData.BranchConnectionString = BranchConnectionString;
+            ConnectionStringData.ErpClientConnectionString = ErpClientConnectionString;
+            ConnectionStringData.BranchId = BranchId;
+            ConnectionStringData.ActionBy = ActionBy;
+            // Opens a connection immediately, so bad settings fail here during setup rather than
+            // at the first query.
+            CheckConnectionStringValid();
+    
+
+        }
+
+        public static void CheckConnectionStringValid()
+        {
+            try
+            {
+                using (SqlConnection connection = new SqlConnection(BranchConnectionString))
+                {
+                    connection.Open();
+                    connection.Close();
+
+                }
+   
+            }
+            catch (Exception)
+            {
+
+                // Callers get only this fixed text. The underlying SQL error is not attached.
+                throw new Exception("MsgInvalidConnectionString");
+            }
+          
+        }
+
+        /// <summary>
+        /// Prefers the client's visible default branch and falls back to any visible branch. At
+        /// least one visible branch must exist, because Branch is dereferenced right after.
+        /// </summary>
+        public static void GetDefaultConnectionString(int clientCode, string clientServer)
+        {
+
+            ErpClientConnectionString = ConnectionStringData.GetConnectionString(null, clientServer, dbClientName);
+
+            // There is no ORDER BY, so when several rows match, the database decides which one
+            // comes first.
+            Branch = DapperDataLayer.Query<BranchModel>(ErpClientConnectionString, $@"SELECT * FROM Branches WHERE ClientCode='{clientCode}' and  IsVisible=1 and IsDefault=1").FirstOrDefault();
+            if (Branch == null)
+            {
+                Branch= DapperDataLayer.Query<BranchModel>(ErpClientConnectionString, $@"SELECT * FROM Branches WHERE ClientCode='{clientCode}' and  IsVisible=1 ").FirstOrDefault();
+            }
+
+            BranchConnectionString = ConnectionStringData.GetConnectionString(null, Branch.ServerName, Branch.DataBaseName);
+            BranchLogConnectionString = ConnectionStringData.GetConnectionString(null, Branch.ServerName, Branch.LogDatabaseName);
+            PayrollConnectionString = ConnectionStringData.GetConnectionString(null, Branch.PayrollServerName, Branch.PayrollDataBaseName);
+            Client = DapperDataLayer.Query<ClientModel>(ErpClientConnectionString, $@"SELECT * FROM Clients WHERE ClientCode='{ClientCode}'").FirstOrDefault();
+
+
+            BranchLst = DapperDataLayer.Query<BranchModel>(ErpClientConnectionString, $@"SELECT NameAr as Arabic_Name ,* FROM Branches WHERE IsVisible=1 and ClientCode='{ClientCode}'").ToList();
+            CountryCode = DapperDataLayer.Query<string>(ErpClientConnectionString, $@"  select ValueSetting from AppSettingsBranches where  BranchId='{BranchId}' and AppSettingId=3 ").FirstOrDefault();
+        }
+        /// <summary>
+        /// Besides the payroll string, this also reloads the branch, client, branch list, log
+        /// connection and country code from the client registry.
+        /// </summary>
+        public static void SetPayrollConnectionString()
+        {
+            if (string.IsNullOrEmpty(dbServer) || string.IsNullOrEmpty(dbName))
+            {
+                return;
+            }
+            // When no separate registry server is configured, the registry is assumed to be on the
+            // branch server.
+            if (string.IsNullOrEmpty(dbClientServer))
+            {
+                dbClientServer = dbServer;
+            }
+
+            // With no branch id, the branch is found by database name, and ClientCode is taken
+            // from it only when still 0. A matching row must exist.
+            if (BranchId == 0)
+            {
+                ErpClientConnectionString = ConnectionStringData.GetConnectionString(null, dbClientServer, dbClientName);
+                Branch = DapperDataLayer.Query<BranchModel>(ErpClientConnectionString, "SELECT * FROM Branches WHERE DatabaseName=@DatabaseName", new Dictionary<string, object> { { "DatabaseName", dbName } }).FirstOrDefault();
+                BranchId = Branch.BranchId;
+                if (ClientCode==0)
+                {
+                    ClientCode = Branch.ClientCode;
+
+                }
+
+            }
+
+            if (!string.IsNullOrEmpty(dbClientServer) && BranchId>0)
+            {
+                ErpClientConnectionString = ConnectionStringData.GetConnectionString(null, dbClientServer, dbClientName);
+                Branch = DapperDataLayer.Query<BranchModel>(ErpClientConnectionString, $@"SELECT * FROM Branches WHERE BranchId='{BranchId}'").FirstOrDefault();
+                Client = DapperDataLayer.Query<ClientModel>(ErpClientConnectionString, $@"SELECT * FROM Clients WHERE ClientCode='{ClientCode}'").FirstOrDefault();
+                BranchLst = DapperDataLayer.Query<BranchModel>(ErpClientConnectionString, $@"SELECT NameAr as Arabic_Name ,* FROM Branches WHERE IsVisible=1 and ClientCode='{ClientCode}'").ToList();
+                PayrollConnectionString = ConnectionStringData.GetConnectionString(null, Branch.PayrollServerName, Branch.PayrollDataBaseName);
+                // Uses dbServer rather than the branch's own ServerName, unlike
+                // GetDefaultConnectionString.
+                BranchLogConnectionString = ConnectionStringData.GetConnectionString(null, dbServer, Branch.LogDatabaseName);
+                CountryCode = DapperDataLayer.Query<string>(ErpClientConnectionString, $@"  select ValueSetting from AppSettingsBranches where  BranchId='{BranchId}' and AppSettingId=3 ").FirstOrDefault();
+
+            }
+        }
+
+        /// <summary>
+        /// Returns an empty string when no registry server is set or branchId is 0 or less. The
+        /// query uses ErpClientConnectionString, so a setup method must already have run.
+        /// </summary>
+        public static string GetConnectionStringByBranchAndConfigPayRoll(int branchId,bool readPayRoll)
+        {
+            if (!string.IsNullOrEmpty(dbClientServer) && branchId > 0)
+            {
+                var branch = DapperDataLayer.Query<BranchModel>(ErpClientConnectionString, $@"SELECT * FROM Branches WHERE BranchId='{branchId}'").FirstOrDefault();
+
+                if (readPayRoll)
+                {
+                    return ConnectionStringData.GetConnectionString(null, branch.PayrollServerName, branch.PayrollDataBaseName);
+                }
+                else
+                {
+                    return ConnectionStringData.GetConnectionString(null, branch.ServerName, branch.DataBaseName);
+                }
+            }
+
+            return string.Empty;        
+        }
+
+        public static string GetConnectionStringByBranch(int branchId)
+        {
+            // Searches only the cached BranchLst, which must already be loaded. Unknown or hidden
+            // branches give an empty string.
+            if (BranchLst.Count > 0 && BranchLst.Any(x => x.BranchId == branchId))
+            {
+                var branch = BranchLst.FirstOrDefault(x => x.BranchId == branchId);
+
+                return ConnectionStringData.GetConnectionString(null, branch.ServerName, branch.DataBaseName);
+            }
+
+            return string.Empty;        
+        }
+
+        public static List<BranchModel> GetAllBranches()
+        {
+            // Includes hidden branches, unlike BranchLst.
+            return DapperDataLayer.Query<BranchModel>(ErpClientConnectionString, $@"SELECT NameAr as Arabic_Name ,* FROM Branches WHERE  [ClientCode]={ClientCode}").ToList();
+           
+        }
+
+        public static BranchModel GetBranchById(int id)
+        {
+            // Matches on BranchCode, not BranchId.
+            return DapperDataLayer.Query<BranchModel>(ErpClientConnectionString, $@"SELECT NameAr as Arabic_Name ,* FROM Branches WHERE  [BranchCode]={id} And [ClientCode]={ClientCode}").FirstOrDefault();
+
+        }
+
+        public static string GetClientHasWhatsAppService()
+        {
+            return DapperDataLayer.Query<string>(ErpClientConnectionString, $@"SELECT HasWhatsAppService FROM Clients WHERE [ClientCode]={ClientCode}").FirstOrDefault();
+        }
+
+        public static string GetConectionByConfig()
+        {
+            // Convert.ToBoolean turns a missing key (null) into false, so the branch connection is
+            // used. A value other than "True" or "False" throws FormatException.
+            var ReadTimeAttandancePayRoll = Convert.ToBoolean(DapperDataLayer.Query<string>(BranchConnectionString, "SELECT ConfigValue FROM ConfigParameter WHERE ConfigKey='ReadTimeAttandancePayRoll'").FirstOrDefault());
+
+            string conectionWorkFlow = BranchConnectionString;
+
+            if (ReadTimeAttandancePayRoll)
+            {
+                conectionWorkFlow = PayrollConnectionString;
+            }
+            return conectionWorkFlow;
+        }
+    }
+}

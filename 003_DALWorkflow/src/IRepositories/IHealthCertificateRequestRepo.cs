@@ -1,0 +1,20 @@
+using DAL.Workflow.Entities;
+using DAL.Workflow.Models;
+using System.Linq;
+
+namespace DAL.Workflow.IRepositories
+{
+    public interface IHealthCertificateRequestRepo
+    {
+        /// <summary>
+        /// GetAll returns IQueryable, so search filtering can be extended before the query runs.
+        /// </summary>
+        IQueryable<WfMasterRequest> GetAll(RequestSearchModel search);
+        WfMasterRequest GetById(int id);
+        void Edit(WfMasterRequest entity);
+        void Add(WfMasterRequest entity);
+        void Remove(WfMasterRequest entity);
+        WfMasterRequest GetDetails(int id);
+        WfMasterRequest GetWithOutSigById(int id);
+    }
+}

@@ -1,0 +1,17 @@
+using DAL.Workflow.Models;
+using SST.ArchitectureBase.Entities;
+using SST.ArchitectureBase.IRepositories;
+using SST.ExtensionMethods.Paging;
+using System.Threading.Tasks;
+using entities = DAL.Workflow.Entities;
+
+namespace DAL.Workflow.IRepositories
+{
+    public interface ISyncLogExceptionRepo
+    {
+        /// <summary>
+        /// Async. The result comes back as one page wrapped in PagingResult.
+        /// </summary>
+        Task<PagingResult<SyncLogExceptionModel>> GetPaginatedSyncLogException(SyncLogExceptionSearchModel search);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Models.Workflow
+{
+    /// <summary>
+    /// Declares no members of its own, so an instance carries no data.
+    /// </summary>
+    public class RequestTrackerDto
+    {
+    }
+}

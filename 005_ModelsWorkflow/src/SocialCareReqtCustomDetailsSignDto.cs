@@ -1,0 +1,18 @@
+using Models.Workflow.Models;
+using System.Collections.Generic;
+
+namespace Models.Workflow
+{
+    /// <summary>
+    /// Data for signing a social care request. The Mandatory flags state whether refusing or
+    /// approving requires a comment.
+    /// </summary>
+    public class SocialCareReqtCustomDetailsSignDto
+    {
+        public EmployeeInfoDto EmployeeInfo { get; set; }
+        public WfMasterRequestDto RequestDetails { get; set; }
+        public bool SignatureRefusedComentMandatory { get; set; }
+        public bool SignatureApprovedCommentMandatory { get; set; }
+        public List<WfMasterRequestsSignatureFilesDto> PreviousMasterRequestsSignatureFiles { get; set; }
+    }
+}
