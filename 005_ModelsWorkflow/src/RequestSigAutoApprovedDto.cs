@@ -1,6 +1,6 @@
 using System;
 using Models.Workflow.Resource;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ExtensionMethods.Paging;
 
 namespace Models.Workflow
 {

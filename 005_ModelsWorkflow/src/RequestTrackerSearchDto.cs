@@ -1,5 +1,5 @@
 using SharedKernel.Global.Dto;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ExtensionMethods.Paging;
 using System.Collections.Generic;
 using System.Linq;
 

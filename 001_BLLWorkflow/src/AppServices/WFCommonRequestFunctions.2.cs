@@ -10,10 +10,10 @@ using Models.Workflow;
 using Models.Workflow.BasicData.Dto;
 using Models.Workflow.Resource;
 using Newtonsoft.Json;
-using SST.Encryption;
-using SST.Exceptions;
-using SST.Firebase;
-using SST.Firebase.Models;
+using DALTATO.Encryption;
+using DALTATO.Exceptions;
+using DALTATO.Firebase;
+using DALTATO.Firebase.Models;
 
 namespace BLL.Workflow.AppServices
 {

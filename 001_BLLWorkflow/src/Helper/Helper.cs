@@ -13,8 +13,8 @@ using BLL.Workflow._IAppServices.Jobs;
 using System.Security.Claims;
 using DAL.Workflow;
 using DAL.Workflow.Infrastructure;
-using SST.Exceptions;
-using SST.ExtensionMethods.Paging;
+using DALTATO.Exceptions;
+using DALTATO.ExtensionMethods.Paging;
 using Logging;
 using Microsoft.Extensions.Hosting;
 

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using Models.Workflow.BasicData.Dto;
 using SharedKernel.Global.Dto;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ExtensionMethods.Paging;
 
 namespace BLL.Workflow._IAppServices
 {

@@ -1,6 +1,6 @@
 using DAL.Workflow.Models;
 using Models.Workflow;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ExtensionMethods.Paging;
 using System;
 using System.Collections.Generic;
 using System.Security;

@@ -1,6 +1,6 @@
 using DAL.Workflow.Models;
 using Models.Workflow;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ExtensionMethods.Paging;
 using System.Security;
 
 namespace BLL.Workflow._IAppServices

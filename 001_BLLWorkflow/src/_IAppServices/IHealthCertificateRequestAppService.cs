@@ -1,5 +1,5 @@
 using Models.Workflow;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ExtensionMethods.Paging;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Models.Workflow.BasicData.Dto;

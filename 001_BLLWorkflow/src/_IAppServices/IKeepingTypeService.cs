@@ -1,6 +1,6 @@
 using Models.Workflow;
 using SharedKernel.Global.Dto;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ExtensionMethods.Paging;
 using System.Collections.Generic;
 
 namespace BLL.Workflow._IAppServices

@@ -1,7 +1,7 @@
 using BLL.Workflow.AppServices.General.HandleRequestTypeMethod;
 using Models.Workflow;
 using Models.Workflow.General;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ExtensionMethods.Paging;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

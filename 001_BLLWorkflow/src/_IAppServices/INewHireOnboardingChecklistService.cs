@@ -1,6 +1,6 @@
 using Models.Workflow.BasicData.Dto;
 using SharedKernel.Global.Dto;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ExtensionMethods.Paging;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

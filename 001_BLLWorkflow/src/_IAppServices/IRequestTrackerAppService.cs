@@ -1,7 +1,7 @@
 using Models.Workflow;
 using Models.Workflow.BasicData.Dto;
 using System.Collections.Generic;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ExtensionMethods.Paging;
 
 namespace BLL.Workflow._IAppServices
 {

@@ -1,7 +1,7 @@
 using Models.Workflow;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ExtensionMethods.Paging;
 using DAL.Workflow.Models;
 
 namespace BLL.Workflow._IAppServices

@@ -1,5 +1,5 @@
 using DAL.Workflow.Models;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ExtensionMethods.Paging;
 using System.Threading.Tasks;
 
 namespace BLL.Workflow._IAppServices

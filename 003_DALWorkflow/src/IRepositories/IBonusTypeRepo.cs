@@ -1,5 +1,5 @@
 using DAL.Workflow.Entities;
-using SST.ArchitectureBase.IRepositories;
+using DALTATO.ArchitectureBase.IRepositories;
 using System;
 using System.Collections.Generic;
 

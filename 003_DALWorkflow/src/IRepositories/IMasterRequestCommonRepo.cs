@@ -1,6 +1,6 @@
 using DAL.Workflow.Entities;
 using DAL.Workflow.Models;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ExtensionMethods.Paging;
 
 namespace DAL.Workflow.IRepositories
 {

@@ -1,8 +1,8 @@
 using DAL.Workflow.Entities.BasicData;
 using System.Collections.Generic;
-using SST.ArchitectureBase.IRepositories;
+using DALTATO.ArchitectureBase.IRepositories;
 using DAL.Workflow.Entities;
-using SST.ArchitectureBase.Entities;
+using DALTATO.ArchitectureBase.Entities;
 
 namespace DAL.Workflow.IRepositories
 {

@@ -1,7 +1,7 @@
 using DAL.Workflow.Models;
-using SST.ArchitectureBase.Entities;
-using SST.ArchitectureBase.IRepositories;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ArchitectureBase.Entities;
+using DALTATO.ArchitectureBase.IRepositories;
+using DALTATO.ExtensionMethods.Paging;
 using System.Threading.Tasks;
 using entities = DAL.Workflow.Entities;
 

@@ -2,7 +2,7 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
 using DAL.Workflow.IRepositories;
 using DAL.Workflow.QueryExtentions;
-using SST.Common.Enums;
+using DALTATO.Common.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,6 @@
 using DAL.Workflow.IRepositories;
 using DbUp;
-using SST.Dapper;
+using DALTATO.Dapper;
 using System;
 using System.Collections.Generic;
 using System.Linq;

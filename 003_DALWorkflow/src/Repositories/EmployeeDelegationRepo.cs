@@ -9,7 +9,7 @@ using System.Data;
 
 using System.Data.SqlClient;
 using Dapper;
-using SST.Dapper;
+using DALTATO.Dapper;
 namespace DAL.Workflow.Repositories
 {
     public class EmployeeDelegationRepo : IRep.IEmployeeDelegationRepo<EmpDelegation>, IDisposable

@@ -6,8 +6,8 @@ using BLL.Workflow.Helper;
 using DAL.Workflow;
 using Models.Workflow;
 using Models.Workflow.Resource;
-using SST.ExtensionMethods.Paging;
-using SST.Exceptions;
+using DALTATO.ExtensionMethods.Paging;
+using DALTATO.Exceptions;
 using BLL.Workflow._IAppServices;
 
 namespace BLL.Workflow.AppServices.Academic

@@ -4,7 +4,7 @@ using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.Academic;
 using DAL.Workflow;
 using Models.Workflow;
-using SST.Exceptions;
+using DALTATO.Exceptions;
 using BLL.Workflow._IAppServices;
 using Models.Workflow.AcademicResource;
 

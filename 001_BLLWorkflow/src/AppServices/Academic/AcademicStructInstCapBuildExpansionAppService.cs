@@ -9,8 +9,8 @@ using ISendMailData = BLL.Workflow._IAppServices.ISendMailData;
 using Models.Workflow.ViewRes;
 using Models.Workflow.Resource;
 using BLL.Workflow._IAppServices.Academic;
-using SST.Exceptions;
-using SST.ExtensionMethods.Paging;
+using DALTATO.Exceptions;
+using DALTATO.ExtensionMethods.Paging;
 
 namespace BLL.Workflow.AppServices.Academic
 {

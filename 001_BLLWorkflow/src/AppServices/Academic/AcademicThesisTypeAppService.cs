@@ -12,8 +12,8 @@ using ISendMailData = BLL.Workflow._IAppServices.ISendMailData;
 using System.Collections.Immutable;
 using System.Linq.Expressions;
 using SharedKernel.Global.Dto;
-using SST.Exceptions;
-using SST.ExtensionMethods.Paging;
+using DALTATO.Exceptions;
+using DALTATO.ExtensionMethods.Paging;
 
 // ReSharper disable once CheckNamespace
 #endregion

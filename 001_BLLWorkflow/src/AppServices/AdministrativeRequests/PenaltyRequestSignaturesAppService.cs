@@ -14,8 +14,8 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
     using Models.Workflow.General;
     using Models.Workflow.Resource;
     using SharedKernel.Global.Dto;
-    using SST.ExtensionMethods.Paging;
-    using SST.Exceptions;
+    using DALTATO.ExtensionMethods.Paging;
+    using DALTATO.Exceptions;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -12,7 +12,7 @@ using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.BasicData.Dto;
 using Models.Workflow.General;
 using Models.Workflow.Resource;
-using SST.Exceptions;
+using DALTATO.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -7,13 +7,13 @@ using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.Resource;
 using SharedKernel.Global.Dto;
 using SharedKernel.Global.Paging;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ExtensionMethods.Paging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.AttendanceRequests;
-using SST.Exceptions;
+using DALTATO.Exceptions;
 using Models.Workflow.BasicData.Dto;
 using BLL.Workflow.Helper;
 

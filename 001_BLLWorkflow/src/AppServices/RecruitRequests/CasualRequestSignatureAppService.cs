@@ -1,6 +1,6 @@
 using AutoMapper;
-using SST.Exceptions;
-using SST.ExtensionMethods.Paging;
+using DALTATO.Exceptions;
+using DALTATO.ExtensionMethods.Paging;
 using System.Linq.Expressions;
 using Models.Workflow.Resource;
 using Models.Workflow.RecruitRequests.Dto;

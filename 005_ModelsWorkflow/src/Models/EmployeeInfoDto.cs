@@ -1,0 +1,6 @@
+namespace Models.Workflow.Models
+{
+    public class EmployeeInfoDto
+    {
+    }
+}
