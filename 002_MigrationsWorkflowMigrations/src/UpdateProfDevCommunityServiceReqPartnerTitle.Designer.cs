@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 
 namespace Migrations.Workflow.Migrations
 {
-    [DbContext(typeof(WorkflowContext))]
-    [Migration("20220511122859_UpdateProfDevCommunityServiceReqPartnerTitle")]
     public partial class UpdateProfDevCommunityServiceReqPartnerTitle
     {
 	}

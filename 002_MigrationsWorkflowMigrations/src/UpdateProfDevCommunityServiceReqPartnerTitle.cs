@@ -10,5 +10,9 @@ namespace Migrations.Workflow.Migrations
     [Migration("20220511122859_UpdateProfDevCommunityServiceReqPartnerTitle")]
     public partial class UpdateProfDevCommunityServiceReqPartnerTitle : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.Sql(InsertQuery.UpdateProfDevCommunityServiceReqPartnerTitle(), false);
+        }
     }
 }

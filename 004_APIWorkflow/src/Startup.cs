@@ -181,7 +181,7 @@ namespace API.Workflow
 
             services.AddTransient<IJobFactory, JobFactory>();
             services.AddTransient<ISchedulerFactory, StdSchedulerFactory>();
-            services.AddTransient<RequestsJob>();
+            services.AddTransient<AutoApprovalRequest>();
             services.AddHostedService<QuartzHostedService>();
 
             services.AddScoped<TenantContext>();
@@ -373,7 +373,7 @@ namespace API.Workflow
                 tenant.ActionBy = int.TryParse(context.Request.Headers["actionBy"], out var uid) ? uid : 0;
                 tenant.CountryCode = context.Request.Headers["countryCode"];
                 tenant.HasWhatsAppService = bool.TryParse(context.Request.Headers["HasWhatsAppService"], out var h) && h;
-                tenant.dbClientServer = string.IsNullOrWhiteSpace(dbClientServer)
+                tenant.DbClientServer = string.IsNullOrWhiteSpace(dbClientServer)
                             ? tenant.DbServer
                             : dbClientServer;
 
@@ -429,7 +429,7 @@ namespace API.Workflow
 
                 var tenant = scope.ServiceProvider.GetRequiredService<TenantContext>();
                 tenant.ClientCode = Configuration.GetValue<int>("ConnectionData:ClientCode");
-                tenant.dbClientServer = Configuration.GetValue<string>("ConnectionData:dbClientServer");
+                tenant.DbClientServer = Configuration.GetValue<string>("ConnectionData:dbClientServer");
                 var migration = scope.ServiceProvider.GetRequiredService<TenantMigrationService>();
                 migration.MigrateAllAsync().GetAwaiter().GetResult();
 

@@ -2,5 +2,6 @@ namespace Models.Workflow
 {
     public class WfMasterRequestsSignatureFilesDto
     {
+        public string FileName { get; set; }
     }
 }

@@ -1,5 +1,4 @@
 using Models.Workflow;
-using BLL.Workflow.Resource.Workflow;
 using Quartz;
 using System.Collections.Generic;
 using Models.Workflow.Resource;

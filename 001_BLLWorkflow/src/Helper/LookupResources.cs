@@ -1,4 +1,5 @@
 using DAL.Workflow;
+using ApplicationContext = DAL.Workflow.ApplicationContext;
 
 using Models.Workflow;
 using Models.Workflow.BasicData.Dto;

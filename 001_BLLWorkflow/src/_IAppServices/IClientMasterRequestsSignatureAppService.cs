@@ -1,4 +1,3 @@
-using BLL.Workflow.AppServices.General.HandleRequestTypeMethod;
 using Models.Workflow;
 using Models.Workflow.ClientRequests;
 using System.Collections.Generic;

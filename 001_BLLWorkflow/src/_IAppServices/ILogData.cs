@@ -1,4 +1,5 @@
 using DAL.Workflow;
+using Logging;
 
 namespace BLL.Workflow._IAppServices
 {

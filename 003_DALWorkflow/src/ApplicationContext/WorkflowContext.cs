@@ -1,3 +1,10 @@
+using DAL.Workflow.Entities.Academic;
+using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Entities.BasicData;
+using DAL.Workflow.Entities.FinancialRequests;
+using DAL.Workflow.Entities.General;
+using DAL.Workflow.Entities.RecruitRequests;
+using DAL.Workflow.Entities;
 using Microsoft.EntityFrameworkCore;
 
 namespace DAL.Workflow.ApplicationContext
@@ -13,6 +20,127 @@ namespace DAL.Workflow.ApplicationContext
 
         #region DbSets
         // DbSets: one line per entity, kept in name order.
+        public virtual DbSet<Academic_ActivityType> Academic_ActivityTypes { get; set; }
+        public virtual DbSet<Academic_AgencyNature> Academic_AgencyNatures { get; set; }
+        public virtual DbSet<Academic_AgencyType> Academic_AgencyTypes { get; set; }
+        public virtual DbSet<Academic_AuthorOrder> Academic_AuthorOrders { get; set; }
+        public virtual DbSet<Academic_Award> Academic_Awards { get; set; }
+        public virtual DbSet<Academic_AwardType> Academic_AwardTypes { get; set; }
+        public virtual DbSet<Academic_BeneficiaryType> Academic_BeneficiaryTypes { get; set; }
+        public virtual DbSet<Academic_CoExtraCurricularActivity> Academic_CoExtraCurricularActivities { get; set; }
+        public virtual DbSet<Academic_CoExtraCurricularLocation> Academic_CoExtraCurricularLocations { get; set; }
+        public virtual DbSet<Academic_Semester> Academic_Semesters { get; set; }
+        public virtual DbSet<Academic_SponserRole> Academic_SponserRoles { get; set; }
+        public virtual DbSet<Academic_Sponser> Academic_Sponsers { get; set; }
+        public virtual DbSet<Academic_StructInstCapBuildExpansion> Academic_StructInstCapBuildExpansions { get; set; }
+        public virtual DbSet<Academic_SubmissionStatus> Academic_SubmissionStatuses { get; set; }
+        public virtual DbSet<Academic_ThesisType> Academic_ThesisTypes { get; set; }
+        public virtual DbSet<Academic_TrackType> Academic_TrackTypes { get; set; }
+        public virtual DbSet<Basis> Bases { get; set; }
+        public virtual DbSet<BlockedPassword> BlockedPasswords { get; set; }
+        public virtual DbSet<BonusesRequest> BonusesRequests { get; set; }
+        public virtual DbSet<BonusTypePenalty> BonusTypePenalties { get; set; }
+        public virtual DbSet<BonusType> BonusTypes { get; set; }
+        public virtual DbSet<CategoryTask> CategoryTasks { get; set; }
+        public virtual DbSet<ClientCountry> ClientCountries { get; set; }
+        public virtual DbSet<CombinedVacationRequest> CombinedVacationRequests { get; set; }
+        public virtual DbSet<CompensationDayOfRequest> CompensationDayOfRequests { get; set; }
+        public virtual DbSet<ConfigParameter> ConfigParameters { get; set; }
+        public virtual DbSet<CostCenter> CostCenters { get; set; }
+        public virtual DbSet<CountryConfigrationDetail> CountryConfigrationDetails { get; set; }
+        public virtual DbSet<CountryConfigration> CountryConfigrations { get; set; }
+        public virtual DbSet<Course> Courses { get; set; }
+        public virtual DbSet<CurrenciesRate> CurrenciesRates { get; set; }
+        public virtual DbSet<DisclaimerCondition> DisclaimerConditions { get; set; }
+        public virtual DbSet<DisclaimerSignatureCondition> DisclaimerSignatureConditions { get; set; }
+        public virtual DbSet<EmpDelegationDetail> EmpDelegationDetails { get; set; }
+        public virtual DbSet<EmpDelegation> EmpDelegations { get; set; }
+        public virtual DbSet<EmpDelegationSection> EmpDelegationSections { get; set; }
+        public virtual DbSet<Employee> Employees { get; set; }
+        public virtual DbSet<EmployeesExtend> EmployeesExtends { get; set; }
+        public virtual DbSet<FinancialPaymentHrRequestDetail> FinancialPaymentHrRequestDetails { get; set; }
+        public virtual DbSet<FinancialPaymentHrRequest> FinancialPaymentHrRequests { get; set; }
+        public virtual DbSet<FinancialPaymentType> FinancialPaymentTypes { get; set; }
+        public virtual DbSet<FingerAreaEmployee> FingerAreaEmployees { get; set; }
+        public virtual DbSet<FingerAreaPoint> FingerAreaPoints { get; set; }
+        public virtual DbSet<FingerAreaProjectDetail> FingerAreaProjectDetails { get; set; }
+        public virtual DbSet<FingerAreaProject> FingerAreaProjects { get; set; }
+        public virtual DbSet<FingerAreaRegionPoint> FingerAreaRegionPoints { get; set; }
+        public virtual DbSet<FingerAreaRegion> FingerAreaRegions { get; set; }
+        public virtual DbSet<FingerArea> FingerAreas { get; set; }
+        public virtual DbSet<FingerAreaUnit> FingerAreaUnits { get; set; }
+        public virtual DbSet<FingerPrintRequest> FingerPrintRequests { get; set; }
+        public virtual DbSet<FingerPrintRequestAreaUnit> FingerPrintRequestAreaUnits { get; set; }
+        public virtual DbSet<FingerPrintRequestPositionTask> FingerPrintRequestPositionTasks { get; set; }
+        public virtual DbSet<FingerPrintRequestSignature> FingerPrintRequestSignatures { get; set; }
+        public virtual DbSet<FingerPrintType> FingerPrintTypes { get; set; }
+        public virtual DbSet<HealthCard> HealthCards { get; set; }
+        public virtual DbSet<HealthCertificateType> HealthCertificateTypes { get; set; }
+        public virtual DbSet<JobOfferRequest> JobOfferRequests { get; set; }
+        public virtual DbSet<Levels> Levels { get; set; }
+        public virtual DbSet<MasterRequestsSignatureFile> MasterRequestsSignatureFiles { get; set; }
+        public virtual DbSet<MobileTheme> MobileThemes { get; set; }
+        public virtual DbSet<MobileToken> MobileTokens { get; set; }
+        public virtual DbSet<News> News { get; set; }
+        public virtual DbSet<Notification> Notifications { get; set; }
+        public virtual DbSet<PenaltiesList> PenaltiesLists { get; set; }
+        public virtual DbSet<PenaltyCategories> PenaltyCategories { get; set; }
+        public virtual DbSet<PermissionRequest> PermissionRequests { get; set; }
+        public virtual DbSet<PermissionRequestSignature> PermissionRequestSignatures { get; set; }
+        public virtual DbSet<ReplacementOrganizationStructure> ReplacementOrganizationStructures { get; set; }
+        public virtual DbSet<ScholarshipType> ScholarshipTypes { get; set; }
+        public virtual DbSet<Section> Sections { get; set; }
+        public virtual DbSet<SyncLogException> SyncLogExceptions { get; set; }
+        public virtual DbSet<SecurityGroup> SecurityGroups { get; set; }
+        public virtual DbSet<SecurityUser> SecurityUsers { get; set; }
+        public virtual DbSet<SecurityUserGroup> SecurityUserGroups { get; set; }
+        public virtual DbSet<SubContractGroup> SubContractGroups { get; set; }
+        public virtual DbSet<TaskFile> TaskFiles { get; set; }
+        public virtual DbSet<Entities.General.Task> Tasks { get; set; }
+        public virtual DbSet<TimePermissionsKind> TimePermissionsKinds { get; set; }
+        public virtual DbSet<TimePermissionsType> TimePermissionsTypes { get; set; }
+        public virtual DbSet<UserTypeDisclaimerCondition> UserTypeDisclaimerConditions { get; set; }
+        public virtual DbSet<UserType> UserTypes { get; set; }
+        public virtual DbSet<WF_ChangeDayoffRequest> ChangeDayoffRequests { get; set; }
+        public virtual DbSet<WF_ChangeDayoffRequestSignature> ChangeDayoffRequestSignatures { get; set; }
+        public virtual DbSet<WF_Keeping> WF_Keepings { get; set; }
+        public virtual DbSet<WF_NewHireRequest> WF_NewHireRequests { get; set; }
+        public virtual DbSet<WfClientMasterRequest> WfClientMasterRequests { get; set; }
+        public virtual DbSet<WfClientMasterRequestsFile> WfClientMasterRequestsFiles { get; set; }
+        public virtual DbSet<WfClientMasterRequestsSignature> WfClientMasterRequestsSignatures { get; set; }
+        public virtual DbSet<WfEmailNotification> WfEmailNotifications { get; set; }
+        public virtual DbSet<WfEmailTemplate> WfEmailTemplates { get; set; }
+        public virtual DbSet<WfEmployeeTrack> WfEmployeeTracks { get; set; }
+        public virtual DbSet<WfMasterRequest> WfMasterRequests { get; set; }
+        public virtual DbSet<WfMasterRequestsCondition> WfMasterRequestsConditions { get; set; }
+        public virtual DbSet<WfMasterRequestsFile> WfMasterRequestsFiles { get; set; }
+        public virtual DbSet<WfMasterRequestsSignature> WfMasterRequestsSignatures { get; set; }
+        public virtual DbSet<WfOtherEmployeeTrack> WfOtherEmployeeTracks { get; set; }
+        public virtual DbSet<WfRequestStatus> WfRequestStatuses { get; set; }
+        public virtual DbSet<WFRequestTypeGroup> WFRequestTypeGroups { get; set; }
+        public virtual DbSet<WfRequestType> WfRequestTypes { get; set; }
+        public virtual DbSet<WFSendEmailSetup> WFSendEmailSetups { get; set; }
+        public virtual DbSet<WfTrackMaxDay> WfTrackMaxDays { get; set; }
+        public virtual DbSet<WfTrack> WfTracks { get; set; }
+        public virtual DbSet<WfUserTrackNotification> WfUserTrackNotifications { get; set; }
+        public virtual DbSet<WfVacationPlan> WfVacationPlans { get; set; }
+        public virtual DbSet<WifiNetwork> WifiNetworks { get; set; }
+        public virtual DbSet<WorkFlowMobileAppVersion> WorkFlowMobileAppVersions { get; set; }
+        public virtual DbSet<RequestsFile> RequestsFiles { get; set; }
+        public virtual DbSet<LoanRequest> LoanRequests { get; set; }
+        public virtual DbSet<LoanRequestSignature> LoanRequestSignatures { get; set; }
+        public virtual DbSet<LoanRequestSplitDetail> LoanRequestSplitDetails { get; set; }
+        public virtual DbSet<LoanType> LoanTypes { get; set; }
+        public virtual DbSet<LoanTypeDetials> LoanTypeDetials { get; set; }
+        public virtual DbSet<LoanTypeSplit> LoanTypeSplits { get; set; }
+        public virtual DbSet<PromotionRequest> PromotionRequests { get; set; }
+        public virtual DbSet<PromotionRequestSignature> PromotionRequestSignatures { get; set; }
+        public virtual DbSet<PromotionReason> PromotionReasons { get; set; }
+        public virtual DbSet<WF_CasualRequest> WF_CasualRequests { get; set; }
+        public virtual DbSet<WF_CasualRequestSignature> WF_CasualRequestSignatures { get; set; }
+        public virtual DbSet<WF_NewHireRequestSignature> WF_NewHireRequestSignatures { get; set; }
+        public virtual DbSet<WfTrackDetail> WfTrackDetails { get; set; }
+        public virtual DbSet<WFRequestTypeSubContractGroup> WFRequestTypeSubContractGroups { get; set; }
         #endregion
 
         protected override void OnModelCreating(ModelBuilder modelBuilder)

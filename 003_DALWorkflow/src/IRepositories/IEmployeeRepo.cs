@@ -15,7 +15,7 @@ namespace DAL.Workflow.IRepositories
     {
         TEmployee GetById(int id);
         Employee GetByIdWithEmpExtend(int id);
-        int? GetEmployeeType(int employeeId, int userType, int? userId, string hirarchyCode="",string otherSectionCode = "");
+        int? GetEmployeeType(int employeeId, int userType, int? userId = null, string hirarchyCode="",string otherSectionCode = "");
         int? GetEmployeeTypeForClient(int employeeId, int userType, int? userId, string connection);
         int? GetEmployeeTypeAcadmicSection(int employeeId, int userType, int? userId, int assignmentCode);
         int? GetEmployeeTypeBySection(int userType, int? userId, string sectionCode,string connection);

@@ -3,10 +3,8 @@ using DAL.Workflow;
 using DAL.Workflow.Entities.Academic;
 using Models.Workflow;
 using Models.Workflow.AcademicResource;
-using SharedKernel.Global.Extensions;
 using DALTATO.Exceptions;
 using System.Collections.Generic;
-using DALTATO.ArchitectureBase.IServices;
 using BLL.Workflow._IAppServices.Academic;
 using BLL.Workflow._IAppServices;
 

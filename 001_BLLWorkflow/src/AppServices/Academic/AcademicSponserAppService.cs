@@ -6,7 +6,6 @@ using DAL.Workflow;
 using Models.Workflow;
 using SharedKernel.Global;
 using ISendMailData = BLL.Workflow._IAppServices.ISendMailData;
-using Models.Workflow.ViewRes;
 using Models.Workflow.Resource;
 using BLL.Workflow._IAppServices.Academic;
 using DALTATO.Exceptions;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using AutoMapper;
-using BLL.Workflow.Biz;
 using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.Academic;
 using DAL.Workflow;

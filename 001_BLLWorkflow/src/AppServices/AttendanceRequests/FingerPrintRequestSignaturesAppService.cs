@@ -16,6 +16,7 @@ using BLL.Workflow._IAppServices.AttendanceRequests;
 using DALTATO.Exceptions;
 using Models.Workflow.BasicData.Dto;
 using BLL.Workflow.Helper;
+using Models.Workflow.General;
 
 namespace BLL.Workflow.AppServices.AttendanceRequests
 {
@@ -27,11 +28,13 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
     {
         private readonly IMapper _mapper;
         private readonly DAL.Workflow.IUnitOfWork _unitOfWork;
+        private readonly IRazorTemplateEngine _razorTemplateEngine;
         public FingerPrintRequestSignaturesAppService(IUnitOfWork unitOfWork, IMapper mapper, IRazorTemplateEngine razorTemplateEngine)
             : base(unitOfWork, mapper, razorTemplateEngine)
         {
             _unitOfWork = unitOfWork;
             _mapper = mapper;
+            _razorTemplateEngine = razorTemplateEngine;
         }
 
         /// <summary>
@@ -286,8 +289,8 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             var receiverUsersModel = new List<int>();
             if (SendMailData.IsSendMail)
             {
-                var typeOther = _unitOfWork.EmployeeRepo.GetEmployeeType(0, (int)Helper.UserType.FingerPrintDataEntry, dto.UserId);
-                var employee = GetEmployeeByUserType(typeOther, (int)Helper.UserType.FingerPrintDataEntry, dto.UserId);
+                var typeOther = _unitOfWork.EmployeeRepo.GetEmployeeType(0, (int)UserType.FingerPrintDataEntry, dto.UserId);
+                var employee = GetEmployeeByUserType(typeOther, (int)UserType.FingerPrintDataEntry, dto.UserId);
                 EmailTemplateDto emailTemplateAfterTrack = new EmailTemplateDto();
                 if (requestDto.DepartmentApproval != (int)Helper.EnumDepartmentResponse.NoActionTaken)
                 {
@@ -500,8 +503,8 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         {
 
             var typeOther =
-                _unitOfWork.EmployeeRepo.GetEmployeeType(0, (int)Helper.UserType.FingerPrintDataEntry, firebaseNotification.CurrentUserCode);
-            var signatoryEmployee = GetEmployeeByUserType(typeOther, (int)Helper.UserType.FingerPrintDataEntry, firebaseNotification.CurrentUserCode);
+                _unitOfWork.EmployeeRepo.GetEmployeeType(0, (int)UserType.FingerPrintDataEntry, firebaseNotification.CurrentUserCode);
+            var signatoryEmployee = GetEmployeeByUserType(typeOther, (int)UserType.FingerPrintDataEntry, firebaseNotification.CurrentUserCode);
             var employee = _unitOfWork.EmployeeRepo.GetEmployeeInfo(fingerPrintRequest.EmployeeId,
                    DAL.Workflow.ApplicationContext.AppConfiguration.CurrentLanguage);
             var mobileNotificationTemplate = _unitOfWork.WfCommenRepo.GetTemplateByNotificationTypeForRequest((int)firebaseNotification.NotificationTemplateCode, firebaseNotification.RequestType);

@@ -545,7 +545,7 @@ namespace BLL.Workflow.AppServices.FinancialRequests
                 lstMailAddresses = lstMailAddresses,
                 RequestId = loanRequest.LoanRequestId.GetValueOrDefault(),
                 TrackCode = loanRequest.TrackCode,
-                RequestTypeId = (int)Models.Workflow.RequestType.LoanRequest
+                RequestTypeId = (int)DAL.Workflow.RequestType.LoanRequest
             };
             SendRequestMail(sendMailModel);
         }
@@ -557,7 +557,7 @@ namespace BLL.Workflow.AppServices.FinancialRequests
         /// </summary>
         public bool ValidateLoanRequest(LoanRequestDto loanRequest)
         {
-            ValidateClosingRequest((int)Models.Workflow.RequestType.LoanRequest, loanRequest.RequestDate, loanRequest.RecordAddBy, true);
+            ValidateClosingRequest((int)DAL.Workflow.RequestType.LoanRequest, loanRequest.RequestDate, loanRequest.RecordAddBy, true);
             var canAddLoanRequest = _unitOfWork.WfCommenRepo.CheckAuthorization(loanRequest.RecordAddBy, (int)Authorization.CanAddRequestAsPowerOfAttorney);
             // DisplayFromSig survives only for users holding the power-of-attorney authorization.
             // The edit check, the track check, the chain rebuild in Edit and the mail in
@@ -577,7 +577,7 @@ namespace BLL.Workflow.AppServices.FinancialRequests
             }
 
             // An invalid track is accepted only for signature-screen saves.
-            if (!_unitOfWork.WfEmployeeTrackRepo.CheckIsValidTrack(loanRequest.EmployeeId, (int)Models.Workflow.RequestType.LoanRequest, loanRequest.TrackCode) && !loanRequest.DisplayFromSig)
+            if (!_unitOfWork.WfEmployeeTrackRepo.CheckIsValidTrack(loanRequest.EmployeeId, (int)DAL.Workflow.RequestType.LoanRequest, loanRequest.TrackCode) && !loanRequest.DisplayFromSig)
             {
                 throw new CustomException(WorkflowCommonRes.MsgTrackNotValidWithRequestType);
             }

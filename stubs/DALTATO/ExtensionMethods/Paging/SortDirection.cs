@@ -4,6 +4,7 @@ namespace DALTATO.ExtensionMethods.Paging
     public enum SortDirection
     {
         Ascending,
-        Descending
+        Descending,
+        desc = Descending
     }
 }

@@ -1,0 +1,8 @@
+using BLL.Workflow._IAppServices.Academic;
+
+namespace BLL.Workflow.AppServices.Academic
+{
+    public class AcademicPublicationTypeAppService : IAcademicPublicationTypeAppService
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace BLL.Workflow.Helper
+{
+    /// <summary>
+    /// Keys of ConfigParameters, read by name.
+    /// </summary>
+    public enum SystemConfigParams
+    {
+        ReadTimeAttandancePayRoll
+    }
+}

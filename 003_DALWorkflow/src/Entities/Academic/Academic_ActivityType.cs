@@ -1,0 +1,12 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace DAL.Workflow.Entities.Academic
+{
+    public class Academic_ActivityType
+    {
+        [Key]
+        public int ActivityTypeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace DAL.Workflow.Entities.Academic
+{
+    public class Academic_SubmissionStatus
+    {
+        [Key]
+        public int SubmissionStatusCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAL.Workflow.Entities.AttendanceRequests
+{
+    /// <summary>
+    /// An employee's vacation request, from FromDate to ToDate inclusive.
+    /// </summary>
+    public class CombinedVacationRequest
+    {
+        [Key]
+        public long CombinedVacationRequestId { get; set; }
+        public int EmployeeId { get; set; }
+        public DateTime FromDate { get; set; }
+        public DateTime ToDate { get; set; }
+        public int DepartmentApproval { get; set; }
+
+        [ForeignKey(nameof(EmployeeId))]
+        public virtual Employee EmployeeCodeNavigation { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAL.Workflow.Entities.BasicData
+{
+    [Table("WF_BonusType")]
+    public class BonusType
+    {
+        [Key]
+        public int BonusTypeCode { get; set; }
+        public virtual ICollection<FinancialRequests.BonusesRequest> BonusesRequestNavigation { get; set; } = new HashSet<FinancialRequests.BonusesRequest>();
+        public bool IsRelatedToAppraisal { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAL.Workflow.Entities.BasicData
+{
+    [Table("PenaltiesList")]
+    public class PenaltiesList
+    {
+        [Key]
+        public short PenaltyCode { get; set; }
+    }
+}

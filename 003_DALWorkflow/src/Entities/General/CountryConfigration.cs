@@ -1,0 +1,15 @@
+using SharedKernel.Global.Entities;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAL.Workflow.Entities.General
+{
+    [Table("CountryConfigration")]
+    public class CountryConfigration
+    {
+        public int CountryConfigrationId { get; set; }
+        public CreateModify Audit { get; set; }
+        public virtual ICollection<CountryConfigrationDetail> CountryConfigrationDetails { get; set; } = new HashSet<CountryConfigrationDetail>();
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAL.Workflow.Entities
+{
+    [Table("Sections")]
+    public class Section
+    {
+        [Key]
+        public string SectionCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+        public string DivisionCode { get; set; }
+        public string DepartmentCode { get; set; }
+        public byte? LocationCode { get; set; }
+    }
+}

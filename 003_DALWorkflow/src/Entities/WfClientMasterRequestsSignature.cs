@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAL.Workflow.Entities
+{
+    [Table("WF_ClientMasterRequestsSignatures")]
+    public class WfClientMasterRequestsSignature
+    {
+        [Key]
+        public int MasterRequestSignatureCode { get; set; }
+        public int MasterRequestCode { get; set; }
+        public int UserCode { get; set; }
+        public int StepNumber { get; set; }
+        public byte Turn { get; set; }
+        public byte Approved { get; set; }
+        public DateTime? SignatureDate { get; set; }
+        public string SignatureComment { get; set; }
+        public string InverseComment { get; set; }
+    }
+}

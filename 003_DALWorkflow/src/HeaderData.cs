@@ -1,0 +1,29 @@
+namespace DAL.Workflow
+{
+    /// <summary>
+    /// Builds the log data of a request from its headers.
+    /// </summary>
+    public static class HeaderData
+    {
+        public static LogData CreateLogData(string ip, int actionBy, int menuCode, string winUserName, bool isAuditingEnabled)
+        {
+            return new LogData
+            {
+                IPAddress = ip,
+                ActionBy = actionBy,
+                MenuCode = menuCode,
+                WinUserName = winUserName,
+                IsAuditingEnabled = isAuditingEnabled
+            };
+        }
+
+        /// <summary>
+        /// Mail context of a call made by the system itself (no signed-in user, so no general
+        /// password).
+        /// </summary>
+        public static SendMailData SendMailData(bool isSendMail)
+        {
+            return new SendMailData { IsSendMail = isSendMail };
+        }
+    }
+}

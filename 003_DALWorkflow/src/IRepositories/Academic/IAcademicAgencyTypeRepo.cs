@@ -1,0 +1,12 @@
+using DAL.Workflow.Entities.Academic;
+
+namespace DAL.Workflow.IRepositories.Academic
+{
+    public interface IAcademicAgencyTypeRepo<TAcademicAgencyType> : IGenericRepository<Academic_AgencyType, int>
+    {
+        /// <summary>
+        /// Adds an Edit that takes the key from the entity, beside the inherited Edit(id, entity).
+        /// </summary>
+        void Edit(Academic_AgencyType entity);
+    }
+}

@@ -1,0 +1,6 @@
+namespace DAL.Workflow.IRepositories.Academic
+{
+    public interface IAcademicCurricularActivityCategoryRepo<TAcademicCurricularActivityCategory>
+    {
+    }
+}

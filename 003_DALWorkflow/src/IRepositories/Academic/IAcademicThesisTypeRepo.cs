@@ -1,0 +1,12 @@
+using DAL.Workflow.Entities.Academic;
+
+namespace DAL.Workflow.IRepositories.Academic
+{
+    public interface IAcademicThesisTypeRepo<TAcademicThesisType> : IGenericRepository<Academic_ThesisType, int>
+    {
+        /// <summary>
+        /// Adds an Edit that takes the key from the entity, beside the inherited Edit(id, entity).
+        /// </summary>
+        void Edit(Academic_ThesisType entity);
+    }
+}

@@ -1,0 +1,6 @@
+namespace DAL.Workflow.IRepositories.AdministrativeRequests
+{
+    public interface IOtherEmployeeTrackRepo<TWfOtherEmployeeTrack>
+    {
+    }
+}

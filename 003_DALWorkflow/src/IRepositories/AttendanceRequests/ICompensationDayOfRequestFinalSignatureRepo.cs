@@ -1,0 +1,6 @@
+namespace DAL.Workflow.IRepositories.AttendanceRequests
+{
+    public interface ICompensationDayOfRequestFinalSignatureRepo
+    {
+    }
+}

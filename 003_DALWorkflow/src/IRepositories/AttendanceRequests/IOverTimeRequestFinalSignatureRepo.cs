@@ -1,0 +1,14 @@
+using DAL.Workflow.Entities.AdministrativeRequests;
+using System.Linq;
+
+namespace DAL.Workflow.IRepositories.AttendanceRequests
+{
+    public interface IOverTimeRequestFinalSignatureRepo
+    {
+        IQueryable<OverTimeRequestFinalSignature> GetOverTimeRequestsFinalSignatures(int overTimeRequestId);
+        /// <summary>
+        /// The id of the first final signature of the request, 0 when there is none.
+        /// </summary>
+        long GetSignatureIdForNotificationFirstSign(int overTimeRequestId);
+    }
+}

@@ -1,0 +1,6 @@
+namespace DAL.Workflow.IRepositories.BasicData
+{
+    public interface IMaintenanceTypeRepo
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace DAL.Workflow.IRepositories.ClientRequests
+{
+    public interface IClientTransferRequestRepo
+    {
+    }
+}

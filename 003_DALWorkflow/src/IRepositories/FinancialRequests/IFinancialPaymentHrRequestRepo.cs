@@ -1,0 +1,6 @@
+namespace DAL.Workflow.IRepositories.FinancialRequests
+{
+    public interface IFinancialPaymentHrRequestRepo
+    {
+    }
+}

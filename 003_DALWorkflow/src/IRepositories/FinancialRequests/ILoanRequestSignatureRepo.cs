@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using DAL.Workflow.Entities.FinancialRequests;
+
+namespace DAL.Workflow.IRepositories.FinancialRequests
+{
+    public interface ILoanRequestSignatureRepo
+    {
+        List<LoanRequestSignature> GetLoanRequestsSignatures(long id);
+        long GetSignatureIdForNotificationFirstSign(long loanRequestId);
+    }
+}

@@ -1,0 +1,6 @@
+namespace DAL.Workflow.IRepositories.General
+{
+    public interface IEmployeeRuleFilterRepo
+    {
+    }
+}

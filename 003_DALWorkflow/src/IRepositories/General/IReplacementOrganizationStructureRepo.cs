@@ -1,0 +1,15 @@
+using DAL.Workflow.Entities;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DAL.Workflow.IRepositories.General
+{
+    public interface IReplacementOrganizationStructureRepo : IDisposable
+    {
+        void AddRange(List<ReplacementOrganizationStructure> entity);
+        IQueryable<ReplacementOrganizationStructure> GetAll();
+        void RemoveRange(int requestCode, int requestTypeCode);
+        void Remove(ReplacementOrganizationStructure entity);
+    }
+}

@@ -1,0 +1,6 @@
+namespace DAL.Workflow.IRepositories.InventoryRequests
+{
+    public interface IStoreTransactionRequestRepo
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace DAL.Workflow.IRepositories.PurchasesRequests
+{
+    public interface IPurchasesRequestRepo
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace DAL.Workflow.IRepositories.RecruitRequests
+{
+    public interface INewJobRequestRepo
+    {
+    }
+}

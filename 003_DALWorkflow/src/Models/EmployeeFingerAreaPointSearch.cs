@@ -1,0 +1,6 @@
+namespace DAL.Workflow.Models
+{
+    public class EmployeeFingerAreaPointSearch
+    {
+    }
+}

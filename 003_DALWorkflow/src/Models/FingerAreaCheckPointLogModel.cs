@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+
+namespace DAL.Workflow.Models
+{
+    public class FingerAreaCheckPointLogModel
+    {
+        public int FingerAreaCheckPointLogCode { get; set; }
+        public int EmployeeCode { get; set; }
+        public int? FingerAreaCode { get; set; }
+        public DateTime CheckDateTime { get; set; }
+        public double Latitude { get; set; }
+        public double Longitude { get; set; }
+        public byte CheckType { get; set; }
+        public string DeviceId { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace DAL.Workflow.Models
+{
+    public class FingerAreaCustomeDataModel
+    {
+        public int FingerAreaCheckPointLogCode { get; set; }
+        public int FingerAreaCode { get; set; }
+    }
+}

@@ -1,0 +1,23 @@
+using DALTATO.ExtensionMethods.Paging;
+using System;
+
+namespace DAL.Workflow.Models
+{
+    /// <summary>
+    /// Filters and page of a request search.
+    /// </summary>
+    public class RequestSearchModel : PagingRequest
+    {
+        public int? SrchRequestType { get; set; }
+        public int? SrchEmployeeCode { get; set; }
+        public int? SrchRequestStatus { get; set; }
+        public DateTime? SrchFromDate { get; set; }
+        public DateTime? SrchToDate { get; set; }
+        public int? UserId { get; set; }
+        public int? SrchBranchId { get; set; }
+        public int? SrchUserId { get; set; }
+        public int? SrchEmployeeId { get; set; }
+        public DateTime? FromRequestDate { get; set; }
+        public DateTime? ToRequestDate { get; set; }
+    }
+}

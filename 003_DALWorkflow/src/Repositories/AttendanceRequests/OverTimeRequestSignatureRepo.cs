@@ -1,0 +1,102 @@
+using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.AdministrativeRequests;
+using DAL.Workflow.IRepositories.AttendanceRequests;
+using DAL.Workflow.Models;
+using Microsoft.EntityFrameworkCore;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DAL.Workflow.Repositories.AttendanceRequests
+{
+    public class OverTimeRequestSignatureRepo : IOverTimeRequestSignatureRepo
+    {
+        private readonly WorkflowContext _context;
+
+        public OverTimeRequestSignatureRepo(WorkflowContext context)
+        {
+            _context = context;
+        }
+
+        public int SaveSignature(OverTimeRequestSignature entity, RequestType requestType, out long signatureId)
+        {
+            signatureId = 0;
+            var request = _context.Set<OverTimeRequest>()
+                .Include(p => p.WfOverTimeRequestSignatures)
+                .First(p => p.OverTimeRequestId == entity.OverTimeRequestId);
+            var signatures = request.WfOverTimeRequestSignatures.OrderBy(p => p.StepNumber).ToList();
+            var stored = signatures.First(p => p.OverTimeRequestSignatureId == entity.OverTimeRequestSignatureId);
+
+            stored.Approved = entity.Approved;
+            stored.Turn = entity.Turn;
+            stored.SignatureDate = entity.SignatureDate;
+            stored.SignatureTime = entity.SignatureTime;
+            stored.SignatureDateHijri = entity.SignatureDateHijri;
+            stored.SignatureComment = entity.SignatureComment;
+
+            var decision = SignatureTrack.Decide(stored.Approved, signatures.Select(p => p.StepNumber).ToList(), stored.StepNumber, out int targetStep);
+            if (decision == SignatureTrack.Outcome.Next || decision == SignatureTrack.Outcome.Back)
+            {
+                var target = signatures.First(p => p.StepNumber == targetStep);
+                target.Turn = (byte)SignatureTurn.YourTurn;
+                if (decision == SignatureTrack.Outcome.Back)
+                {
+                    target.Approved = (byte)Approved.Pending;
+                    target.SignatureCommentInverse = stored.SignatureComment;
+                    stored.Turn = (byte)SignatureTurn.NotYourTurn;
+                }
+                signatureId = target.OverTimeRequestSignatureId;
+                return target.UserId;
+            }
+            if (decision == SignatureTrack.Outcome.Approved)
+                request.DepartmentApproval = (byte)WorkflowEnums.WfDepartmentApprovalEnum.Accepted;
+            else if (decision == SignatureTrack.Outcome.Refused)
+                request.DepartmentApproval = (byte)WorkflowEnums.WfDepartmentApprovalEnum.Refused;
+            return 0;
+        }
+
+        public int GetSignatureStepNumber(long signatureId)
+        {
+            return _context.Set<OverTimeRequestSignature>()
+                .Where(p => p.OverTimeRequestSignatureId == signatureId)
+                .Select(p => p.StepNumber)
+                .FirstOrDefault();
+        }
+
+        public OverTimeRequestSignature GetSignatureById(long id)
+        {
+            return _context.Set<OverTimeRequestSignature>().FirstOrDefault(p => p.OverTimeRequestSignatureId == id);
+        }
+
+        public List<OverTimeRequest> GetRequestHistory(RequestSearchModel search)
+        {
+            var query = _context.Set<OverTimeRequest>()
+                .Include(p => p.WfRequestStatus)
+                .Include(p => p.EmployeeCodeNavigation)
+                .Include(p => p.TrackCodeNavigation)
+                .Where(p => p.WfOverTimeRequestSignatures.Any(s => s.UserId == search.SrchUserId && s.Turn == (byte)SignatureTurn.ActionTaken));
+            if (search.SrchEmployeeId.HasValue)
+                query = query.Where(p => p.EmployeeId == search.SrchEmployeeId);
+            if (search.FromRequestDate.HasValue)
+                query = query.Where(p => p.RequestDate >= search.FromRequestDate.Value.Date);
+            if (search.ToRequestDate.HasValue)
+                query = query.Where(p => p.RequestDate < search.ToRequestDate.Value.Date.AddDays(1));
+            return query.OrderByDescending(p => p.RequestDate).ToList();
+        }
+
+        public IQueryable<OverTimeRequestSignature> GetOverTimeRequestSignaturesByUser(RequestSearchModel search)
+        {
+            var query = _context.Set<OverTimeRequestSignature>()
+                .Include(p => p.OverTimeRequestCodeNavigation).ThenInclude(r => r.EmployeeCodeNavigation).ThenInclude(e => e.SectionCodeNavigation)
+                .Include(p => p.OverTimeRequestCodeNavigation).ThenInclude(r => r.WfRequestStatus)
+                .Include(p => p.OverTimeRequestCodeNavigation).ThenInclude(r => r.OvertimeTypeCodeNavigation)
+                .Where(p => p.UserId == search.SrchUserId && p.Turn != (byte)SignatureTurn.NotYourTurn);
+            if (search.SrchEmployeeId.HasValue)
+                query = query.Where(p => p.OverTimeRequestCodeNavigation.EmployeeId == search.SrchEmployeeId);
+            if (search.FromRequestDate.HasValue)
+                query = query.Where(p => p.OverTimeRequestCodeNavigation.RequestDate >= search.FromRequestDate.Value.Date);
+            if (search.ToRequestDate.HasValue)
+                query = query.Where(p => p.OverTimeRequestCodeNavigation.RequestDate < search.ToRequestDate.Value.Date.AddDays(1));
+            return query.OrderByDescending(p => p.OverTimeRequestCodeNavigation.RecordAddDate);
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DAL.Workflow.Repositories
+{
+    /// <summary>
+    /// Moves a request's signature chain on after one signer's decision. Turn 0 is the pending
+    /// turn, 1 a taken signature and 2 a signature whose turn has not come; Approved 1 approves,
+    /// 2 refuses and 3 sends the request back to the previous signer.
+    /// </summary>
+    public static class SignatureChain
+    {
+        /// <summary>
+        /// Returns the user code of the next signer now pending, or 0 when the chain has ended or
+        /// waits on other signers of the same step. setDepartmentApproval receives the request's
+        /// final decision when the chain ends.
+        /// </summary>
+        public static int MoveOn<TSig>(IList<TSig> signatures, TSig current, byte approved, string comment,
+            Func<TSig, int> stepOf, Func<TSig, int> userOf, Func<TSig, int> turnOf,
+            Action<TSig, byte> setTurn, Action<TSig, byte> setApproved, Action<TSig, string> setInverseComment,
+            Action<byte> setDepartmentApproval)
+        {
+            var others = signatures.Where(s => !ReferenceEquals(s, current)).ToList();
+            switch (approved)
+            {
+                case 1:
+                    if (others.Any(s => turnOf(s) == 0))
+                        return 0;
+                    var nextStep = others.Where(s => turnOf(s) == 2 && stepOf(s) >= stepOf(current)).OrderBy(stepOf).ToList();
+                    if (!nextStep.Any())
+                    {
+                        setDepartmentApproval(1);
+                        return 0;
+                    }
+                    var step = stepOf(nextStep[0]);
+                    foreach (var s in nextStep.Where(s => stepOf(s) == step))
+                        setTurn(s, 0);
+                    return userOf(nextStep[0]);
+                case 2:
+                    setDepartmentApproval(2);
+                    return 0;
+                case 3:
+                    var previous = others.Where(s => turnOf(s) == 1 && stepOf(s) <= stepOf(current)).OrderByDescending(stepOf).FirstOrDefault();
+                    if (previous == null)
+                        return 0;
+                    setTurn(previous, 0);
+                    setApproved(previous, 0);
+                    setInverseComment(previous, comment);
+                    setTurn(current, 2);
+                    setApproved(current, 0);
+                    return userOf(previous);
+                default:
+                    return 0;
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace DAL.Workflow
+{
+    public enum SubjectAppendItems
+    {
+        // What a template's SubjectAppendCode appends to the subject: 1 the Arabic name, 2 the English name.
+        EMP_Ar = 1,
+        EMP_En = 2,
+        Arabic_Name = 1,
+        English_Name = 2,
+        LoginArabicName = 1,
+        LoginEnglishName = 2,
+        EmployeeArabicName = 1,
+        EmployeeEnglishName = 2
+    }
+}

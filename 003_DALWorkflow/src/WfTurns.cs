@@ -1,0 +1,12 @@
+namespace DAL.Workflow
+{
+    /// <summary>
+    /// Turn of a master request signature: whose move the signature waits for.
+    /// </summary>
+    public enum WfTurns : byte
+    {
+        SignaturePendingTurnOfOthers = 0,
+        SignaturePendingYourTurn = 1,
+        SignatureActionTaken = 2
+    }
+}

@@ -1,0 +1,11 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class AcademicCommitteeCategoryDto
+    {
+    }
+    public class AcademicCommitteeCategoryValidator : AbstractValidator<AcademicCommitteeCategoryDto>
+    {
+    }
+}

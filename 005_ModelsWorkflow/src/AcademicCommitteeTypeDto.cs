@@ -1,0 +1,11 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class AcademicCommitteeTypeDto
+    {
+    }
+    public class AcademicCommitteeTypeValidator : AbstractValidator<AcademicCommitteeTypeDto>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class AcademicCurricularActivityTypeDto
+    {
+    }
+    public class AcademicCurricularActivityTypeValidator : AbstractValidator<AcademicCurricularActivityTypeDto>
+    {
+    }
+}

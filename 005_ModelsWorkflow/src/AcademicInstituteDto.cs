@@ -1,0 +1,11 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class AcademicInstituteDto
+    {
+    }
+    public class AcademicInstituteValidator : AbstractValidator<AcademicInstituteDto>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class AcademicNURoleDto
+    {
+    }
+    public class AcademicNURoleValidator : AbstractValidator<AcademicNURoleDto>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class AcademicOnCampusLocationDto
+    {
+    }
+    public class AcademicOnCampusLocationValidator : AbstractValidator<AcademicOnCampusLocationDto>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class AcademicProfDevCommunityServiceTypeDto
+    {
+    }
+    public class AcademicProfDevCommunityServiceTypeValidator : AbstractValidator<AcademicProfDevCommunityServiceTypeDto>
+    {
+    }
+}

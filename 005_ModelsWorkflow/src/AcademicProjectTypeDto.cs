@@ -1,0 +1,11 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class AcademicProjectTypeDto
+    {
+    }
+    public class AcademicProjectTypeValidator : AbstractValidator<AcademicProjectTypeDto>
+    {
+    }
+}

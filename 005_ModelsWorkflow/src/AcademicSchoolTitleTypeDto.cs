@@ -1,0 +1,11 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class AcademicSchoolTitleTypeDto
+    {
+    }
+    public class AcademicSchoolTitleTypeValidator : AbstractValidator<AcademicSchoolTitleTypeDto>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class AcademicScientificActivityTypeDto
+    {
+    }
+    public class AcademicScientificActivityTypeValidator : AbstractValidator<AcademicScientificActivityTypeDto>
+    {
+    }
+}

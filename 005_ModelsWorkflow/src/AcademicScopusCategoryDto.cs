@@ -1,0 +1,11 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class AcademicScopusCategoryDto
+    {
+    }
+    public class AcademicScopusCategoryValidator : AbstractValidator<AcademicScopusCategoryDto>
+    {
+    }
+}

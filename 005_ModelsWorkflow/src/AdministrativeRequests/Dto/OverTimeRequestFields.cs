@@ -1,0 +1,24 @@
+using System;
+
+namespace Models.Workflow.AdministrativeRequests.Dto
+{
+    public class OverTimeRequestFields
+    {
+        public string EmployeeName { get; set; }
+        public string EmployeeNameAr { get; set; }
+        public string DepartmentName { get; set; }
+        public string DepartmentNameAr { get; set; }
+        public string SectionName { get; set; }
+        public string SectionNameAr { get; set; }
+        public string RequestDate { get; set; }
+        public string RequestDateEn { get; set; }
+        public string TotalMinutes { get; set; }
+        public string TotalHours { get; set; }
+        public string SignatoryName { get; set; }
+        public string SignatoryNameAr { get; set; }
+        public string ReceiverUserNameAr { get; set; }
+        public string ReceiverUserNameEn { get; set; }
+        public string SignatureLink { get; set; }
+        public string SignatureLinkFinal { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace Models.Workflow.AdministrativeRequests.Dto
+{
+    public class OverTimeRequestSignatureDto
+    {
+        public long? OverTimeRequestSignatureId { get; set; }
+        public int OverTimeRequestId { get; set; }
+        public int UserId { get; set; }
+        public int? UserTypeId { get; set; }
+        public int StepNumber { get; set; }
+        public int? Turn { get; set; }
+        public byte Approved { get; set; }
+        public DateTime? SignatureDate { get; set; }
+        public string SignatureTime { get; set; }
+        public string SignatureDateHijri { get; set; }
+        public string SignatureComment { get; set; }
+        public string SignatureCommentInverse { get; set; }
+    }
+}

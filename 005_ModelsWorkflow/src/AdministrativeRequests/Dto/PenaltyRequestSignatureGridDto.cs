@@ -1,0 +1,9 @@
+using System;
+using System.Collections.Generic;
+
+namespace Models.Workflow.AdministrativeRequests.Dto
+{
+    public class PenaltyRequestSignatureGridDto
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace Models.Workflow.AttendanceRequests.Dto
+{
+    /// <summary>
+    /// One signature of a fingerprint request.
+    /// </summary>
+    public class FingerPrintRequestSignatureDto
+    {
+        public long FingerPrintRequestSignatureId { get; set; }
+        public long FingerPrintRequestId { get; set; }
+        public int UserId { get; set; }
+        public byte Turn { get; set; }
+        public byte Approved { get; set; }
+        public DateTime? SignatureDate { get; set; }
+        public string SignatureTime { get; set; }
+        public string SignatureDateHijri { get; set; }
+        public string SignatureComment { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Models.Workflow.BasicData.Dto
+{
+    public class DocumentsTypesGridDto
+    {
+    }
+}

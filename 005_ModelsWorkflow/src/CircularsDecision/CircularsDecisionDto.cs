@@ -1,0 +1,6 @@
+namespace Models.CircularsDecision
+{
+    public class CircularsDecisionDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Models.Workflow.ClientRequests
+{
+    public class WfClientMasterRequestDto
+    {
+    }
+}

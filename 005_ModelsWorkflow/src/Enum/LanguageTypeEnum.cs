@@ -1,0 +1,7 @@
+namespace Models.Workflow.Enum
+{
+    public enum LanguageTypeEnum
+    {
+        Arabic = 1
+    }
+}

@@ -1,0 +1,8 @@
+namespace Models.Workflow.Enum
+{
+    public enum SignatoryEmployeeEnum
+    {
+        DirectManager = 1,
+        CurrentManager = 2
+    }
+}

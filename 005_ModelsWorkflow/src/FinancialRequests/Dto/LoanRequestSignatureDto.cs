@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+
+namespace Models.Workflow.FinancialRequests.Dto
+{
+    public class LoanRequestSignatureDto
+    {
+        public long LoanRequestSignatureId { get; set; }
+        public long LoanRequestId { get; set; }
+        public int UserId { get; set; }
+        public int StepNumber { get; set; }
+        public int Turn { get; set; }
+        public byte Approved { get; set; }
+        public DateTime? SignatureDate { get; set; }
+        public string SignatureTime { get; set; }
+        public string SignatureDateHijri { get; set; }
+        public string SignatureComment { get; set; }
+        public string SignatureCommentInverse { get; set; }
+        public string UserName { get; set; }
+        public string EmployeeName { get; set; }
+        public string PositionName { get; set; }
+        public string ImagePath { get; set; }
+        public int RequestStatusId { get; set; }
+        public string ApprovalName { get; set; }
+        public SecurityUserDto UserCodeNavigation { get; set; }
+        public WfRequestStatusDto WfRequestStatus { get; set; }
+    }
+}

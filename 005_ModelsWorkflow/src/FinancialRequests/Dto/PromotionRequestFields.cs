@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+
+namespace Models.Workflow.FinancialRequests.Dto
+{
+    public class PromotionRequestFields
+    {
+        public string EmployeeName { get; set; }
+        public string EmployeeNameAr { get; set; }
+        public string DepartmentName { get; set; }
+        public string DepartmentNameAr { get; set; }
+        public string SectionName { get; set; }
+        public string SectionNameAr { get; set; }
+        public string PromotionDate { get; set; }
+        public string SignatoryName { get; set; }
+        public string SignatoryNameAr { get; set; }
+        public string ReceiverUserNameAr { get; set; }
+        public string ReceiverUserNameEn { get; set; }
+        public string SignatureLink { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Models.Workflow.FinancialRequests.Dto
+{
+    public class TimeSheetRequestRelatedDataForSaveDto
+    {
+    }
+}

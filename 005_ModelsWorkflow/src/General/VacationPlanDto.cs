@@ -1,0 +1,6 @@
+namespace Models.Workflow.General
+{
+    public class VacationPlanDto
+    {
+    }
+}

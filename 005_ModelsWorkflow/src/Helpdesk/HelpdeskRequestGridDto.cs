@@ -1,0 +1,6 @@
+namespace Models.Workflow.Helpdesk
+{
+    public class HelpdeskRequestGridDto
+    {
+    }
+}

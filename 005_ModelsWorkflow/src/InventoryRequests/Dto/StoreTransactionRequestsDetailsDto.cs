@@ -1,0 +1,6 @@
+namespace Models.Workflow.InventoryRequests.Dto
+{
+    public class StoreTransactionRequestsDetailsDto
+    {
+    }
+}

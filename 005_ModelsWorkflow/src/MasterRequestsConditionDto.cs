@@ -1,0 +1,8 @@
+namespace Models.Workflow
+{
+    public class MasterRequestsConditionDto
+    {
+        public int MasterRequestConditionCode { get; set; }
+        public int MasterRequestCode { get; set; }
+    }
+}

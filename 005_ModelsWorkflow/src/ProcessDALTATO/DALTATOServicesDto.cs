@@ -1,0 +1,6 @@
+namespace Models.Workflow.ProcessDALTATO
+{
+    public class DALTATOServicesDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Models.Workflow.PurchasesRequests.Dto
+{
+    public class PurchasesRequestDto
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Models.Workflow.RecruitRequests.Dto
+{
+    public class EmployeeRehireRequestDto
+    {
+    }
+}

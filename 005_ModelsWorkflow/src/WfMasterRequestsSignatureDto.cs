@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+
+namespace Models.Workflow
+{
+    public class WfMasterRequestsSignatureDto
+    {
+        public int MasterRequestSignatureCode { get; set; }
+        public int MasterRequestCode { get; set; }
+        public int RequestTypeCode { get; set; }
+        public int UserCode { get; set; }
+        public int StepNumber { get; set; }
+        public byte Turn { get; set; }
+        public byte Approved { get; set; }
+        public bool IsRecommandOnly { get; set; }
+        public DateTime? SignatureDate { get; set; }
+        public string SignatureTime { get; set; }
+        public string SignatureDateHijri { get; set; }
+        public string SignatureComment { get; set; }
+        public WfMasterRequestDto MasterRequestCodeNavigation { get; set; }
+        public List<WfMasterRequestsSignatureFilesDto> MasterRequestsSignatureFiles { get; set; }
+
+        #region Helpdesk
+        public bool IsAskToCreateWorkItem { get; set; }
+        public bool IsAskToReopenWorkItem { get; set; }
+        public bool HasAzureDevOpsWorkItemId { get; set; }
+        public int? HelpdeskStatusCode { get; set; }
+        public string HelpdeskStatusName { get; set; }
+        public int HelpdeskTypeCode { get; set; }
+        public string HelpdeskTypeName { get; set; }
+        public string HelpdeskAppModuleName { get; set; }
+        #endregion
+    }
+}

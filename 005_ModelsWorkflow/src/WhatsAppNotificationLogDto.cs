@@ -1,0 +1,16 @@
+namespace Models.Workflow
+{
+    /// <summary>
+    /// One row of WhatsAppNotificationLog: the result of one WhatsApp message.
+    /// </summary>
+    public class WhatsAppNotificationLogDto
+    {
+        public long TransactionCode { get; set; }
+        public int RequestTypeId { get; set; }
+        public string Mobile { get; set; }
+        public bool Status { get; set; }
+        public string ResponseMessage { get; set; }
+        public int AppModuleCode { get; set; }
+        public int CreatedBy { get; set; }
+    }
+}
