@@ -18,6 +18,20 @@ namespace DAL.Workflow
         }
 
         /// <summary>
+        /// Log data of a signature the scheduled job approves automatically on behalf of the
+        /// signer: no request, so no IP address or Windows user, and no data auditing.
+        /// </summary>
+        public static LogData CreateAutoApproveRequestLogData(int userId, int menuCode)
+        {
+            return new LogData
+            {
+                ActionBy = userId,
+                MenuCode = menuCode,
+                IsAuditingEnabled = false
+            };
+        }
+
+        /// <summary>
         /// Mail context of a call made by the system itself (no signed-in user, so no general
         /// password).
         /// </summary>

@@ -4,5 +4,9 @@ namespace DAL.Workflow
     {
         Arabic = 1,
         English = 2,
+        // Other names the code gives the same two languages.
+        Ar = Arabic,
+        ar_EG = Arabic,
+        en_US = English,
     }
 }

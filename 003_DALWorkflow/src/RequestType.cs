@@ -64,5 +64,13 @@ namespace DAL.Workflow
         BackToWorkRequest = 79,
         AvailableAbsenceBalance = 80,
         HelpdeskRequest = 72,
+        OverTimeRequest = 3,
+        Resignation = 7,
+        Penalty = 13,
+        /// <summary>
+        /// The penalty's signature link: a penalty is the request that follows a report.
+        /// </summary>
+        Report = 13,
+        OverTimeRequestFinal = 20,
     }
 }

@@ -10,6 +10,12 @@ namespace DAL.Workflow
         LoginArabicName = 1,
         LoginEnglishName = 2,
         EmployeeArabicName = 1,
-        EmployeeEnglishName = 2
+        EmployeeEnglishName = 2,
+        EmployeeAr = 1,
+        EmployeeEn = 2,
+        Arabic = 1,
+        English = 2,
+        EmployeeNameAr = 1,
+        EmployeeNameEn = 2
     }
 }

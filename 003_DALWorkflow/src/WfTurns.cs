@@ -5,8 +5,8 @@ namespace DAL.Workflow
     /// </summary>
     public enum WfTurns : byte
     {
-        SignaturePendingTurnOfOthers = 0,
-        SignaturePendingYourTurn = 1,
-        SignatureActionTaken = 2
+        SignaturePendingTurnOfOthers = 2,
+        SignaturePendingYourTurn = 0,
+        SignatureActionTaken = 1
     }
 }

@@ -130,6 +130,10 @@ namespace API.Workflow
             int ClientCode = Configuration.GetValue<int>("ConnectionData:ClientCode");
             string dbClientServer = Configuration.GetValue<string>("ConnectionData:dbClientServer");
 
+            // ConnectionData:DbProvider = Sqlite selects the SQLite stand-in of SQL Server.
+            SharedKernel.Global.ConnectionStringData.DbProvider = Configuration.GetValue<string>("ConnectionData:DbProvider");
+            SharedKernel.Global.ConnectionStringData.SqliteDataPath = Configuration.GetValue<string>("ConnectionData:SqliteDataPath") ?? "data";
+
             ConnectionManager.GetDefaultConnectionString(ClientCode, dbClientServer);
 
             var defaultConnectionString = ConnectionManager.BranchConnectionString;
@@ -140,8 +144,8 @@ namespace API.Workflow
 
             // Database Administration configuration
              services.AddDbContext<WorkflowContext>(
-              options => options.UseSqlServer(defaultConnectionString,
-                    x => x.MigrationsAssembly("Migrations.Workflow")),
+              options => { if (SharedKernel.Global.ConnectionStringData.IsSqlite) options.UseSqlite(defaultConnectionString); else options.UseSqlServer(defaultConnectionString,
+                    x => x.MigrationsAssembly("Migrations.Workflow")); },
                     ServiceLifetime.Scoped,
                     ServiceLifetime.Scoped);
 

@@ -1,6 +1,6 @@
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories;
-using DALTATO.Dapper;
+using SharedKernel.Global;
 using Microsoft.EntityFrameworkCore;
 using System.Threading.Tasks;
 

@@ -6,5 +6,14 @@ namespace Models.Workflow
         public string Name { get; set; }
         public string EMail { get; set; }
         public string Mobile { get; set; }
+        public int EmployeeCode { get; set; }
+        public string English_Name { get; set; }
+        public string Arabic_Name { get; set; }
+        public byte? LevelCode { get; set; }
+        public int? DelegationId { get; set; }
+        public byte Active { get; set; }
+        public string PositionCode { get; set; }
+        public string EmployeeGuide { get; set; }
+        public bool? Sex { get; set; }
     }
 }

@@ -19,6 +19,7 @@ namespace Models.Workflow
         public string SignatureComment { get; set; }
         public WfMasterRequestDto MasterRequestCodeNavigation { get; set; }
         public List<WfMasterRequestsSignatureFilesDto> MasterRequestsSignatureFiles { get; set; }
+        public UpdateRequestExtraProperty UpdateRequestExtraProperty { get; set; }
 
         #region Helpdesk
         public bool IsAskToCreateWorkItem { get; set; }

@@ -1529,7 +1529,7 @@ namespace BLL.Workflow.AppServices
                     var entity = _unitOfWork.MasterRequestRepo.GetSignatureById((int)id);
                     // Set before SaveSignature, which copies LogData into the unit of work, so
                     // each save is logged under that signature's user.
-                    LogData = HeaderData.CreateAutoApproveRequestLogData(entity.UserCode, (int)AdminAuthorizations.AutoAppoveRequestPermissionKey);
+                    LogData = HeaderData.CreateAutoApproveRequestLogData(entity.UserCode, (int)Helper.Constants.AdminAuthorizations.AutoAppoveRequestPermissionKey);
                     // For renew-contract requests only recommend-only signatures are
                     // auto-approved.
                     if (reqyestType == (int)RequestType.RenewContractRequest && !entity.IsRecommandOnly)

@@ -22,6 +22,9 @@ namespace BLL.Workflow.AppServices
     {
         private readonly IMapper _mapper;
         protected readonly IRazorTemplateEngine axw;
+        // The services read the template engine under these names too.
+        protected IRazorTemplateEngine _razorTemplateEngine => axw;
+        protected IRazorTemplateEngine razor => axw;
         private readonly IUnitOfWork _unitOfWork;
 
         public LogData LogData { get; set; }

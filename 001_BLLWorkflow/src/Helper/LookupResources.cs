@@ -1,5 +1,4 @@
 using DAL.Workflow;
-using ApplicationContext = DAL.Workflow.ApplicationContext;
 
 using Models.Workflow;
 using Models.Workflow.BasicData.Dto;

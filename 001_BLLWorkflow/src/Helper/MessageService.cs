@@ -8,7 +8,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using DAL.Workflow;
-using ApplicationContext = DAL.Workflow.ApplicationContext;
 using SharedKernel.BLL;
 using Models.Workflow;
 using Models.Workflow.Resource;

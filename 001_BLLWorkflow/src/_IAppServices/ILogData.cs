@@ -1,5 +1,4 @@
 using DAL.Workflow;
-using Logging;
 
 namespace BLL.Workflow._IAppServices
 {

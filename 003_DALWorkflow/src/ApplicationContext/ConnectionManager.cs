@@ -67,7 +67,7 @@ namespace DAL.Workflow.ApplicationContext
         {
             try
             {
-                using (SqlConnection connection = new SqlConnection(BranchConnectionString))
+                using (var connection = ConnectionStringData.CreateConnection(BranchConnectionString))
                 {
                     connection.Open();
                     connection.Close();

@@ -141,6 +141,27 @@ namespace DAL.Workflow.ApplicationContext
         public virtual DbSet<WF_NewHireRequestSignature> WF_NewHireRequestSignatures { get; set; }
         public virtual DbSet<WfTrackDetail> WfTrackDetails { get; set; }
         public virtual DbSet<WFRequestTypeSubContractGroup> WFRequestTypeSubContractGroups { get; set; }
+        public virtual DbSet<Entities.AdministrativeRequests.VehiclesRequest> VehiclesRequests { get; set; }
+        public virtual DbSet<Entities.AdministrativeRequests.TransferRequest> TransferRequests { get; set; }
+        public virtual DbSet<Entities.AdministrativeRequests.SocialCareRequest> SocialCareRequests { get; set; }
+        public virtual DbSet<RenewContractRequest> RenewContractRequests { get; set; }
+        public virtual DbSet<NewJobRequest> NewJobRequests { get; set; }
+        public virtual DbSet<HousingEmployeeRequest> HousingEmployeeRequests { get; set; }
+        public virtual DbSet<WfManpowerBudgetRequest> WfManpowerBudgetRequests { get; set; }
+        public virtual DbSet<FingerAreaEmployeeRequest> FingerAreaEmployeeRequests { get; set; }
+        public virtual DbSet<TimeSheetRequestDetail> TimeSheetRequestDetails { get; set; }
+        public virtual DbSet<MonthlyEffectsRequest> MonthlyEffectsRequests { get; set; }
+        public virtual DbSet<MonthlyEffectsHistory> MonthlyEffectsHistories { get; set; }
+        public virtual DbSet<MonthlyEffectType> MonthlyEffectTypes { get; set; }
+        public virtual DbSet<HealthCertificateRequest> HealthCertificateRequests { get; set; }
+        public virtual DbSet<Entities.Helpdesk.HelpdeskRequest> HelpdeskRequests { get; set; }
+        public virtual DbSet<Entities.Helpdesk.AppModule> AppModules { get; set; }
+        public virtual DbSet<DAL.Workflow.Entities.AdministrativeRequests.PenaltyRequest> PenaltyRequests { get; set; }
+        public virtual DbSet<DAL.Workflow.Entities.AdministrativeRequests.PenaltyRequestSignature> PenaltyRequestSignatures { get; set; }
+        public virtual DbSet<DAL.Workflow.Entities.AdministrativeRequests.ResignationRequest> ResignationRequests { get; set; }
+        public virtual DbSet<DAL.Workflow.Entities.AdministrativeRequests.ResignationRequestSignature> ResignationRequestSignatures { get; set; }
+        public virtual DbSet<DAL.Workflow.Entities.AdministrativeRequests.FollowRequest> FollowRequests { get; set; }
+        public virtual DbSet<DAL.Workflow.Entities.AdministrativeRequests.OverTimeRequestSignature> OverTimeRequestSignatures { get; set; }
         #endregion
 
         protected override void OnModelCreating(ModelBuilder modelBuilder)

@@ -13,6 +13,8 @@ namespace DAL.Workflow.Entities
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
         public string SectionCode { get; set; }
+        [ForeignKey("SectionCode")]
+        public virtual Section SectionCodeNavigation { get; set; }
         public string DepartmentCode { get; set; }
         public string PositionCode { get; set; }
         public string ArabicName { get; set; }

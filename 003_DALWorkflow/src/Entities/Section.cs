@@ -12,6 +12,7 @@ namespace DAL.Workflow.Entities
         public string SectionCode { get; set; }
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
+        public string ArabicName { get; set; }
         public string DivisionCode { get; set; }
         public string DepartmentCode { get; set; }
         public byte? LocationCode { get; set; }

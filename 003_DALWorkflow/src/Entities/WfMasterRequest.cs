@@ -59,9 +59,6 @@ namespace DAL.Workflow.Entities
         public virtual Helpdesk.HelpdeskRequest HelpdeskRequestNavigation { get; set; }
         public virtual ICollection<AttendanceRequests.TimeSheetRequestDetail> TimeSheetRequestDetail { get; set; } = new HashSet<AttendanceRequests.TimeSheetRequestDetail>();
         public virtual ICollection<WfMasterRequestsSignature> WfMasterRequestsSignatures { get; set; } = new HashSet<WfMasterRequestsSignature>();
-        public bool IsCanceled { get; set; }
-        public int? BaseRequestCode { get; set; }
-        public int? TrackId { get; set; }
         public int? ForeignerUserCode { get; set; }
     }
 }

@@ -38,7 +38,7 @@ namespace DAL.Workflow.Repositories
         {
             var query = _context.WfMasterRequests.AsNoTracking().AsQueryable();
             if (search.SrchRequestType.HasValue)
-                query = query.Where(p => p.RequestTypeId == search.SrchRequestType);
+                query = query.Where(p => p.RequestTypeCode == search.SrchRequestType);
             if (search.SrchEmployeeCode.HasValue)
                 query = query.Where(p => p.EmployeeCode == search.SrchEmployeeCode);
             if (search.SrchRequestStatus.HasValue)
@@ -55,7 +55,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         private IQueryable<WfMasterRequest> Pending()
         {
-            return _context.WfMasterRequests.Where(p => (p.DepartmentApproval == null || p.DepartmentApproval == 0) && !p.IsCanceled);
+            return _context.WfMasterRequests.Where(p => p.DepartmentApproval == 0 && !p.Canceled);
         }
 
         public IQueryable<WfMasterRequest> GetAll(RequestSearchModel search)
@@ -113,7 +113,7 @@ namespace DAL.Workflow.Repositories
         public bool ValidateDuplicateRequest(int? masterRequestCode, int requestTypeCode, int? employeeCode, DateTime? requestDate, bool cantAddOtherReqWhenHavePending = false)
         {
             var others = _context.WfMasterRequests.Where(p => p.MasterRequestCode != masterRequestCode
-                && p.RequestTypeId == requestTypeCode && p.EmployeeCode == employeeCode && !p.IsCanceled && p.DepartmentApproval != 2);
+                && p.RequestTypeCode == requestTypeCode && p.EmployeeCode == employeeCode && !p.Canceled && p.DepartmentApproval != 2);
             if (cantAddOtherReqWhenHavePending && others.Any(p => p.DepartmentApproval == null || p.DepartmentApproval == 0))
                 return false;
             if (requestDate.HasValue)
@@ -139,7 +139,7 @@ namespace DAL.Workflow.Repositories
         {
             var request = _context.WfMasterRequests.Find(masterRequestCode);
             if (request != null)
-                request.IsCanceled = true;
+                request.Canceled = true;
         }
 
         /// <summary>
@@ -209,7 +209,7 @@ namespace DAL.Workflow.Repositories
             var query = _context.WfMasterRequestsSignatures.Include(s => s.MasterRequestCodeNavigation).AsNoTracking()
                 .Where(s => s.UserCode == searchModel.UserId && s.Turn == 0);
             if (searchModel.SrchRequestType.HasValue)
-                query = query.Where(s => s.MasterRequestCodeNavigation.RequestTypeId == searchModel.SrchRequestType);
+                query = query.Where(s => s.MasterRequestCodeNavigation.RequestTypeCode == searchModel.SrchRequestType);
             if (searchModel.SrchEmployeeCode.HasValue)
                 query = query.Where(s => s.MasterRequestCodeNavigation.EmployeeCode == searchModel.SrchEmployeeCode);
             return query.OrderByDescending(s => s.MasterRequestCode);
@@ -246,7 +246,7 @@ namespace DAL.Workflow.Repositories
 
         public int GetCountByUser(int userId, int requestType)
         {
-            return _context.WfMasterRequests.Count(p => p.CreatedBy == userId && p.RequestTypeId == requestType);
+            return _context.WfMasterRequests.Count(p => p.CreatedBy == userId && p.RequestTypeCode == requestType);
         }
 
         public List<WfMasterRequestsFile> GetMasterRequestsFile(int masterRequestCode)
@@ -269,7 +269,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public bool TrackCanceledExist(int masterRequestCode)
         {
-            return _context.WfMasterRequests.Any(p => p.BaseRequestCode == masterRequestCode);
+            return _context.WfMasterRequests.Any(p => p.CancelRequestNumber == masterRequestCode);
         }
 
         public List<WfMasterRequest> GetMasterRequestNumbersByIdz(List<int> masterRequestCodes)
@@ -279,12 +279,12 @@ namespace DAL.Workflow.Repositories
 
         public IQueryable<WfMasterRequest> GetMasterRequestByRequestType(int requestType)
         {
-            return _context.WfMasterRequests.Where(p => p.RequestTypeId == requestType);
+            return _context.WfMasterRequests.Where(p => p.RequestTypeCode == requestType);
         }
 
         public List<WfMasterRequest> GetMasterRequestNumbersByRequestType(int requestType)
         {
-            return _context.WfMasterRequests.AsNoTracking().Where(p => p.RequestTypeId == requestType).ToList();
+            return _context.WfMasterRequests.AsNoTracking().Where(p => p.RequestTypeCode == requestType).ToList();
         }
 
         public void AddMasterRequestsFiles(ICollection<WfMasterRequestsFile> entity)
@@ -315,18 +315,18 @@ namespace DAL.Workflow.Repositories
 
         public bool CheckHavePendingRequestByTrackId(int trackId, int requestTypeCode)
         {
-            return Pending().Any(p => p.TrackId == trackId && p.RequestTypeId == requestTypeCode);
+            return Pending().Any(p => p.TrackCode == trackId && p.RequestTypeCode == requestTypeCode);
         }
 
         public List<int> GetEmployeesHavePendingRequest(int requestTypeCode)
         {
-            return Pending().Where(p => p.RequestTypeId == requestTypeCode && p.EmployeeCode != null)
+            return Pending().Where(p => p.RequestTypeCode == requestTypeCode && p.EmployeeCode != null)
                 .Select(p => p.EmployeeCode.Value).Distinct().ToList();
         }
 
         public bool CheckHavePendingRequestByTrackId(int trackId)
         {
-            return Pending().Any(p => p.TrackId == trackId);
+            return Pending().Any(p => p.TrackCode == trackId);
         }
 
         /// <summary>
@@ -359,7 +359,7 @@ namespace DAL.Workflow.Repositories
             if (srchUserCode.HasValue)
                 query = query.Where(s => s.UserCode == srchUserCode);
             if (requestType.HasValue)
-                query = query.Where(s => s.MasterRequestCodeNavigation.RequestTypeId == requestType);
+                query = query.Where(s => s.MasterRequestCodeNavigation.RequestTypeCode == requestType);
             if (srchEmployeeCode.HasValue)
                 query = query.Where(s => s.MasterRequestCodeNavigation.EmployeeCode == srchEmployeeCode);
             if (!string.IsNullOrEmpty(srchDepartmentCode))
@@ -414,12 +414,12 @@ namespace DAL.Workflow.Repositories
 
         public bool ChackIfEmployeeHasPendingRequests(int employeeCode, int requestTypeCode)
         {
-            return Pending().Any(p => p.EmployeeCode == employeeCode && p.RequestTypeId == requestTypeCode);
+            return Pending().Any(p => p.EmployeeCode == employeeCode && p.RequestTypeCode == requestTypeCode);
         }
 
         public bool ChackIfEmployeeHasPendingRequestsForHireCandidateRequest(int foreignerUserCode, int requestTypeCode)
         {
-            return Pending().Any(p => p.ForeignerUserCode == foreignerUserCode && p.RequestTypeId == requestTypeCode);
+            return Pending().Any(p => p.ForeignerUserCode == foreignerUserCode && p.RequestTypeCode == requestTypeCode);
         }
 
         public IQueryable<WfMasterRequestsSignature> GetAllSignatures()

@@ -2,6 +2,7 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories;
 using DAL.Workflow.Models;
 using DALTATO.Dapper;
+using SharedKernel.Global;
 using Microsoft.Extensions.Configuration;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,6 +5,6 @@ namespace Models.Workflow.AdministrativeRequests
     /// </summary>
     public enum EnmWfRequestType
     {
-        Delegation = 60,
+        Delegation = 74,
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the maker's DALTATO.Dapper data layer (not served by any registry): runs SQL through
-// Dapper on a SqlConnection opened for the call.
+// Dapper on a connection opened for the call (SQL Server, or its SQLite stand-in).
 using Dapper;
+using SharedKernel.Global;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Linq;
 
 namespace DALTATO.Dapper
@@ -11,7 +11,7 @@ namespace DALTATO.Dapper
     {
         public static IEnumerable<T> Query<T>(string connectionString, string sql, Dictionary<string, object> parameters = null)
         {
-            using (var connection = new SqlConnection(connectionString))
+            using (var connection = ConnectionStringData.CreateConnection(connectionString))
             {
                 return connection.Query<T>(sql, ToParameters(parameters)).ToList();
             }
@@ -19,7 +19,7 @@ namespace DALTATO.Dapper
 
         public static IEnumerable<dynamic> Query(string connectionString, string sql, Dictionary<string, object> parameters = null)
         {
-            using (var connection = new SqlConnection(connectionString))
+            using (var connection = ConnectionStringData.CreateConnection(connectionString))
             {
                 return connection.Query(sql, ToParameters(parameters)).ToList();
             }
@@ -27,7 +27,7 @@ namespace DALTATO.Dapper
 
         public static int Execute(string connectionString, string sql, Dictionary<string, object> parameters = null)
         {
-            using (var connection = new SqlConnection(connectionString))
+            using (var connection = ConnectionStringData.CreateConnection(connectionString))
             {
                 return connection.Execute(sql, ToParameters(parameters));
             }

@@ -6,7 +6,6 @@ using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.Resource;
 using SharedKernel.Global.Dto;
-using SharedKernel.Global.Paging;
 using DALTATO.ExtensionMethods.Paging;
 using System;
 using System.Collections.Generic;
@@ -28,13 +27,11 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
     {
         private readonly IMapper _mapper;
         private readonly DAL.Workflow.IUnitOfWork _unitOfWork;
-        private readonly IRazorTemplateEngine _razorTemplateEngine;
         public FingerPrintRequestSignaturesAppService(IUnitOfWork unitOfWork, IMapper mapper, IRazorTemplateEngine razorTemplateEngine)
             : base(unitOfWork, mapper, razorTemplateEngine)
         {
             _unitOfWork = unitOfWork;
             _mapper = mapper;
-            _razorTemplateEngine = razorTemplateEngine;
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using AutoMapper;
 using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.AttendanceRequests;
-using BLL.Workflow.ApplicationConfiguration;
 using BLL.Workflow.Helper;
 using DAL.Workflow;
 using DAL.Workflow.Entities.AttendanceRequests;
@@ -13,7 +12,6 @@ using Models.Workflow.AttendanceRequests.Dto;
 using Resource = Models.Workflow.AttendanceRequests.Resource.PermissionRequestRes;
 using Resource2 = Models.Workflow.Resource.WorkflowCommonRes;
 using SharedKernel.Global;
-using DALTATO.ArchitectureBase.Log;
 using DALTATO.Encryption;
 using DALTATO.Exceptions;
 using DALTATO.ExtensionMethods.Paging;

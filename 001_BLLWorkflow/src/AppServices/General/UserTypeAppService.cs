@@ -3,7 +3,7 @@ using BLL.Workflow._IAppServices;
 using DAL.Workflow;
 using DAL.Workflow.Entities;
 using DALTATO.Exceptions;
-using Logging;
+using DAL.Workflow;
 using Models.Workflow;
 using SharedKernel.Global.Resource;
 using System.Collections.Generic;

@@ -3,7 +3,7 @@ using BLL.Workflow._IAppServices;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
-using Logging;
+using DAL.Workflow;
 using Models.Workflow;
 using System.Collections.Generic;
 

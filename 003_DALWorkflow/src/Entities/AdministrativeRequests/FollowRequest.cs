@@ -10,5 +10,14 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
     {
         [Key]
         public int FollowRequestCode { get; set; }
+        public int RequestCode { get; set; }
+        public int RequestTypeCode { get; set; }
+        public int EmployeeCode { get; set; }
+        public bool SalaryAdvanceRequired { get; set; }
+        public bool AirTicketRequired { get; set; }
+        public bool VisaRequired { get; set; }
+        public SharedKernel.Global.Entities.CreateModify Audit { get; set; }
+
+        public virtual FollowResignationRequest FollowResignationRequests { get; set; }
     }
 }

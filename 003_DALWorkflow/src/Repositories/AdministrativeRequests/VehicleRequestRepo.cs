@@ -1,3 +1,7 @@
+using DAL.Workflow.Entities.AdministrativeRequests;
+using System.Linq;
+using Microsoft.EntityFrameworkCore;
+using DAL.Workflow.Entities;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories.AdministrativeRequests;
 
@@ -10,6 +14,19 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
         public VehicleRequestRepo(WorkflowContext context)
         {
             _context = context;
+        }
+
+        /// <summary>
+        /// The request with its VehiclesRequestNavigations; null when it does not exist.
+        /// </summary>
+        public WfMasterRequest GetById(int id)
+        {
+            return _context.WfMasterRequests.Include(p => p.VehiclesRequestNavigations).FirstOrDefault(p => p.MasterRequestCode == id);
+        }
+
+        public void Edit(VehiclesRequest entity)
+        {
+            _context.Entry(entity).State = EntityState.Modified;
         }
     }
 }

@@ -1,3 +1,7 @@
+using DAL.Workflow.Entities.AttendanceRequests;
+using System.Linq;
+using Microsoft.EntityFrameworkCore;
+using DAL.Workflow.Entities;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories.AttendanceRequests;
 
@@ -10,6 +14,19 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
         public FingerAreaEmployeeRequestRepo(WorkflowContext context)
         {
             _context = context;
+        }
+
+        /// <summary>
+        /// The request with its FingerAreaEmployeeRequestNavigations; null when it does not exist.
+        /// </summary>
+        public WfMasterRequest GetById(int id)
+        {
+            return _context.WfMasterRequests.Include(p => p.FingerAreaEmployeeRequestNavigations).FirstOrDefault(p => p.MasterRequestCode == id);
+        }
+
+        public void Edit(FingerAreaEmployeeRequest entity)
+        {
+            _context.Entry(entity).State = EntityState.Modified;
         }
     }
 }

@@ -1,3 +1,7 @@
+using DAL.Workflow.Entities.FinancialRequests;
+using System.Linq;
+using Microsoft.EntityFrameworkCore;
+using DAL.Workflow.Entities;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories.FinancialRequests;
 
@@ -10,6 +14,24 @@ namespace DAL.Workflow.Repositories.FinancialRequests
         public MonthlyEffectsRequestRepo(WorkflowContext context)
         {
             _context = context;
+        }
+
+        /// <summary>
+        /// The request with its MonthlyEffectsRequestNavigations; null when it does not exist.
+        /// </summary>
+        public WfMasterRequest GetById(int id)
+        {
+            return _context.WfMasterRequests.Include(p => p.MonthlyEffectsRequestNavigations).FirstOrDefault(p => p.MasterRequestCode == id);
+        }
+
+        public void Edit(MonthlyEffectsRequest entity)
+        {
+            _context.Entry(entity).State = EntityState.Modified;
+        }
+
+        public void AddMonthlyEffectsHistory(MonthlyEffectsHistory entity)
+        {
+            _context.MonthlyEffectsHistories.Add(entity);
         }
     }
 }

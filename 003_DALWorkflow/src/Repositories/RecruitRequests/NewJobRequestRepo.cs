@@ -1,3 +1,7 @@
+using DAL.Workflow.Entities.RecruitRequests;
+using System.Linq;
+using Microsoft.EntityFrameworkCore;
+using DAL.Workflow.Entities;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories.RecruitRequests;
 
@@ -10,6 +14,22 @@ namespace DAL.Workflow.Repositories.RecruitRequests
         public NewJobRequestRepo(WorkflowContext context)
         {
             _context = context;
+        }
+
+        /// <summary>
+        /// The request with its NewJobRequestNavigations; null when it does not exist.
+        /// </summary>
+        public WfMasterRequest GetById(int id)
+        {
+            return _context.WfMasterRequests.Include(p => p.NewJobRequestNavigations).FirstOrDefault(p => p.MasterRequestCode == id);
+        }
+
+        /// <summary>
+        /// Stages only the job's section code as changed.
+        /// </summary>
+        public void UpdateRequestSectionCode(NewJobRequest entity)
+        {
+            _context.Entry(entity).Property(p => p.SectionCode).IsModified = true;
         }
     }
 }

@@ -1,3 +1,7 @@
+using DAL.Workflow.Entities.RecruitRequests;
+using System.Linq;
+using Microsoft.EntityFrameworkCore;
+using DAL.Workflow.Entities;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories.RecruitRequests;
 
@@ -10,6 +14,19 @@ namespace DAL.Workflow.Repositories.RecruitRequests
         public RenewContractRequestRepo(WorkflowContext context)
         {
             _context = context;
+        }
+
+        /// <summary>
+        /// The request with its RenewContractRequestNavigations; null when it does not exist.
+        /// </summary>
+        public WfMasterRequest GetById(int id)
+        {
+            return _context.WfMasterRequests.Include(p => p.RenewContractRequestNavigations).FirstOrDefault(p => p.MasterRequestCode == id);
+        }
+
+        public void Edit(RenewContractRequest entity)
+        {
+            _context.Entry(entity).State = EntityState.Modified;
         }
     }
 }

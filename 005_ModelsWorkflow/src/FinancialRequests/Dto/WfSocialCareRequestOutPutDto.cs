@@ -2,5 +2,6 @@ namespace Models.Workflow.FinancialRequests.Dto
 {
     public class WfSocialCareRequestOutPutDto
     {
+        public WfMasterRequestDto MasterRequestCodeNavigation { get; set; }
     }
 }

@@ -2,5 +2,6 @@ namespace Models.Workflow.RecruitRequests.Dto
 {
     public class WfHireCandidateRequestOutPutDto
     {
+        public WfMasterRequestDto WFMasterRequestsCodeNavigation { get; set; }
     }
 }

@@ -2,5 +2,6 @@ namespace Models.Workflow.RecruitRequests.Dto
 {
     public class WfNewJobRequestOutPutDto
     {
+        public WfMasterRequestDto MasterRequestsCodeNavigation { get; set; }
     }
 }

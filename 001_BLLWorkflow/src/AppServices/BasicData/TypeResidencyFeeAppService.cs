@@ -1,0 +1,8 @@
+using BLL.Workflow._IAppServices.BasicData;
+
+namespace BLL.Workflow.AppServices.BasicData
+{
+    public class TypeResidencyFeeAppService : ITypeResidencyFeeAppService
+    {
+    }
+}

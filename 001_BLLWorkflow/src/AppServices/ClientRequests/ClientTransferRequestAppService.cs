@@ -1,0 +1,8 @@
+using BLL.Workflow._IAppServices.ClientRequests;
+
+namespace BLL.Workflow.AppServices.ClientRequests
+{
+    public class ClientTransferRequestAppService : IClientTransferRequestAppService
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using BLL.Workflow._IAppServices;
+
+namespace BLL.Workflow.AppServices
+{
+    public class MedicalInsuranceRequestAppService : IMedicalInsuranceRequestAppService
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using BLL.Workflow._IAppServices.AdministrativeRequests;
+
+namespace BLL.Workflow.AppServices
+{
+    public class OverTimeRequestFinalSignaturesAppService : IOverTimeRequestFinalSignaturesAppService
+    {
+    }
+}

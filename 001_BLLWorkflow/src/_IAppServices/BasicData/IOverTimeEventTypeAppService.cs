@@ -1,0 +1,6 @@
+namespace BLL.Workflow._IAppServices.BasicData
+{
+    public interface IOverTimeEventTypeAppService
+    {
+    }
+}

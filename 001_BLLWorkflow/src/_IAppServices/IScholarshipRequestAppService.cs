@@ -1,0 +1,6 @@
+namespace BLL.Workflow._IAppServices
+{
+    public interface IScholarshipRequestAppService
+    {
+    }
+}

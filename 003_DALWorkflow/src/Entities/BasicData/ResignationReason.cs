@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace DAL.Workflow.Entities.BasicData
+{
+    [Table("ResignationReasons")]
+    public class ResignationReason
+    {
+        [Key]
+        public int ResignationReasonCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DAL.Workflow.Models
+{
+    public class RequestsSignatureModel
+    {
+        public int MainType { get; set; }
+        public int? RequestCode { get; set; }
+        public int RequestTypeCode { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using FluentValidation;
+
+namespace Models.Workflow.AdministrativeRequests.Dto
+{
+    public class ResignationRequestValidator : AbstractValidator<ResignationRequestDto>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using FluentValidation;
+
+namespace Models.Workflow.BasicData.Dto
+{
+    public class BonusTypeValidator : AbstractValidator<BonusTypeDto>
+    {
+    }
+}

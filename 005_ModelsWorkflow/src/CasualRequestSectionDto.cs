@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class CasualRequestSectionDto
+    {
+    }
+
+    public class CasualRequestSectionValidator : AbstractValidator<CasualRequestSectionDto>
+    {
+    }
+}

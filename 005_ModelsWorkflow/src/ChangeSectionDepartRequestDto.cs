@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class ChangeSectionDepartRequestDto
+    {
+    }
+
+    public class ChangeSectionDepartRequestValidator : AbstractValidator<ChangeSectionDepartRequestDto>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using FluentValidation;
+
+namespace Models.CircularsDecision
+{
+    public class CircularsDecisionValidator : AbstractValidator<CircularsDecisionDto>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using FluentValidation;
+
+namespace Models.Workflow.ClientRequests
+{
+    public class WfClientMasterRequestValidator : AbstractValidator<WfClientMasterRequestDto>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class ClientTransferRequestDto
+    {
+    }
+
+    public class ClientTransferRequestValidator : AbstractValidator<ClientTransferRequestDto>
+    {
+    }
+}

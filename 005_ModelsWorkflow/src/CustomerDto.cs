@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class CustomerDto
+    {
+    }
+
+    public class CustomerValidator : AbstractValidator<CustomerDto>
+    {
+    }
+}

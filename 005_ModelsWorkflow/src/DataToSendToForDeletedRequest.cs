@@ -1,0 +1,6 @@
+namespace Models.Workflow
+{
+    public class DataToSendToForDeletedRequest
+    {
+    }
+}

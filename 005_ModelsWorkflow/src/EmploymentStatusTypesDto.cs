@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class EmploymentStatusTypesDto
+    {
+    }
+
+    public class EmploymentStatusTypesValidator : AbstractValidator<EmploymentStatusTypesDto>
+    {
+    }
+}

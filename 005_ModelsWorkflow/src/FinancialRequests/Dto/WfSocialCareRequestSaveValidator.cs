@@ -1,0 +1,8 @@
+using FluentValidation;
+
+namespace Models.Workflow.FinancialRequests.Dto
+{
+    public class WfSocialCareRequestSaveValidator : AbstractValidator<WfSocialCareRequestSaveDto>
+    {
+    }
+}

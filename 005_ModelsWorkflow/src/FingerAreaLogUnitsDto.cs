@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class FingerAreaLogUnitsDto
+    {
+    }
+
+    public class FingerAreaLogUnitsDtoValidator : AbstractValidator<FingerAreaLogUnitsDto>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class FingerPrintTypeDto
+    {
+    }
+
+    public class FingerPrintTypeValidator : AbstractValidator<FingerPrintTypeDto>
+    {
+    }
+}

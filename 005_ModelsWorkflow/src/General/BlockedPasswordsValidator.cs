@@ -1,0 +1,8 @@
+using FluentValidation;
+
+namespace Models.Workflow.General
+{
+    public class BlockedPasswordsValidator : AbstractValidator<BlockedPasswordsDto>
+    {
+    }
+}

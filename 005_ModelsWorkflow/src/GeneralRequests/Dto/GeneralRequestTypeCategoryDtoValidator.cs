@@ -1,0 +1,8 @@
+using FluentValidation;
+
+namespace Models.Workflow.GeneralRequests.Dto
+{
+    public class GeneralRequestTypeCategoryDtoValidator : AbstractValidator<GeneralRequestTypeCategoryDto>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class HealthCertificateTypeDto
+    {
+    }
+
+    public class HealthCertificateTypeValidator : AbstractValidator<HealthCertificateTypeDto>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class HousingEmployeeRequestDto
+    {
+    }
+
+    public class HousingEmployeeRequestValidator : AbstractValidator<HousingEmployeeRequestDto>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class IntroductionletterRequestDto
+    {
+    }
+
+    public class IntroductionletterRequestValidator : AbstractValidator<IntroductionletterRequestDto>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using FluentValidation;
+
+namespace Models.Workflow.InventoryRequests.Dto
+{
+    public class WfStoreTransactionRequestSaveValidator : AbstractValidator<WfStoreTransactionRequestSaveDto>
+    {
+    }
+}

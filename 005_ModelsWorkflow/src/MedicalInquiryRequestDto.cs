@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class MedicalInquiryRequestDto
+    {
+    }
+
+    public class MedicalInquiryRequestValidator : AbstractValidator<MedicalInquiryRequestDto>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class MedicalInsuranceRequestDto
+    {
+    }
+
+    public class MedicalInsuranceRequestValidator : AbstractValidator<MedicalInsuranceRequestDto>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class NewSectionDepartRequestDto
+    {
+    }
+
+    public class NewSectionDepartRequestValidator : AbstractValidator<NewSectionDepartRequestDto>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class PositionTasksDto
+    {
+    }
+
+    public class PositionTasksValidator : AbstractValidator<PositionTasksDto>
+    {
+    }
+}

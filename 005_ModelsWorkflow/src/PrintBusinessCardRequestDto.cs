@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class PrintBusinessCardRequestDto
+    {
+    }
+
+    public class PrintBusinessCardRequestValidator : AbstractValidator<PrintBusinessCardRequestDto>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using FluentValidation;
+
+namespace Models.Workflow.PurchasesRequests.Dto
+{
+    public class WfConslidatedPurchasesRequestSaveValidator : AbstractValidator<WfConslidatedPurchasesRequestSaveDto>
+    {
+    }
+}

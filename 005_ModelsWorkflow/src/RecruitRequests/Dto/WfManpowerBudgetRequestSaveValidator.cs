@@ -1,0 +1,8 @@
+using FluentValidation;
+
+namespace Models.Workflow.RecruitRequests.Dto
+{
+    public class WfManpowerBudgetRequestSaveValidator : AbstractValidator<WfManpowerBudgetRequestSaveDto>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class RenewContractRequestDto
+    {
+    }
+
+    public class RenewContractRequestValidator : AbstractValidator<RenewContractRequestDto>
+    {
+    }
+}

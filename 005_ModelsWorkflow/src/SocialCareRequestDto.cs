@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class SocialCareRequestDto
+    {
+    }
+
+    public class SocialCareRequestValidator : AbstractValidator<SocialCareRequestDto>
+    {
+    }
+}

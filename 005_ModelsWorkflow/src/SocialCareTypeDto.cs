@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class SocialCareTypeDto
+    {
+    }
+
+    public class SocialCareTypeDtoValidator : AbstractValidator<SocialCareTypeDto>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class WfBonusesRequestSaveDto
+    {
+    }
+
+    public class WfBonusesRequestSaveValidator : AbstractValidator<WfBonusesRequestSaveDto>
+    {
+    }
+}

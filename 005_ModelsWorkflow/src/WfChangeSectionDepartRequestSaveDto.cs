@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class WfChangeSectionDepartRequestSaveDto
+    {
+    }
+
+    public class WfChangeSectionDepartRequestSaveValidator : AbstractValidator<WfChangeSectionDepartRequestSaveDto>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class WfFinancialPaymentHrRequestSaveDto
+    {
+    }
+
+    public class WfFinancialPaymentHrRequestSaveValidator : AbstractValidator<WfFinancialPaymentHrRequestSaveDto>
+    {
+    }
+}

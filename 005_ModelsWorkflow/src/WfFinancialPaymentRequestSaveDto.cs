@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class WfFinancialPaymentRequestSaveDto
+    {
+    }
+
+    public class WfFinancialPaymentSaveValidator : AbstractValidator<WfFinancialPaymentRequestSaveDto>
+    {
+    }
+}

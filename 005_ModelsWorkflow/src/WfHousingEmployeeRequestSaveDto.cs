@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class WfHousingEmployeeRequestSaveDto
+    {
+    }
+
+    public class WfHousingEmployeeRequestSaveValidator : AbstractValidator<WfHousingEmployeeRequestSaveDto>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class WfIntroductionletterRequestSaveDto
+    {
+    }
+
+    public class WfIntroductionletterRequestSaveValidator : AbstractValidator<WfIntroductionletterRequestSaveDto>
+    {
+    }
+}

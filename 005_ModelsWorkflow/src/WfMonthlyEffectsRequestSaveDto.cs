@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class WfMonthlyEffectsRequestSaveDto
+    {
+    }
+
+    public class WfMonthlyEffectsRequestSaveValidator : AbstractValidator<WfMonthlyEffectsRequestSaveDto>
+    {
+    }
+}

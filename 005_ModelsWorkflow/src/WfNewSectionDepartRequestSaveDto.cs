@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class WfNewSectionDepartRequestSaveDto
+    {
+    }
+
+    public class WfNewSectionDepartRequestSaveValidator : AbstractValidator<WfNewSectionDepartRequestSaveDto>
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class WfPrintBusinessCardRequestSaveDto
+    {
+    }
+
+    public class WfPrintBusinessCardRequestSaveValidator : AbstractValidator<WfPrintBusinessCardRequestSaveDto>
+    {
+    }
+}

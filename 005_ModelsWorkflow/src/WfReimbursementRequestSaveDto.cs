@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class WfReimbursementRequestSaveDto
+    {
+    }
+
+    public class WfReimbursementRequestSaveValidator : AbstractValidator<WfReimbursementRequestSaveDto>
+    {
+    }
+}

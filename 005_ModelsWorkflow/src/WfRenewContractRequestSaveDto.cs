@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class WfRenewContractRequestSaveDto
+    {
+    }
+
+    public class WfRenewContractRequestSaveValidator : AbstractValidator<WfRenewContractRequestSaveDto>
+    {
+    }
+}

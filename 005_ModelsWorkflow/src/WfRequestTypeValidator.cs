@@ -1,0 +1,8 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class WfRequestTypeValidator : AbstractValidator<WfRequestTypeDto>
+    {
+    }
+}

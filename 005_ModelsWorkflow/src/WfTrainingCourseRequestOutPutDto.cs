@@ -1,0 +1,10 @@
+namespace Models.Workflow
+{
+    /// <summary>
+    /// One course of a training course request.
+    /// </summary>
+    public class WfTrainingCourseRequestOutPutDto
+    {
+        public int MasterRequestCode { get; set; }
+    }
+}

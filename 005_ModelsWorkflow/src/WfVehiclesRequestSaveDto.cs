@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class WfVehiclesRequestSaveDto
+    {
+    }
+
+    public class WfVehiclesRequestSaveValidator : AbstractValidator<WfVehiclesRequestSaveDto>
+    {
+    }
+}

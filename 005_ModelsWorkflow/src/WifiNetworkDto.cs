@@ -1,0 +1,12 @@
+using FluentValidation;
+
+namespace Models.Workflow
+{
+    public class WifiNetworkDto
+    {
+    }
+
+    public class WifiNetworkValidator : AbstractValidator<WifiNetworkDto>
+    {
+    }
+}
