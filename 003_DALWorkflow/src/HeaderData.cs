@@ -39,5 +39,14 @@ namespace DAL.Workflow
         {
             return new SendMailData { IsSendMail = isSendMail };
         }
+
+        /// <summary>
+        /// Mail context of a user's request: whether to mail, and whether the user signed in with
+        /// the general password (mail then goes to the alternate address).
+        /// </summary>
+        public static SendMailData SendMailData(bool isSendMail, bool isGeneralPassword)
+        {
+            return new SendMailData { IsSendMail = isSendMail, IsGeneralPassword = isGeneralPassword };
+        }
     }
 }

@@ -72,5 +72,13 @@ namespace DAL.Workflow
         /// </summary>
         Report = 13,
         OverTimeRequestFinal = 20,
+        PurchasesRequest = 90,
+        ConslidatedPurchasesRequest = 91,
+        StoreTransactionRequest = 92,
+        CompensationRequestForADayOfRest = 6,
+        CombinedVacations = 11,
+        AdministrativeAirTicketReservation = 15,
+        CompensationRequestFinalRestDay = 21,
+        Assessment = 81,
     }
 }

@@ -16,6 +16,12 @@ namespace DAL.Workflow
         Arabic = 1,
         English = 2,
         EmployeeNameAr = 1,
-        EmployeeNameEn = 2
+        EmployeeNameEn = 2,
+        ArName = 1,
+        EnName = 2,
+        EmployeeName = 1,
+        EmployeeNameEnglish = 2,
+        ForEmployee = 1,
+        ForEmployeeEn = 2
     }
 }

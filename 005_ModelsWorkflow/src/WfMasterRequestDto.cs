@@ -52,6 +52,9 @@ namespace Models.Workflow
         public WfHealthCertificateRequestOutPutDto HealthCertificateRequestNavigations { get; set; }
         public Helpdesk.WfHelpdeskRequestOutPutDto HelpdeskRequestNavigation { get; set; }
         public AttendanceRequests.Dto.FingerAreaEmployeeRequestOutPutDto FingerAreaEmployeeRequestNavigations { get; set; }
+        public PurchasesRequests.Dto.PurchasesRequestDto PurchasesRequestNavigations { get; set; }
+        public PurchasesRequests.Dto.ConslidatedPurchasesRequestDto ConslidatedPurchasesRequestNavigations { get; set; }
+        public InventoryRequests.Dto.StoreTransactionRequestDto StoreTransactionRequestNavigations { get; set; }
         #endregion
         #region Academic
         public int? TrackTypeCode { get; set; }

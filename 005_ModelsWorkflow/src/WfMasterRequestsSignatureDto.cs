@@ -5,6 +5,14 @@ namespace Models.Workflow
 {
     public class WfMasterRequestsSignatureDto
     {
+        public SecurityUserDto UserCodeNavigation { get; set; }
+        public WfRequestStatusDto WfRequestStatus { get; set; }
+        public string UserName { get; set; }
+        public int RequestStatusId { get; set; }
+        public string PositionName { get; set; }
+        public string ImagePath { get; set; }
+        public string EmployeeName { get; set; }
+        public string ApprovalName { get; set; }
         public int MasterRequestSignatureCode { get; set; }
         public int MasterRequestCode { get; set; }
         public int RequestTypeCode { get; set; }

@@ -5,8 +5,10 @@ using DAL.Workflow;
 using DAL.Workflow.Entities;
 using Models.Workflow;
 using Models.Workflow.BasicData.Dto;
+using Models.Workflow.Helpdesk;
 using Models.Workflow.Resource;
 using DALTATO.Exceptions;
+using DALTATO.WorkItems;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -237,6 +239,72 @@ namespace BLL.Workflow.AppServices
 
         #endregion
 
+        #region Helpdesk work items
+
+        private readonly WorkItemTrackerClient _workItemTracker = new WorkItemTrackerClient();
+
+        /// <summary>
+        /// Opens the helpdesk request's work item in the outside tracker, records it on the request
+        /// and commits; returns the work item id.
+        /// </summary>
+        public async Task<int> CreateWorkItemAsync(int masterRequestCode)
+        {
+            var request = _unitOfWork.HelpdeskRequestRepo.GetById(masterRequestCode);
+            var helpdeskRequest = request.HelpdeskRequestNavigation;
+            int workItemId = await _workItemTracker.CreateWorkItemAsync(string.Format("{0} {1}", GetHelpdeskTypeName(helpdeskRequest.HelpdeskTypeCode), masterRequestCode), request.Notes);
+            helpdeskRequest.AzureDevOpsWorkItemId = workItemId;
+            helpdeskRequest.HelpdeskStatusCode = (int)HelpdeskStatus.New;
+            _unitOfWork.HelpdeskRequestRepo.UpdateWorkItemData(masterRequestCode, workItemId, (int)HelpdeskStatus.New, null);
+            _unitOfWork.Commit();
+            return workItemId;
+        }
+
+        /// <summary>
+        /// Sets the work item back to Active in the outside tracker.
+        /// </summary>
+        protected async Task ReopenWorkItemStatusAsync(int workItemId)
+        {
+            if (!await _workItemTracker.SetStateAsync(workItemId, HelpdeskStatus.Active.ToString()))
+                throw new NotExistException(ValidationMessageRes.MsgCallTechnicalSupport);
+        }
+
+        /// <summary>
+        /// The work item's state and latest customer comment as the outside tracker reports them.
+        /// </summary>
+        protected async Task<WorkItemStatus> GetWorkItemStatusAsync(int workItemId)
+        {
+            var state = await _workItemTracker.GetStateAsync(workItemId);
+            if (state == null)
+                throw new NotExistException(ValidationMessageRes.MsgCallTechnicalSupport);
+            return new WorkItemStatus { Status = state.Value.State, CustomerComment = state.Value.Comment };
+        }
+
+        /// <summary>
+        /// The helpdesk status of a work item state (New, Active, Resolved, Closed; Done counts as
+        /// Closed). An unknown state keeps the request Active.
+        /// </summary>
+        protected int HelpdeskRequestMapWorkItemStatusToHelpdeskStatusEnum(string workItemStatus)
+        {
+            if (string.Equals(workItemStatus, "Done", StringComparison.OrdinalIgnoreCase))
+                return (int)HelpdeskStatus.Closed;
+            return Enum.TryParse(workItemStatus, true, out HelpdeskStatus status) ? (int)status : (int)HelpdeskStatus.Active;
+        }
+
+        protected string GetHelpdeskStatusName(int helpdeskStatusCode)
+        {
+            return WorkflowCommonRes.ResourceManager.GetString("HelpdeskStatus" + (HelpdeskStatus)helpdeskStatusCode, WorkflowCommonRes.Culture) ?? helpdeskStatusCode.ToString();
+        }
+
+        /// <summary>
+        /// The name of the helpdesk type from the resources (HelpdeskType{code}), else its code.
+        /// </summary>
+        protected string GetHelpdeskTypeName(int helpdeskTypeCode)
+        {
+            return WorkflowCommonRes.ResourceManager.GetString("HelpdeskType" + helpdeskTypeCode, WorkflowCommonRes.Culture) ?? helpdeskTypeCode.ToString();
+        }
+
+        #endregion
+
         #region Mail and notifications
 
         /// <summary>
@@ -280,7 +348,7 @@ namespace BLL.Workflow.AppServices
                 RequestTypeNameEn = requestType?.RequestTypeNameEn,
                 RequestDate = dto.RequestDate.GetValueOrDefault().ToString("yyyy-MM-dd"),
                 EmployeeCode = dto.EmployeeCode?.ToString(),
-                EmployeeName = employee?.English_Name,
+                EmployeeName = employee?.Name,
                 EmployeeNameAr = employee?.Arabic_Name,
                 SignatoryName = currentEmployee?.English_Name,
                 SignatoryNameAr = currentEmployee?.Arabic_Name,
@@ -300,7 +368,7 @@ namespace BLL.Workflow.AppServices
         /// </summary>
         protected MobileNotificationTemplateDto GetNotificationTemplate(WfMasterRequestDto dto, FirebaseNotificationCommenDto firebaseNotification)
         {
-            var template = _mapper.Map<MobileNotificationTemplateDto>(_unitOfWork.WfCommenRepo.GetTemplateByNotificationTypeForRequest(firebaseNotification.TemplateStatus, dto.RequestTypeCode));
+            var template = _mapper.Map<MobileNotificationTemplateDto>(_unitOfWork.WfCommenRepo.GetTemplateByNotificationTypeForRequest(firebaseNotification.TemplateStatus.GetValueOrDefault(), dto.RequestTypeCode));
             if (template == null)
                 return new MobileNotificationTemplateDto();
             var requestType = GetRequestTypeById(dto.RequestTypeCode);

@@ -1,21 +1,14 @@
 using AutoMapper;
 using BLL.Workflow._IAppServices;
-using BLL.Workflow.CommonModel;
 using BLL.Workflow.Helper;
 using DAL.Workflow;
-using DAL.Workflow.Broker;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.AttendanceRequests;
-using DAL.Workflow.Entities.DelegatedRequests;
 using DAL.Workflow.Entities.FinancialRequests;
-using DAL.Workflow.Entities.GeneralRequests;
 using DAL.Workflow.Entities.Helpdesk;
 using DAL.Workflow.Entities.RecruitRequests;
-using DAL.Workflow.Entities.Workaccident;
-using DAL.Workflow.Entities.WorkingHoursRequests;
 using DAL.Workflow.IRepositories;
-using DAL.Workflow.IRepositories.Helpdesk;
 using DAL.Workflow.IRepositories.RecruitRequests;
 using DAL.Workflow.Models;
 using Dapper;
@@ -23,18 +16,14 @@ using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.AttendanceRequests.Resource;
-using Models.Workflow.DelegatedRequests.Dto;
 using Models.Workflow.FinancialRequests.Dto;
 using Models.Workflow.FinancialRequests.Resource;
 using Models.Workflow.GeneralRequests.Dto;
 using Models.Workflow.Helpdesk;
 using Models.Workflow.RecruitRequests.Dto;
 using Models.Workflow.Resource;
-using Models.Workflow.WorkingHoursRequests.Dto;
-using Models.Workflow.Workaccident.Dto;
 using Newtonsoft.Json;
 using RestSharp;
-using SharedKernel.Global.ApiModel;
 using SharedKernel.Global.Entities;
 using DALTATO.Exceptions;
 using DALTATO.ExtensionMethods;
@@ -92,7 +81,7 @@ namespace BLL.Workflow.AppServices
         /// Reads one WF_RequestStatus row by id from the branch database. Returns null when no row
         /// has that id.
         /// </summary>
-        private WfRequestStatus GetRequestStatusNavigation(byte departmentApproval)
+        private WfRequestStatus GetRequestStatusNavigation(int departmentApproval)
         {
             var data = DapperDataLayer.Query<WfRequestStatus>(ApplicationContext.ConnectionManager.BranchConnectionString, "Select * from WF_RequestStatus where RequestStatusId=@RequestStatusId", new Dictionary<string, object> { { "RequestStatusId", departmentApproval } });
             return data.FirstOrDefault();

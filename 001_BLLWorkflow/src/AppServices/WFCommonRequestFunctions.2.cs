@@ -14,6 +14,7 @@ using DALTATO.Encryption;
 using DALTATO.Exceptions;
 using DALTATO.Firebase;
 using DALTATO.Firebase.Models;
+using AppconfigParam = BLL.Workflow.Helper.SystemConfigParams;
 
 namespace BLL.Workflow.AppServices
 {

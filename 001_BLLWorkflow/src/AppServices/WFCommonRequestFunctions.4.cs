@@ -14,6 +14,8 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Threading.Tasks;
+using ConfigParameters = BLL.Workflow.Helper.SystemConfigParams;
+using Requesttype = DAL.Workflow.RequestType;
 
 namespace BLL.Workflow.AppServices
 {
@@ -44,7 +46,7 @@ namespace BLL.Workflow.AppServices
             List<Position> PositionList = _unitOfWork.WfCommenRepo.GetAllPositions();
             // Both values come from the first signature. With an empty result they stay at their
             // defaults and are never used.
-            var employeeCode = (from p in result select p.CompensationRequestForAdayOfRest.EmployeeCode).FirstOrDefault();
+            var employeeCode = (from p in result select p.CompensationRequestForAdayOfRest.EmployeeId).FirstOrDefault();
             var employeeName = (from p in result select ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? p.CompensationRequestForAdayOfRest.EmployeeCodeNavigation.ArabicName : p.CompensationRequestForAdayOfRest.EmployeeCodeNavigation.Name).FirstOrDefault();
             List<CompensationRequestForADayOfRestSignatureDto> resultDto = _mapper.Map<List<CompensationRequestForADayOfRestSignatureDto>>(result);
             await resultDto.ForEachAsync(async x =>
@@ -102,7 +104,7 @@ namespace BLL.Workflow.AppServices
             List<Position> PositionList = _unitOfWork.WfCommenRepo.GetAllPositions();
             // The final signatures still reach the employee through the
             // CompensationRequestForAdayOfRest navigation.
-            var employeeCode = (from p in result select p.CompensationRequestForAdayOfRest.EmployeeCode).FirstOrDefault();
+            var employeeCode = (from p in result select p.CompensationRequestForAdayOfRest.EmployeeId).FirstOrDefault();
             var employeeName = (from p in result select ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? p.CompensationRequestForAdayOfRest.EmployeeCodeNavigation.ArabicName : p.CompensationRequestForAdayOfRest.EmployeeCodeNavigation.Name).FirstOrDefault();
             await resultDto.ForEachAsync(async x =>
             {

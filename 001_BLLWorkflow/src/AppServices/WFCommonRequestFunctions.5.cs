@@ -4,32 +4,18 @@ using System.Linq;
 using System.Threading.Tasks;
 using AutoMapper;
 using BLL.Workflow.Helper;
-using BLL.Workflow.Interfaces;
 using DAL.Workflow;
 using Dapper;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
-using DAL.Workflow.Entities.SiteMap;
 using Models.Workflow;
-using Models.Workflow.AccessControl.Dto;
-using Models.Workflow.AccessControl.Parameters;
-using Models.Workflow.Administrative;
-using Models.Workflow.Administrative.SordDto;
 using Models.Workflow.AdministrativeRequests;
 using Models.Workflow.AdministrativeRequests.Dto;
-using Models.Workflow.Contract;
-using Models.Workflow.HelperModels;
-using Models.Workflow.Notification.Dto;
-using Models.Workflow.OpenAccess;
-using Models.Workflow.OpenAccess.Parameters;
-using Models.Workflow.Sourcing.Dto;
-using Models.Workflow.Sourcing.SordDto;
 using Models.Workflow.Resource;
 using Newtonsoft.Json;
 using SharedKernel.Global;
 using DALTATO.Dapper;
 using DALTATO.Exceptions;
-using Models.Workflow.Administrative.SordDtos;
 
 namespace BLL.Workflow.AppServices
 {
@@ -84,13 +70,13 @@ namespace BLL.Workflow.AppServices
                     // In the cloud branch the photo is looked up by employee code rather than by
                     // guide, and imagePath stays empty.
                     x.UserCodeNavigation.UserImage = _isAzureWorked ? await  GetImagesUserAzure(x.UserCodeNavigation.EmployeeCode.ToString()) :
-                        GetImagePathUser(employeeGuide: employeeGuide,
+                        GetImagePathUser(employeeCode: employeeGuide,
                              x.UserCodeNavigation.EmployeeCodeNavigation.Sex, out imagePath);
                     x.ImagePath = imagePath;
                     // This second assignment is the value UserImage keeps; ImagePath still holds
                     // the path returned through the out parameter above.
                     x.UserCodeNavigation.UserImage = _isAzureWorked ? await  GetImagesUserAzure(x.UserCodeNavigation.EmployeeCode.ToString()) :
-                        GetImagesUserNotAzure(employeeGuide:
+                        GetImagesUserNotAzure(employeeCode:
                             employeeGuide.ToString());
                 }
 
@@ -161,7 +147,7 @@ namespace BLL.Workflow.AppServices
                     // The non-cloud branch sets both the photo and, through imagePath, the stored
                     // path; the cloud branch leaves imagePath empty.
                     x.UserCodeNavigation.UserImage = _isAzureWorked ? await GetImagesUserAzure(x.UserCodeNavigation.EmployeeCode.ToString()) :
-                         GetImagePathUser(employeeGuide: employeeGuide,  x.UserCodeNavigation.EmployeeCodeNavigation.Sex, out imagePath);
+                         GetImagePathUser(employeeCode: employeeGuide,  x.UserCodeNavigation.EmployeeCodeNavigation.Sex, out imagePath);
 
                     x.ImagePath = imagePath;
 
@@ -240,7 +226,7 @@ namespace BLL.Workflow.AppServices
                     // ImagePath is set only for approvers linked to an employee and stays empty in
                     // cloud mode.
                     x.SecurityUserNavigation.UserImage = _isAzureWorked ? await GetImagesUserAzure(x.SecurityUserNavigation.EmployeeCode.ToString()) :
-                        GetImagePathUser(employeeGuide: employeeGuide.ToString(),  x.SecurityUserNavigation.EmployeeCodeNavigation.Sex, out imagePath);
+                        GetImagePathUser(employeeCode: employeeGuide.ToString(),  x.SecurityUserNavigation.EmployeeCodeNavigation.Sex, out imagePath);
                     x.ImagePath = imagePath;
                 }
                 // A value of 1, or an account with no employee, shows the account name; any other
@@ -307,7 +293,7 @@ namespace BLL.Workflow.AppServices
                 {
                     var employeeGuide = string.IsNullOrEmpty(x.SecurityUserNavigation.EmployeeCodeNavigation.EmployeeGuide) ? x.SecurityUserNavigation.EmployeeCode.ToString() : x.SecurityUserNavigation.EmployeeCodeNavigation.EmployeeGuide;
                     x.SecurityUserNavigation.UserImage = _isAzureWorked ? await GetImagesUserAzure(x.SecurityUserNavigation.EmployeeCode.ToString()) :
-                        GetImagePathUser(employeeGuide: employeeGuide.ToString(),  x.SecurityUserNavigation.EmployeeCodeNavigation.Sex, out imagePath);
+                        GetImagePathUser(employeeCode: employeeGuide.ToString(),  x.SecurityUserNavigation.EmployeeCodeNavigation.Sex, out imagePath);
                     x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic
                        ? PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserNavigation.EmployeeCodeNavigation.PositionCode).ArabicName :
                        PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserNavigation.EmployeeCodeNavigation.PositionCode).Name;

@@ -7,7 +7,6 @@ using Models.Workflow;
 using Models.Workflow.FinancialRequests.Dto;
 using Models.Workflow.RecruitRequests.Dto;
 using Models.Workflow.Resource;
-using DALTATO.ArchitectureBase.Extensions;
 using DALTATO.Dapper;
 using DALTATO.Exceptions;
 using System;

@@ -13,7 +13,7 @@ using Models.Workflow.Resource;
 using Newtonsoft.Json;
 using DALTATO.Dapper;
 using DALTATO.Exceptions;
-using DALTATO.Extensions;
+using WFConfigurationsKeys = BLL.Workflow.Helper.SystemConfigParams;
 
 namespace BLL.Workflow.AppServices
 {
@@ -137,7 +137,7 @@ namespace BLL.Workflow.AppServices
                     SignatureDateHijri = p.SignatureDateHijri,
                     SignatureTime = p.SignatureTime,
                     SignatureComment = p.SignatureComment,
-                    Email = p.OverTimeSymphonyRequestnavigation.EmployeeCodeNavigation?.Email,
+                    Email = p.OverTimeSymphonyRequestnavigation.EmployeeCodeNavigation?.EMail,
                     RequestStatusId = (int)p.WfRequestStatus.RequestStatusId,
                     PositionName = p.SecurityUser.EmployeeCodeNavigation != null ? (ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Ar ? PositionList.FirstOrDefault(c => c.PositionCode == p.SecurityUser.EmployeeCodeNavigation.PositionCode).ArabicName :
                     PositionList.FirstOrDefault(c => c.PositionCode == p.SecurityUser.EmployeeCodeNavigation.PositionCode).Name) : string.Empty,

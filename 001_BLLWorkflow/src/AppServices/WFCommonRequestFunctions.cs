@@ -727,7 +727,7 @@ namespace BLL.Workflow.AppServices
                 new EmployeeDto
                 {
                     EmployeeCode = empDelegation.DelegatorId,
-                    EMail = empDelegation.DelegatorEmployee.Email,
+                    EMail = empDelegation.DelegatorEmployee.EMail,
                     Name = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.ar_EG ? empDelegation.DelegatorEmployee.ArabicName : empDelegation.DelegatorEmployee.Name,
                     English_Name = empDelegation.DelegatorEmployee.Name,
                     Arabic_Name = empDelegation.DelegatorEmployee.ArabicName,
@@ -755,7 +755,7 @@ namespace BLL.Workflow.AppServices
                 return
                    new EmployeeDto
                    {
-                       EMail = modelEmp.Email,
+                       EMail = modelEmp.EMail,
                        Name = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.ar_EG ? modelEmp.ArabicName : modelEmp.Name,
                        English_Name = modelEmp.Name,
                        Arabic_Name = modelEmp.ArabicName,
@@ -789,7 +789,7 @@ namespace BLL.Workflow.AppServices
                 new EmployeeDto
                 {
                     EmployeeCode = employee.EmployeeCode,
-                    EMail = employee.Email,
+                    EMail = employee.EMail,
                     Name = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.ar_EG ? employee.ArabicName : employee.Name,
                     LevelCode = employee.LevelCode,
                     English_Name = employee.Name,

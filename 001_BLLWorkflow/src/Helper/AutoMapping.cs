@@ -17,6 +17,7 @@ namespace BLL.Workflow.Helper
             CreateMap<DAL.Workflow.Entities.WfUserTrackNotification, Models.Workflow.UserTrackNotificationDto>().ReverseMap();
             CreateMap<DAL.Workflow.UserType, Models.Workflow.UserTypeDto>().ReverseMap();
             CreateMap<DAL.Workflow.Entities.UserTypeDisclaimerCondition, Models.Workflow.UserTypeDisclaimerConditionDto>();
+            CreateMap<DAL.Workflow.Models.EmployeeInfo, EmployeeInfoOutPutDto>();
 
             // Academic
             CreateMap<Academic_ActivityType, AcademicActivityTypeDto>().ReverseMap();
@@ -43,12 +44,33 @@ namespace BLL.Workflow.Helper
             CreateMap<DAL.Workflow.Entities.WfMasterRequestsSignature, WfMasterRequestsSignatureDto>().ReverseMap();
             CreateMap<DAL.Workflow.Entities.WfMasterRequestsCondition, MasterRequestsConditionDto>();
             CreateMap<DAL.Workflow.Entities.WfRequestType, WfRequestTypeDto>();
+            CreateMap<DAL.Workflow.Entities.WfEmailTemplate, EmailTemplateDto>();
+            CreateMap<DAL.Workflow.Entities.MobileNotificationTemplate, MobileNotificationTemplateDto>();
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.VehiclesRequest, Models.Workflow.AdministrativeRequests.Dto.WfVehiclesRequestOutPutDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.TransferRequest, Models.Workflow.AdministrativeRequests.Dto.WfTransferRequestOutPutDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.SocialCareRequest, Models.Workflow.FinancialRequests.Dto.WfSocialCareRequestOutPutDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.RenewContractRequest, Models.Workflow.RecruitRequests.Dto.WfRenewContractRequestOutPutDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.NewJobRequest, Models.Workflow.RecruitRequests.Dto.WfNewJobRequestOutPutDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.HousingEmployeeRequest, Models.Workflow.RecruitRequests.Dto.WfHousingEmployeeRequestOutPutDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.WfManpowerBudgetRequest, Models.Workflow.RecruitRequests.Dto.WfManpowerBudgetRequestOutPutDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.AttendanceRequests.FingerAreaEmployeeRequest, Models.Workflow.AttendanceRequests.Dto.FingerAreaEmployeeRequestOutPutDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.AttendanceRequests.TimeSheetRequestDetail, Models.Workflow.FinancialRequests.Dto.WfTimeSheetRequestDetailOutPutDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.FinancialRequests.MonthlyEffectsRequest, Models.Workflow.FinancialRequests.Dto.WfMonthlyEffectsRequestOutPutDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.FinancialRequests.BonusesRequest, Models.Workflow.FinancialRequests.Dto.WfBonusesRequestOutPutDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.FinancialRequests.FinancialPaymentHrRequest, Models.Workflow.FinancialRequests.Dto.WfFinancialPaymentHrRequestOutPutDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.HealthCertificateRequest, WfHealthCertificateRequestOutPutDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.Helpdesk.HelpdeskRequest, Models.Workflow.Helpdesk.WfHelpdeskRequestOutPutDto>().ReverseMap();
 
             // Administrative
             CreateMap<RequestTrackerSearchDto, DAL.Workflow.Models.RequestTrackerSearchModel>();
             CreateMap<DAL.Workflow.Entities.AdministrativeRequests.OverTimeRequestSignature, Models.Workflow.AdministrativeRequests.Dto.OverTimeRequestSignatureDto>().ReverseMap();
             CreateMap<DAL.Workflow.Entities.AdministrativeRequests.OverTimeRequest, Models.Workflow.AdministrativeRequests.Dto.OverTimeRequestDto>();
             CreateMap<DAL.Workflow.Entities.WfTrack, WfTrackDto>();
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.PenaltyRequestSignature, Models.Workflow.AdministrativeRequests.Dto.PenaltyRequestSignatureDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.PenaltyRequest, Models.Workflow.AdministrativeRequests.Dto.PenaltyRequestDto>();
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.ResignationRequestSignature, Models.Workflow.AdministrativeRequests.Dto.ResignationRequestSignatureDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.ResignationRequest, Models.Workflow.AdministrativeRequests.Dto.ResignationRequestDto>();
+            CreateMap<RequestSignaturesFileDto, DAL.Workflow.Entities.RequestSignaturesFile>();
 
             // Attendance
             CreateMap<DAL.Workflow.Entities.AttendanceRequests.WF_ChangeDayoffRequest, Models.Workflow.AttendanceRequests.Dto.ChangeDayoffRequestDto>();
@@ -62,6 +84,24 @@ namespace BLL.Workflow.Helper
             CreateMap<DAL.Workflow.Models.FingerAreaLogsModel, DAL.Workflow.Models.FingerAreaLogsModel>();
             CreateMap<DAL.Workflow.Entities.General.BlockedPassword, Models.Workflow.General.BlockedPasswordsDto>().ReverseMap();
             CreateMap<DAL.Workflow.Entities.General.CategoryTask, Models.Workflow.General.CategoryTaskDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.BasicData.KeepingType, KeepingTypeOutDto>();
+            CreateMap<KeepingTypeDto, DAL.Workflow.Entities.BasicData.KeepingType>();
+            CreateMap<DAL.Workflow.Entities.BasicData.BonusType, Models.Workflow.BasicData.Dto.BonusTypeDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.BasicData.BonusTypePenalty, Models.Workflow.BasicData.Dto.BonusTypePenaltyDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.BasicData.DocumentsType, Models.Workflow.BasicData.Dto.DocumentsTypesGridDto>();
+            CreateMap<Models.Workflow.BasicData.Dto.DocumentsTypesDto, DAL.Workflow.Entities.BasicData.DocumentsType>();
+            CreateMap<DAL.Workflow.Entities.BasicData.Contract, ContractDto>().ReverseMap();
+            CreateMap<Models.Workflow.BasicData.Dto.ProjectContractDto, DAL.Workflow.Entities.BasicData.ProjectContract>();
+            CreateMap<DAL.Workflow.Entities.General.CircularsDecisionType, Models.Workflow.General.CircularsDecisionTypeDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.General.EmployeeRuleFilter, Models.Workflow.General.EmployeeRuleFilterDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.General.EmployeeRuleFilterDetail, Models.Workflow.General.EmployeeRuleFilterDetailDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.ClientCountry, Models.Workflow.General.ClientCountryDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.General.CountryConfigration, Models.Workflow.General.CountryConfigrationDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.General.CountryConfigrationDetail, Models.Workflow.General.CountryConfigrationCustomDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.General.Task, Models.Workflow.General.TaskDto>().ReverseMap();
+            CreateMap<Models.Workflow.General.VacationPlanDto, DAL.Workflow.Entities.General.WfVacationPlan>();
+            CreateMap<DAL.Workflow.Entities.Basis, Models.Workflow.BasicData.Dto.BasisConfigurationDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.NewHireOnboardingChecklist, Models.Workflow.BasicData.Dto.NewHireOnboardingChecksDto>().ReverseMap();
 
             // Financial
             CreateMap<DAL.Workflow.Entities.FinancialRequests.LoanRequest, Models.Workflow.FinancialRequests.Dto.LoanRequestDto>().ReverseMap();
@@ -85,6 +125,28 @@ namespace BLL.Workflow.Helper
             CreateMap<DAL.Workflow.Entities.WFSendEmailSetup, WFSendEmailSetupDto>().ReverseMap();
             CreateMap<DAL.Workflow.Entities.SubContractGroup, SubContractGroupDto>();
             CreateMap<DAL.Workflow.Entities.WFRequestTypeGroup, WFRequestTypeGroupDto>();
+
+            // Purchases and inventory requests
+            CreateMap<DAL.Workflow.Entities.PurchasesRequests.PurchasesRequest, Models.Workflow.PurchasesRequests.Dto.PurchasesRequestDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.PurchasesRequests.PurchasesRequestDetail, Models.Workflow.PurchasesRequests.Dto.PurchasesRequestDetailDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.PurchasesRequests.ConslidatedPurchasesRequest, Models.Workflow.PurchasesRequests.Dto.ConslidatedPurchasesRequestDto>().ReverseMap();
+            CreateMap<Models.Workflow.PurchasesRequests.Dto.WfPurchasesRequestSaveDto, DAL.Workflow.Entities.WfMasterRequest>();
+            CreateMap<Models.Workflow.PurchasesRequests.Dto.WfConslidatedPurchasesRequestSaveDto, DAL.Workflow.Entities.WfMasterRequest>().ForMember(d => d.ConslidatedPurchasesRequestNavigations, o => o.Ignore());
+            CreateMap<DAL.Workflow.Entities.WfMasterRequest, Models.Workflow.PurchasesRequests.Dto.PurchasesRequestOutPutGridDto>().ForMember(d => d.StoreCode, o => o.MapFrom(s => s.PurchasesRequestNavigations.StoreCode)).ForMember(d => d.Subject, o => o.MapFrom(s => s.PurchasesRequestNavigations.Subject)).ForMember(d => d.ConslidatedPurchasesRequestCode, o => o.MapFrom(s => s.PurchasesRequestNavigations.ConslidatedPurchasesRequestCode));
+            CreateMap<DAL.Workflow.Entities.WfMasterRequest, Models.Workflow.PurchasesRequests.Dto.ConslidatedPurchasesRequestOutPutGridDto>().ForMember(d => d.Subject, o => o.MapFrom(s => s.ConslidatedPurchasesRequestNavigations.Subject)).ForMember(d => d.HasPurchasesOrder, o => o.MapFrom(s => s.ConslidatedPurchasesRequestNavigations.HasPurchasesOrder));
+            CreateMap<DAL.Workflow.Entities.Inventory.StoreTransactionRequest, Models.Workflow.InventoryRequests.Dto.StoreTransactionRequestDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.Inventory.StoreTransactionRequestsDetail, Models.Workflow.InventoryRequests.Dto.StoreTransactionRequestsDetailsDto>().ReverseMap();
+            CreateMap<Models.Workflow.InventoryRequests.Dto.WfStoreTransactionRequestSaveDto, DAL.Workflow.Entities.WfMasterRequest>();
+
+            // Common request functions (signature lists)
+            CreateMap<DAL.Workflow.Entities.AttendanceRequests.CombinedVacationRequestSignature, Models.Workflow.AttendanceRequests.Dto.CombinedVacationRequestSignatureDto>();
+            CreateMap<DAL.Workflow.Entities.AttendanceRequests.WF_ChangeDayoffRequestSignature, Models.Workflow.AttendanceRequests.Dto.ChangeDayoffRequestSignatureWithNavigationDto>();
+            CreateMap<DAL.Workflow.Entities.AttendanceRequests.CompensationRequestForADayOfRestSignature, Models.Workflow.AttendanceRequests.Dto.CompensationRequestForADayOfRestSignatureDto>();
+            CreateMap<DAL.Workflow.Entities.AttendanceRequests.CompensationRequestFinalDayRestSignature, Models.Workflow.AttendanceRequests.Dto.CompensationRequestFinalDayRestSignatureDto>();
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.WF_AirTicketRequestSignature, Models.Workflow.AdministrativeRequests.Dto.AirTicketRequestSignatureDto>();
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.OverTimeRequestFinalSignature, Models.Workflow.AdministrativeRequests.Dto.OverTimeRequestFinalSignatureDto>();
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.NewEmployeesRequestSignature, Models.Workflow.RecruitRequests.Dto.NewEmployeesRequestSignatureDto>();
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.DisclaimerRequestSignature, Models.Workflow.AdministrativeRequests.Dto.DisclaimerSignatureDto>();
         }
     }
 }

@@ -77,5 +77,20 @@ namespace BLL.Workflow.Helper
             return buffer;
         }
 
+        private static readonly RazorTemplateEngine TemplateEngine = new RazorTemplateEngine();
+
+        /// <summary>
+        /// Fills the Razor template with the model's fields.
+        /// </summary>
+        public static string RazorParse(this string body, object model)
+        {
+            return TemplateEngine.RazorParse(body, model);
+        }
+
+        public static string HTMLStripper(this string body)
+        {
+            return TemplateEngine.HTMLStripper(body);
+        }
+
     }
 }

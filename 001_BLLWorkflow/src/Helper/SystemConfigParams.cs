@@ -5,6 +5,10 @@ namespace BLL.Workflow.Helper
     /// </summary>
     public enum SystemConfigParams
     {
-        ReadTimeAttandancePayRoll
+        ReadTimeAttandancePayRoll,
+        WFWorkedAzure,
+        RedirectLinkText,
+        WFStartPeriodTransaction,
+        Wf_DisplayVacationsBalanceDependsOnStartEndPeriod
     }
 }

@@ -44,6 +44,14 @@ namespace DAL.Workflow.ApplicationContext
         public virtual DbSet<CategoryTask> CategoryTasks { get; set; }
         public virtual DbSet<ClientCountry> ClientCountries { get; set; }
         public virtual DbSet<CombinedVacationRequest> CombinedVacationRequests { get; set; }
+        public virtual DbSet<CombinedVacationRequestSignature> CombinedVacationRequestSignatures { get; set; }
+        public virtual DbSet<CompensationRequestForADayOfRestSignature> CompensationRequestForADayOfRestSignatures { get; set; }
+        public virtual DbSet<CompensationRequestFinalDayRestSignature> CompensationRequestFinalDayRestSignatures { get; set; }
+        public virtual DbSet<DAL.Workflow.Entities.AdministrativeRequests.WF_AirTicketRequest> WF_AirTicketRequests { get; set; }
+        public virtual DbSet<DAL.Workflow.Entities.AdministrativeRequests.WF_AirTicketRequestSignature> WF_AirTicketRequestSignatures { get; set; }
+        public virtual DbSet<DAL.Workflow.Entities.AdministrativeRequests.OverTimeSymphonyRequestSignature> OverTimeSymphonyRequestSignatures { get; set; }
+        public virtual DbSet<DAL.Workflow.Entities.RecruitRequests.NewEmployeesRequestSignature> NewEmployeesRequestSignatures { get; set; }
+        public virtual DbSet<DAL.Workflow.Entities.BasicData.RequestTypeClosingException> RequestTypeClosingExceptions { get; set; }
         public virtual DbSet<CompensationDayOfRequest> CompensationDayOfRequests { get; set; }
         public virtual DbSet<ConfigParameter> ConfigParameters { get; set; }
         public virtual DbSet<CostCenter> CostCenters { get; set; }
@@ -83,10 +91,12 @@ namespace DAL.Workflow.ApplicationContext
         public virtual DbSet<MobileToken> MobileTokens { get; set; }
         public virtual DbSet<News> News { get; set; }
         public virtual DbSet<Notification> Notifications { get; set; }
+        public virtual DbSet<NotificationUser> NotificationUsers { get; set; }
         public virtual DbSet<PenaltiesList> PenaltiesLists { get; set; }
         public virtual DbSet<PenaltyCategories> PenaltyCategories { get; set; }
         public virtual DbSet<PermissionRequest> PermissionRequests { get; set; }
         public virtual DbSet<PermissionRequestSignature> PermissionRequestSignatures { get; set; }
+        public virtual DbSet<Position> Positions { get; set; }
         public virtual DbSet<ReplacementOrganizationStructure> ReplacementOrganizationStructures { get; set; }
         public virtual DbSet<ScholarshipType> ScholarshipTypes { get; set; }
         public virtual DbSet<Section> Sections { get; set; }
@@ -94,6 +104,8 @@ namespace DAL.Workflow.ApplicationContext
         public virtual DbSet<SecurityGroup> SecurityGroups { get; set; }
         public virtual DbSet<SecurityUser> SecurityUsers { get; set; }
         public virtual DbSet<SecurityUserGroup> SecurityUserGroups { get; set; }
+        public virtual DbSet<SecurityGroupPrivilege> SecurityGroupPrivileges { get; set; }
+        public virtual DbSet<MobileNotificationTemplate> MobileNotificationTemplates { get; set; }
         public virtual DbSet<SubContractGroup> SubContractGroups { get; set; }
         public virtual DbSet<TaskFile> TaskFiles { get; set; }
         public virtual DbSet<Entities.General.Task> Tasks { get; set; }
@@ -122,6 +134,7 @@ namespace DAL.Workflow.ApplicationContext
         public virtual DbSet<WFSendEmailSetup> WFSendEmailSetups { get; set; }
         public virtual DbSet<WfTrackMaxDay> WfTrackMaxDays { get; set; }
         public virtual DbSet<WfTrack> WfTracks { get; set; }
+        public virtual DbSet<WfTrackGeneralType> WfTrackGeneralTypes { get; set; }
         public virtual DbSet<WfUserTrackNotification> WfUserTrackNotifications { get; set; }
         public virtual DbSet<WfVacationPlan> WfVacationPlans { get; set; }
         public virtual DbSet<WifiNetwork> WifiNetworks { get; set; }
@@ -155,6 +168,11 @@ namespace DAL.Workflow.ApplicationContext
         public virtual DbSet<MonthlyEffectType> MonthlyEffectTypes { get; set; }
         public virtual DbSet<HealthCertificateRequest> HealthCertificateRequests { get; set; }
         public virtual DbSet<Entities.Helpdesk.HelpdeskRequest> HelpdeskRequests { get; set; }
+        public virtual DbSet<Entities.PurchasesRequests.PurchasesRequest> PurchasesRequests { get; set; }
+        public virtual DbSet<Entities.PurchasesRequests.PurchasesRequestDetail> PurchasesRequestDetails { get; set; }
+        public virtual DbSet<Entities.PurchasesRequests.ConslidatedPurchasesRequest> ConslidatedPurchasesRequests { get; set; }
+        public virtual DbSet<Entities.Inventory.StoreTransactionRequest> StoreTransactionRequests { get; set; }
+        public virtual DbSet<Entities.Inventory.StoreTransactionRequestsDetail> StoreTransactionRequestsDetails { get; set; }
         public virtual DbSet<Entities.Helpdesk.AppModule> AppModules { get; set; }
         public virtual DbSet<DAL.Workflow.Entities.AdministrativeRequests.PenaltyRequest> PenaltyRequests { get; set; }
         public virtual DbSet<DAL.Workflow.Entities.AdministrativeRequests.PenaltyRequestSignature> PenaltyRequestSignatures { get; set; }
@@ -162,6 +180,16 @@ namespace DAL.Workflow.ApplicationContext
         public virtual DbSet<DAL.Workflow.Entities.AdministrativeRequests.ResignationRequestSignature> ResignationRequestSignatures { get; set; }
         public virtual DbSet<DAL.Workflow.Entities.AdministrativeRequests.FollowRequest> FollowRequests { get; set; }
         public virtual DbSet<DAL.Workflow.Entities.AdministrativeRequests.OverTimeRequestSignature> OverTimeRequestSignatures { get; set; }
+        public virtual DbSet<DAL.Workflow.Entities.AdministrativeRequests.DisclaimerRequestSignature> DisclaimerRequestSignatures { get; set; }
+        public virtual DbSet<RequestSignaturesFile> RequestSignaturesFiles { get; set; }
+        public virtual DbSet<KeepingType> KeepingTypes { get; set; }
+        public virtual DbSet<DocumentsType> DocumentsTypes { get; set; }
+        public virtual DbSet<Contract> Contracts { get; set; }
+        public virtual DbSet<ProjectContract> ProjectContracts { get; set; }
+        public virtual DbSet<CircularsDecisionType> CircularsDecisionTypes { get; set; }
+        public virtual DbSet<EmployeeRuleFilter> EmployeeRuleFilters { get; set; }
+        public virtual DbSet<EmployeeRuleFilterDetail> EmployeeRuleFilterDetails { get; set; }
+        public virtual DbSet<NewHireOnboardingChecklist> NewHireOnboardingChecklists { get; set; }
         #endregion
 
         protected override void OnModelCreating(ModelBuilder modelBuilder)

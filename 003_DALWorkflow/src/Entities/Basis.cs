@@ -10,5 +10,10 @@ namespace DAL.Workflow.Entities
     {
         [Key]
         public int BandCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+        public double? MinSalary { get; set; }
+        public double? MaxSalary { get; set; }
+        public bool IsActive { get; set; }
     }
 }

@@ -10,5 +10,9 @@ namespace DAL.Workflow.Entities
     {
         [Key]
         public int ClientCountryCode { get; set; }
+        public string CountryCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+        public SharedKernel.Global.Entities.CreateModify Audit { get; set; }
     }
 }

@@ -17,8 +17,14 @@ namespace DAL.Workflow.Entities
         public virtual Section SectionCodeNavigation { get; set; }
         public string DepartmentCode { get; set; }
         public string PositionCode { get; set; }
-        public string ArabicName { get; set; }
+        /// <summary>
+        /// The same column as Arabic_Name (the code reads it under both names).
+        /// </summary>
+        [NotMapped]
+        public string ArabicName { get => Arabic_Name; set => Arabic_Name = value; }
         public string EMail { get; set; }
+        public string Mobile { get; set; }
+        public byte Active { get; set; }
         public int? GeneralTypeCode { get; set; }
         public double? TotalSalary { get; set; }
         public DateTime? HiringDate { get; set; }

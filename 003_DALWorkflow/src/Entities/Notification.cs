@@ -10,5 +10,14 @@ namespace DAL.Workflow.Entities
     {
         [Key]
         public int NotificationCode { get; set; }
+        public int NotificationTypeCode { get; set; }
+        public int EntityCode { get; set; }
+        public string Subject { get; set; }
+        public string Body { get; set; }
+        public int CreatedBy { get; set; }
+        public DateTime CreationDate { get; set; }
+        public string NotificationUrl { get; set; }
+        [InverseProperty("NotificationCodeNavigation")]
+        public virtual ICollection<NotificationUser> NotificationUsers { get; set; } = new HashSet<NotificationUser>();
     }
 }

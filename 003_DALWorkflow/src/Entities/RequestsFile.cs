@@ -13,5 +13,6 @@ namespace DAL.Workflow.Entities
         public long? RequestId { get; set; }
         public int RequestTypeCode { get; set; }
         public string FileName { get; set; }
+        public bool IsReportArchive { get; set; }
     }
 }

@@ -12,7 +12,11 @@ namespace DAL.Workflow.Entities
         public string SectionCode { get; set; }
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
-        public string ArabicName { get; set; }
+        /// <summary>
+        /// The same column as Arabic_Name (the code reads it under both names).
+        /// </summary>
+        [NotMapped]
+        public string ArabicName { get => Arabic_Name; set => Arabic_Name = value; }
         public string DivisionCode { get; set; }
         public string DepartmentCode { get; set; }
         public byte? LocationCode { get; set; }

@@ -22,5 +22,10 @@ namespace DAL.Workflow.Entities
         public int? DefaultBranchId { get; set; }
         public bool RecieveEmailNotifications { get; set; }
         public string SectionCode { get; set; }
+        public int? RandomPasswordStatus { get; set; }
+        public int? ClientUserCode { get; set; }
+        public bool IsGeneral { get; set; }
+        public string Email { get; set; }
+        public string MobileLang { get; set; }
     }
 }

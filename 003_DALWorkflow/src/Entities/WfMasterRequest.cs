@@ -13,10 +13,12 @@ namespace DAL.Workflow.Entities
         public int RequestTypeCode { get; set; }
         public int? RequestStatusId { get; set; }
         public int? EmployeeCode { get; set; }
+        [ForeignKey(nameof(EmployeeCode))]
+        public virtual Employee EmployeeCodeNavigation { get; set; }
         public DateTime? RequestDate { get; set; }
         public byte? FollowStatusCode { get; set; }
         public byte DepartmentApproval { get; set; }
-        public byte? MainType { get; set; }
+        public byte MainType { get; set; }
         public string Notes { get; set; }
         public int CreatedBy { get; set; }
         public DateTime CreationDate { get; set; }
@@ -28,6 +30,8 @@ namespace DAL.Workflow.Entities
         public string CreationDateHijri { get; set; }
         public bool Canceled { get; set; }
         public int? CancelRequestNumber { get; set; }
+        [ForeignKey(nameof(CancelRequestNumber))]
+        public virtual WfMasterRequest ParentRequestNavigation { get; set; }
         public bool IsFromMobile { get; set; }
         [ForeignKey(nameof(TrackCode))]
         public virtual WfTrack TrackCodeNavigation { get; set; }
@@ -57,6 +61,9 @@ namespace DAL.Workflow.Entities
         public virtual FinancialRequests.MonthlyEffectsRequest MonthlyEffectsRequestNavigations { get; set; }
         public virtual HealthCertificateRequest HealthCertificateRequestNavigations { get; set; }
         public virtual Helpdesk.HelpdeskRequest HelpdeskRequestNavigation { get; set; }
+        public virtual PurchasesRequests.PurchasesRequest PurchasesRequestNavigations { get; set; }
+        public virtual PurchasesRequests.ConslidatedPurchasesRequest ConslidatedPurchasesRequestNavigations { get; set; }
+        public virtual Inventory.StoreTransactionRequest StoreTransactionRequestNavigations { get; set; }
         public virtual ICollection<AttendanceRequests.TimeSheetRequestDetail> TimeSheetRequestDetail { get; set; } = new HashSet<AttendanceRequests.TimeSheetRequestDetail>();
         public virtual ICollection<WfMasterRequestsSignature> WfMasterRequestsSignatures { get; set; } = new HashSet<WfMasterRequestsSignature>();
         public int? ForeignerUserCode { get; set; }

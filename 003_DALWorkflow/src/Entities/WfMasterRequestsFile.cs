@@ -11,5 +11,7 @@ namespace DAL.Workflow.Entities
         [Key]
         public int MasterRequestFileCode { get; set; }
         public int MasterRequestCode { get; set; }
+        public string FileName { get; set; }
+        public bool IsReportArchive { get; set; }
     }
 }

@@ -11,6 +11,8 @@ namespace DAL.Workflow.Entities
         [Key]
         public int OtherEmployeeTrackCode { get; set; }
         public int TrackId { get; set; }
+        [ForeignKey("TrackId")]
+        public virtual WfTrack Track { get; set; }
         public int StepNumber { get; set; }
         public int? UserTypeCode { get; set; }
         public int? EmployeeCode { get; set; }

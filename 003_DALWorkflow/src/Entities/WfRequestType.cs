@@ -52,5 +52,8 @@ namespace DAL.Workflow.Entities
         public virtual ICollection<WFRequestTypeSubContractGroup> WFRequestTypeSubContractGroupNavigations { get; set; } = new List<WFRequestTypeSubContractGroup>();
         public bool IsAffectOnHR { get; set; }
         public DateTime? ClosingDate { get; set; }
+        public DateTime? MonthlyCloseDate { get; set; }
+        public bool IsRequestClosed { get; set; }
+        public bool IsSignatureClosed { get; set; }
     }
 }

@@ -17,6 +17,7 @@ namespace DAL.Workflow.Entities
         public bool IgnoreDuplicateUser { get; set; }
         public string SendEmailAfterTrackToUserTypes { get; set; }
         public bool SkippSendEmailAfterTrack { get; set; }
+        public string SendEmailAfterTrack { get; set; }
         public int? EmailAfterTrackTemplateCode { get; set; }
         public int? EmailUserTypeAfterTrackTemplateCode { get; set; }
         public int? EmailUserTypeRefusedAfterTrackTemplateCode { get; set; }

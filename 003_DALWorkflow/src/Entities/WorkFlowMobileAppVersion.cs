@@ -10,5 +10,8 @@ namespace DAL.Workflow.Entities
     {
         [Key]
         public int WorkFlowMobileAppVersionCode { get; set; }
+        public int MobileAppVersionNumber { get; set; }
+        public int MobileApiVersionNumber { get; set; }
+        public bool IsEnforceUpdate { get; set; }
     }
 }

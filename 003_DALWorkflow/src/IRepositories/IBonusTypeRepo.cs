@@ -21,5 +21,12 @@ namespace DAL.Workflow.IRepositories
         List<Entities.BasicData.BonusType> GetBonusTypes();
         Entities.BasicData.BonusType GetBonusTypeByCode(int id);
         int GetBonusTypesRelatedToAppraisal();
+        void Add(Entities.BasicData.BonusType entity);
+        void Edit(Entities.BasicData.BonusType entity);
+        void Remove(Entities.BasicData.BonusType entity);
+        /// <summary>
+        /// Replaces the penalty categories linked to the bonus type with the given ones.
+        /// </summary>
+        void ReplaceBonusTypePenalty(int bonusTypeCode, List<Entities.BasicData.BonusTypePenalty> penalties);
     }
 }

@@ -32,6 +32,10 @@ namespace DAL.Workflow.IRepositories
         /// </summary>
         EmployeeInfo GetEmployeeInfo(int employeeId, string connection);
         EmployeeInfo GetEmployeeInfo(int employeeId, Languages LanguageId, int branchId = 0);
+        /// <summary>
+        /// The employee's data from the given database of the current branch.
+        /// </summary>
+        EmployeeInfo GetEmployeeInfo(int employeeId, Languages LanguageId, SharedKernel.Global.DatabaseType databaseType);
         string GetEmployeeGeneralTypeName(int generalTypeCode, Languages LanguageId);
         byte? GetEmployeeGeneralType(int employeeId);
         EmployeesExtend GetEmployeesExtend(int employeeId);

@@ -56,5 +56,8 @@ namespace DAL.Workflow.IRepositories
         void SaveRequestTypesClosingDate(List<WfRequestType> wfRequestTypes);
         IQueryable<entities.WfRequestType> FindBy(Expression<Func<WfRequestType, bool>> predicate);
         IQueryable<WFSendEmailSetup> GetAllSendNotificationEmailSetup();
+        void Add(WfRequestType entity);
+        void Edit(WfRequestType entity);
+        void Remove(WfRequestType entity);
     }
 }

@@ -7,5 +7,8 @@ namespace DAL.Workflow.Models
     {
         public int FingerAreaCheckPointLogCode { get; set; }
         public int FingerAreaCode { get; set; }
+        public int FingerAreaProjectsCode { get; set; }
+        public string PositionTaskCodes { get; set; }
+        public string FingerAreaUnitCodes { get; set; }
     }
 }

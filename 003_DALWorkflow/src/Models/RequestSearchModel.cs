@@ -19,5 +19,20 @@ namespace DAL.Workflow.Models
         public int? SrchEmployeeId { get; set; }
         public DateTime? FromRequestDate { get; set; }
         public DateTime? ToRequestDate { get; set; }
+        /// <summary>
+        /// Compared as text: "true" asks for the final approval status.
+        /// </summary>
+        public string IsFinal { get; set; }
+
+        /// <summary>
+        /// Sorts by the column, descending, when no sort was asked for.
+        /// </summary>
+        public void SetSortByCustomColumn(string columnName)
+        {
+            if (Sort == null || Sort.Length == 0)
+            {
+                Sort = new[] { new SortObject { ColumnName = columnName, SortDirection = SortDirection.Descending } };
+            }
+        }
     }
 }

@@ -3,7 +3,7 @@ namespace DAL.Workflow.Models
     public class RequestsSignatureModel
     {
         public int MainType { get; set; }
-        public int? RequestCode { get; set; }
+        public long? RequestCode { get; set; }
         public int RequestTypeCode { get; set; }
     }
 }

@@ -5,8 +5,8 @@ namespace DAL.Workflow.Models
 {
     public class SalaryItem
     {
-        public int ItemCode { get; set; }
+        public int BandCode { get; set; }
         public string ItemName { get; set; }
-        public double Value { get; set; }
+        public double ItemValue { get; set; }
     }
 }

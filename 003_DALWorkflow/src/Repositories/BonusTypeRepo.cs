@@ -60,6 +60,39 @@ namespace DAL.Workflow.Repositories
                 .Select(p => p.BonusTypeCode).FirstOrDefault();
         }
 
+        public void Add(BonusType entity)
+        {
+            _context.BonusTypes.Add(entity);
+        }
+
+        public void Edit(BonusType entity)
+        {
+            var stored = _context.BonusTypes.Find(entity.BonusTypeCode);
+            if (stored == null || ReferenceEquals(stored, entity))
+            {
+                _context.Entry(entity).State = EntityState.Modified;
+                return;
+            }
+            _context.Entry(stored).CurrentValues.SetValues(entity);
+        }
+
+        public void Remove(BonusType entity)
+        {
+            _context.BonusTypePenalties.RemoveRange(_context.BonusTypePenalties.Where(p => p.BonusTypeCode == entity.BonusTypeCode));
+            _context.BonusTypes.Remove(entity);
+        }
+
+        public void ReplaceBonusTypePenalty(int bonusTypeCode, List<BonusTypePenalty> penalties)
+        {
+            _context.BonusTypePenalties.RemoveRange(_context.BonusTypePenalties.Where(p => p.BonusTypeCode == bonusTypeCode));
+            foreach (var penalty in penalties)
+            {
+                penalty.BonusTypePenaltyCode = 0;
+                penalty.BonusTypeCode = bonusTypeCode;
+            }
+            _context.BonusTypePenalties.AddRange(penalties);
+        }
+
         public void Dispose()
         {
             if (_context == null)

@@ -378,6 +378,7 @@ namespace DAL.Workflow.Repositories
                 EmployeeCode = e.EmployeeCode,
                 Name = e.Name,
                 Arabic_Name = e.Arabic_Name,
+                English_Name = e.Name,
                 EmployeeName = language == Languages.Arabic ? e.Arabic_Name : e.Name,
                 SectionCode = e.SectionCode,
                 DepartmentCode = e.DepartmentCode,
@@ -400,7 +401,26 @@ namespace DAL.Workflow.Repositories
         {
             var employee = DapperDataLayer.Query<Employee>(connection, "SELECT * FROM Employees WHERE EmployeeCode=@EmployeeCode",
                 new Dictionary<string, object> { { "EmployeeCode", employeeId } }).FirstOrDefault();
-            return employee == null ? null : ToInfo(employee, AppConfiguration.CurrentLanguage);
+            if (employee == null)
+                return null;
+            var info = ToInfo(employee, AppConfiguration.CurrentLanguage);
+            var section = DapperDataLayer.Query<Section>(connection, "SELECT * FROM Sections WHERE SectionCode=@SectionCode",
+                new Dictionary<string, object> { { "SectionCode", employee.SectionCode } }).FirstOrDefault();
+            var position = DapperDataLayer.Query<Position>(connection, "SELECT * FROM Positions WHERE PositionCode=@PositionCode",
+                new Dictionary<string, object> { { "PositionCode", employee.PositionCode } }).FirstOrDefault();
+            SetNames(info, section, position);
+            return info;
+        }
+
+        /// <summary>
+        /// The section and position names of the employee info (English and Arabic).
+        /// </summary>
+        private static void SetNames(EmployeeInfo info, Section section, Position position)
+        {
+            info.SectionName = section?.Name;
+            info.SectionNameAr = section?.Arabic_Name;
+            info.PositionName = position?.Name;
+            info.PositionNameAr = position?.ArabicName;
         }
 
         /// <summary>
@@ -420,7 +440,20 @@ namespace DAL.Workflow.Repositories
                 }
             }
             var employee = _context.Employees.AsNoTracking().FirstOrDefault(e => e.EmployeeCode == employeeId);
-            return employee == null ? null : ToInfo(employee, LanguageId);
+            if (employee == null)
+                return null;
+            var employeeInfo = ToInfo(employee, LanguageId);
+            SetNames(employeeInfo, _context.Sections.AsNoTracking().FirstOrDefault(x => x.SectionCode == employee.SectionCode),
+                _context.Positions.AsNoTracking().FirstOrDefault(x => x.PositionCode == employee.PositionCode));
+            return employeeInfo;
+        }
+
+        /// <summary>
+        /// WFDatabase is the workflow database of the current branch (the context's).
+        /// </summary>
+        public EmployeeInfo GetEmployeeInfo(int employeeId, Languages LanguageId, SharedKernel.Global.DatabaseType databaseType)
+        {
+            return GetEmployeeInfo(employeeId, LanguageId);
         }
 
         public EmployeeInfo GetEmployeeInfoForPromotionRequest(int employeeId, Languages LanguageId)
@@ -519,7 +552,7 @@ namespace DAL.Workflow.Repositories
             using (var connection = new SqlConnection(ConnectionManager.GetConectionByConfig()))
             {
                 return connection.Query<SalaryItem>(
-                    "SELECT i.SalaryItemCode AS ItemCode, " + (LanguageId == Languages.Arabic ? "i.Arabic_Name" : "i.Name") + " AS ItemName, s.Value " +
+                    "SELECT i.SalaryItemCode AS BandCode, " + (LanguageId == Languages.Arabic ? "i.Arabic_Name" : "i.Name") + " AS ItemName, s.Value AS ItemValue " +
                     "FROM EmployeeSalaryItems s INNER JOIN SalaryItems i ON i.SalaryItemCode = s.SalaryItemCode WHERE s.EmployeeCode=@EmployeeCode",
                     new { EmployeeCode = empCode }).ToList();
             }

@@ -39,7 +39,7 @@ namespace DAL.Workflow.Repositories
 
         public WfMasterRequest GetById(int id)
         {
-            return _context.WfMasterRequests.Find(id);
+            return _context.WfMasterRequests.Include(p => p.HelpdeskRequestNavigation).FirstOrDefault(p => p.MasterRequestCode == id);
         }
 
         public void Edit(WfMasterRequest entity)

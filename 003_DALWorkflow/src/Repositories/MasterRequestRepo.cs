@@ -24,9 +24,20 @@ namespace DAL.Workflow.Repositories
             _context = context;
         }
 
+        /// <summary>
+        /// The request with its signatures, track and the type details the signature workflow
+        /// reads; null when it does not exist.
+        /// </summary>
         public WfMasterRequest GetById(int id)
         {
-            return _context.Set<WfMasterRequest>().Find(id);
+            return _context.WfMasterRequests
+                .Include(p => p.WfMasterRequestsSignatures)
+                .Include(p => p.TrackCodeNavigation)
+                .Include(p => p.FingerAreaEmployeeRequestNavigations)
+                .Include(p => p.FinancialPaymentHrRequestNavigations)
+                .Include(p => p.TransferRequestNavigations)
+                .AsSplitQuery()
+                .FirstOrDefault(p => p.MasterRequestCode == id);
         }
 
         public void Edit(WfMasterRequest entity)
@@ -222,7 +233,9 @@ namespace DAL.Workflow.Repositories
 
         public List<WfMasterRequestsSignature> GetMasterRequestsSignatures(int id)
         {
-            return _context.WfMasterRequestsSignatures.AsNoTracking().Where(s => s.MasterRequestCode == id).OrderBy(s => s.StepNumber).ToList();
+            return _context.WfMasterRequestsSignatures.AsNoTracking()
+                .Include(s => s.MasterRequestCodeNavigation).ThenInclude(p => p.EmployeeCodeNavigation)
+                .Where(s => s.MasterRequestCode == id).OrderBy(s => s.StepNumber).ToList();
         }
 
         public WfMasterRequestsSignature GetSignatureById(int masterRequestSignatureCode)

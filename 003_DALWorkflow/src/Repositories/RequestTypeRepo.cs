@@ -28,11 +28,16 @@ namespace DAL.Workflow.Repositories
         }
 
         /// <summary>
-        /// The number of tracks that still use the request type; it can be removed only at 0.
+        /// -2 when an employee track uses the request type, -1 when a track uses it, else 1 (it
+        /// can be removed).
         /// </summary>
         public int RemoveCheckTrack(WfRequestType requestType)
         {
-            return _context.WfTracks.Count(t => t.RequestTypeId == requestType.RequestTypeId);
+            if (_context.WfEmployeeTracks.Any(e => e.Track.RequestTypeId == requestType.RequestTypeId))
+                return -2;
+            if (_context.WfTracks.Any(t => t.RequestTypeId == requestType.RequestTypeId))
+                return -1;
+            return 1;
         }
 
         public Task<WfRequestType> GetByIdWithGroups(int id)
@@ -195,6 +200,21 @@ namespace DAL.Workflow.Repositories
         public IQueryable<WFSendEmailSetup> GetAllSendNotificationEmailSetup()
         {
             return _context.WFSendEmailSetups;
+        }
+
+        public void Add(WfRequestType entity)
+        {
+            _context.WfRequestTypes.Add(entity);
+        }
+
+        public void Edit(WfRequestType entity)
+        {
+            _context.Entry(entity).State = EntityState.Modified;
+        }
+
+        public void Remove(WfRequestType entity)
+        {
+            _context.WfRequestTypes.Remove(entity);
         }
 
         public void Dispose()

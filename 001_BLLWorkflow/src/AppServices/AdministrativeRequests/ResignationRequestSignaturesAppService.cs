@@ -50,6 +50,19 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
         #region Private
         /// <summary>
+        /// Fills the template through the Razor engine handed to the base class.
+        /// </summary>
+        string RazorParse(string body, object model)
+        {
+            return axw.RazorParse(body, model);
+        }
+
+        string HTMLStripper(string body)
+        {
+            return axw.HTMLStripper(body);
+        }
+
+        /// <summary>
         /// Validate Save Signature
         /// </summary>
         /// <param name="dto"></param>

@@ -3,7 +3,6 @@ using BLL.Workflow._IAppServices;
 using BLL.Workflow.Helper;
 using DAL.Workflow;
 using DAL.Workflow.Entities;
-using DAL.Workflow.Entities.cs.Workflow;
 using DAL.Workflow.Models;
 using Microsoft.EntityFrameworkCore;
 using Models.Workflow;

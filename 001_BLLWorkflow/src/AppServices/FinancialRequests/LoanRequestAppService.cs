@@ -4,7 +4,7 @@ using BLL.Workflow._IAppServices.FinancialRequests;
 using BLL.Workflow.AppServices;
 using BLL.Workflow.Helper;
 using DAL.Workflow;
-using DAL.Workflow.Api;
+using DALTATO.Dapper;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.FinancialRequests;
@@ -256,7 +256,7 @@ namespace BLL.Workflow.AppServices.FinancialRequests
             data.EmployeeName = employee.English_Name;
             data.EmployeeNameAr = employee.Arabic_Name;
             data.EmployeeCode = employee.EmployeeCode.ToString();
-            DeletedRequestSendMail(data, actionBy, mailingList, (int)EmailTemplateCodes.DeleteReqRequestForHr);
+            DeletedRequestSendMail(data, actionBy, mailingList, EmailTemplateCodes.DeleteReqRequestForHr);
         }
 
         /// <summary>

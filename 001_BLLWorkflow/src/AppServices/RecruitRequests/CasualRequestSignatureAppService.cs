@@ -233,9 +233,9 @@ namespace BLL.Workflow.AppServices.RecruitRequests
                 EventLocation = p.WF_CasualRequest.EventLocation,
                 AttendeesCount = p.WF_CasualRequest.AttendeesCount,
                 CreationDate = p.WF_CasualRequest.CreationDate,
-                DepartmentApprovalName = ApplicationContext.AppConfiguration.CurrentLanguage == (byte)LanguageTypeEnum.Arabic ?
+                DepartmentApprovalName = (byte)ApplicationContext.AppConfiguration.CurrentLanguage == (byte)LanguageTypeEnum.Arabic ?
                                   p.WF_CasualRequest.DepartmentApprovalStatus.RequestStatusName : p.WF_CasualRequest.DepartmentApprovalStatus.RequestStatusNameEn,
-                HRApprovalName = ApplicationContext.AppConfiguration.CurrentLanguage == (byte)LanguageTypeEnum.Arabic ?
+                HRApprovalName = (byte)ApplicationContext.AppConfiguration.CurrentLanguage == (byte)LanguageTypeEnum.Arabic ?
                                   p.WF_CasualRequest.HRApprovalStatus.RequestStatusName : p.WF_CasualRequest.HRApprovalStatus.RequestStatusNameEn,
                 SignatureComment = p.SignatureComment,
                 MainType = p.WF_CasualRequest.MainType,

@@ -40,7 +40,7 @@ namespace BLL.Workflow.AppServices.RecruitRequests
         {
             var request = _unitOfWork.NewHireRequestRepo.GetById(dto.NewHireRequestCode);
             var type = _unitOfWork.WfCommenRepo.GetRequestType(Convert.ToByte(DAL.Workflow.RequestType.NewHireRequest));
-            ValidateClosingRequest(DAL.Workflow.RequestType.NewHireRequest, request.HiringDate.GetValueOrDefault(), dto.UserCode, false);
+            ValidateClosingRequest((int)DAL.Workflow.RequestType.NewHireRequest, request.HiringDate.GetValueOrDefault(), dto.UserCode, false);
 
             if (type.SendEmailNotification)
             {
@@ -263,11 +263,11 @@ namespace BLL.Workflow.AppServices.RecruitRequests
                     DepartmentApproval = p.NewHireRequestCodeNavigation.DepartmentApproval,
                     CreationDate = p.NewHireRequestCodeNavigation.CreationDate,
                     DepartmentApprovalName = ApplicationContext.AppConfiguration.CurrentLanguage ==
-                                (int)DAL.Workflow.Language.Arabic
+                                DAL.Workflow.Languages.Arabic
                                 ? p.NewHireRequestCodeNavigation.DepartmentApprovalNavigation.RequestStatusName
                                 : p.NewHireRequestCodeNavigation.DepartmentApprovalNavigation.RequestStatusNameEn,
                     HRApprovalName = ApplicationContext.AppConfiguration.CurrentLanguage ==
-                                (int)DAL.Workflow.Language.Arabic
+                                DAL.Workflow.Languages.Arabic
                                 ? p.NewHireRequestCodeNavigation.HrapprovalNavigation.RequestStatusName
                                 : p.NewHireRequestCodeNavigation.HrapprovalNavigation.RequestStatusNameEn,
                     SignatureComment = p.SignatureComment,

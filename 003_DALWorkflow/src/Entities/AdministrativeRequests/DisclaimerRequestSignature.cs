@@ -24,5 +24,7 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
         public DateTime CreationDate { get; set; }
         [ForeignKey("UserId")]
         public virtual SecurityUser SecurityUserNavigation { get; set; }
+        [ForeignKey("Approved")]
+        public virtual WfRequestStatus WFRequestStatusNavigation { get; set; }
     }
 }

@@ -23,5 +23,9 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
         [ForeignKey("OverTimeRequestId")]
         [InverseProperty("OverTimeRequestFinalSignatures")]
         public virtual OverTimeRequest OverTimeRequestCodeNavigation { get; set; }
+        [ForeignKey("UserId")]
+        public virtual SecurityUser UserCodeNavigation { get; set; }
+        [ForeignKey("Approved")]
+        public virtual WfRequestStatus WfRequestStatus { get; set; }
     }
 }

@@ -25,5 +25,9 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
         [ForeignKey("OverTimeRequestId")]
         [InverseProperty("WfOverTimeRequestSignatures")]
         public virtual OverTimeRequest OverTimeRequestCodeNavigation { get; set; }
+        [ForeignKey("Approved")]
+        public virtual WfRequestStatus WfRequestStatus { get; set; }
+        [ForeignKey("UserId")]
+        public virtual SecurityUser UserCodeNavigation { get; set; }
     }
 }

@@ -26,5 +26,7 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
         public virtual PenaltyRequest WFPenaltyRequestNavigation { get; set; }
         [ForeignKey("Approved")]
         public virtual WfRequestStatus WFRequestStatusNavigation { get; set; }
+        [ForeignKey("UserCode")]
+        public virtual SecurityUser SecurityUserNavigation { get; set; }
     }
 }

@@ -24,5 +24,9 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
         [ForeignKey("ResignationRequestCode")]
         [InverseProperty("ResignationRequestSignatures")]
         public virtual ResignationRequest ResignationRequestNavigation { get; set; }
+        [ForeignKey("UserCode")]
+        public virtual SecurityUser SecurityUserNavigation { get; set; }
+        [ForeignKey("Approved")]
+        public virtual WfRequestStatus WFRequestStatusNavigation { get; set; }
     }
 }

@@ -15,7 +15,7 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public int MasterRequestCode { get; set; }
         public int FingerAreaCode { get; set; }
         public int? ProjectCode { get; set; }
-        public int? FingerAreaCheckPointLogCode { get; set; }
+        public int FingerAreaCheckPointLogCode { get; set; }
         public string PositionTaskCode { get; set; }
         public string UnitCode { get; set; }
         public bool AddEmployeeToFingerArea { get; set; }

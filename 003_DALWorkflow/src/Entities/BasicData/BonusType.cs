@@ -10,6 +10,9 @@ namespace DAL.Workflow.Entities.BasicData
     {
         [Key]
         public int BonusTypeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+        public bool IsActive { get; set; }
         public virtual ICollection<FinancialRequests.BonusesRequest> BonusesRequestNavigation { get; set; } = new HashSet<FinancialRequests.BonusesRequest>();
         public bool IsRelatedToAppraisal { get; set; }
     }

@@ -11,5 +11,6 @@ namespace DAL.Workflow.Entities.BasicData
         [Key]
         public int BonusTypePenaltyCode { get; set; }
         public int BonusTypeCode { get; set; }
+        public int PenaltyCategoryCode { get; set; }
     }
 }

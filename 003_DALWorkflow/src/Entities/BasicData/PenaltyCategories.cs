@@ -10,5 +10,7 @@ namespace DAL.Workflow.Entities.BasicData
     {
         [Key]
         public int PenaltyCategoryCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
     }
 }

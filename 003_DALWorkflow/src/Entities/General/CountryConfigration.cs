@@ -9,6 +9,8 @@ namespace DAL.Workflow.Entities.General
     public class CountryConfigration
     {
         public int CountryConfigrationId { get; set; }
+        public string CountryCode { get; set; }
+        public string Name { get; set; }
         public CreateModify Audit { get; set; }
         public virtual ICollection<CountryConfigrationDetail> CountryConfigrationDetails { get; set; } = new HashSet<CountryConfigrationDetail>();
     }

@@ -9,5 +9,7 @@ namespace DAL.Workflow.Entities.General
     {
         public int CountryConfigrationDetailId { get; set; }
         public int CountryConfigrationId { get; set; }
+        public string ConfigrationKey { get; set; }
+        public string ConfigrationValue { get; set; }
     }
 }

@@ -13,5 +13,9 @@ namespace DAL.Workflow.Entities.General
         public int EmployeeCode { get; set; }
         public int Month { get; set; }
         public int Year { get; set; }
+        public double Days { get; set; }
+
+        [ForeignKey("EmployeeCode")]
+        public virtual Employee EmployeeCodeNavigation { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using DAL.Workflow.Entities;
+using System.Linq;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using System.Collections.Generic;
 
@@ -5,6 +7,7 @@ namespace DAL.Workflow.IRepositories.AdministrativeRequests
 {
     public interface IDisclaimerRequestSignatureRepo
     {
+        List<DisclaimerRequestSignature> GetDisclaimerRequestSignatures(int requestCode);
         void AddRange(IEnumerable<DisclaimerRequestSignature> signatures);
         /// <summary>
         /// The id of the first open signature of the request's disclaimer, 0 when there is none.

@@ -4,6 +4,7 @@ namespace DAL.Workflow.IRepositories.AttendanceRequests
 {
     public interface ICombinedVacationRequestRepo
     {
+        string GetEmployeeName(int combinedVacationRequestId, bool isArabic);
         /// <summary>
         /// True when an approved vacation of the employee ends the day before the date.
         /// </summary>

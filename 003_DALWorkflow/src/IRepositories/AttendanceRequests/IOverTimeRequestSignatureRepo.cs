@@ -7,6 +7,7 @@ namespace DAL.Workflow.IRepositories.AttendanceRequests
 {
     public interface IOverTimeRequestSignatureRepo
     {
+        List<OverTimeRequestSignature> GetOverTimeRequestsSignatures(long id);
         /// <summary>
         /// Saves the decision and moves the track on; returns the next signer's user id and its
         /// signature id, or 0 for both when the track has ended.

@@ -1,6 +1,8 @@
+using DAL.Workflow.Entities.BasicData;
+
 namespace DAL.Workflow.IRepositories.BasicData
 {
-    public interface IContractRepo
+    public interface IContractRepo : IGenericRepository<Contract, int>
     {
     }
 }

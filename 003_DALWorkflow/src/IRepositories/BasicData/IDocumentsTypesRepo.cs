@@ -1,6 +1,8 @@
+using DAL.Workflow.Entities.BasicData;
+
 namespace DAL.Workflow.IRepositories.BasicData
 {
-    public interface IDocumentsTypesRepo
+    public interface IDocumentsTypesRepo : IGenericRepository<DocumentsType, int>
     {
     }
 }

@@ -1,6 +1,8 @@
+using DAL.Workflow.Entities.BasicData;
+
 namespace DAL.Workflow.IRepositories.BasicData
 {
-    public interface IProjectContractRepo
+    public interface IProjectContractRepo : IGenericRepository<ProjectContract, int>
     {
     }
 }

@@ -1,6 +1,8 @@
+using DAL.Workflow.Entities.BasicData;
+
 namespace DAL.Workflow.IRepositories.BasicData
 {
-    public interface IkeepingTypesRepo
+    public interface IkeepingTypesRepo : IGenericRepository<KeepingType, int>
     {
     }
 }

@@ -1,3 +1,5 @@
+using Microsoft.EntityFrameworkCore;
+using DAL.Workflow.Entities;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.IRepositories.AdministrativeRequests;
@@ -13,6 +15,16 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
         public DisclaimerRequestSignatureRepo(WorkflowContext context)
         {
             _context = context;
+        }
+
+        public List<DisclaimerRequestSignature> GetDisclaimerRequestSignatures(int requestCode)
+        {
+            return _context.DisclaimerRequestSignatures.AsNoTracking()
+                .Include(s => s.SecurityUserNavigation.EmployeeCodeNavigation)
+                .Include(s => s.WFRequestStatusNavigation)
+                .Where(s => s.RequestCode == requestCode)
+                .OrderBy(s => s.StepNumber)
+                .ToList();
         }
 
         public void AddRange(IEnumerable<DisclaimerRequestSignature> signatures)

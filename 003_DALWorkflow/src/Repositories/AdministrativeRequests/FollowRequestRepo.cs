@@ -1,4 +1,5 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.IRepositories.AdministrativeRequests;
 
 namespace DAL.Workflow.Repositories.AdministrativeRequests
@@ -10,6 +11,11 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
         public FollowRequestRepo(WorkflowContext context)
         {
             _context = context;
+        }
+
+        public void Add(FollowRequest entity)
+        {
+            _context.FollowRequests.Add(entity);
         }
     }
 }

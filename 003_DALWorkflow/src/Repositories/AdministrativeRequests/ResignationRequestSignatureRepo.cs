@@ -1,5 +1,11 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.IRepositories.AdministrativeRequests;
+using DAL.Workflow.Models;
+using DAL.Workflow.Repositories.AttendanceRequests;
+using Microsoft.EntityFrameworkCore;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace DAL.Workflow.Repositories.AdministrativeRequests
 {
@@ -10,6 +16,94 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
         public ResignationRequestSignatureRepo(WorkflowContext context)
         {
             _context = context;
+        }
+
+        public int SaveSignature(ResignationRequestSignature entity, RequestType requestType, out long signatureId)
+        {
+            signatureId = 0;
+            var request = _context.ResignationRequests
+                .Include(p => p.ResignationRequestSignatures)
+                .First(p => p.ResignationRequestCode == entity.ResignationRequestCode);
+            var signatures = request.ResignationRequestSignatures.OrderBy(p => p.StepNumber).ToList();
+            var stored = signatures.First(p => p.ResignationRequestSignatureCode == entity.ResignationRequestSignatureCode);
+
+            stored.Approved = entity.Approved;
+            stored.Turn = entity.Turn;
+            stored.SignatureDate = entity.SignatureDate;
+            stored.SignatureTime = entity.SignatureTime;
+            stored.SignatureDateHijri = entity.SignatureDateHijri;
+            stored.SignatureComment = entity.SignatureComment;
+
+            // A conditional approval (3) moves the track on like an approval.
+            int approved = stored.Approved == 3 ? (int)Approved.Approved : stored.Approved;
+            var decision = SignatureTrack.Decide(approved, signatures.Select(p => p.StepNumber).ToList(), stored.StepNumber, out int targetStep);
+            if (decision == SignatureTrack.Outcome.Next)
+            {
+                var target = signatures.First(p => p.StepNumber == targetStep);
+                target.Turn = (byte)SignatureTurn.YourTurn;
+                signatureId = target.ResignationRequestSignatureCode;
+                return target.UserCode;
+            }
+            if (decision == SignatureTrack.Outcome.Approved)
+                request.DepartmentApproval = (byte)WorkflowEnums.WfDepartmentApprovalEnum.Accepted;
+            else if (decision == SignatureTrack.Outcome.Refused)
+                request.DepartmentApproval = (byte)WorkflowEnums.WfDepartmentApprovalEnum.Refused;
+            return 0;
+        }
+
+        public int GetSignatureStepNumber(long signatureId)
+        {
+            return _context.ResignationRequestSignatures
+                .Where(p => p.ResignationRequestSignatureCode == signatureId)
+                .Select(p => p.StepNumber)
+                .FirstOrDefault();
+        }
+
+        public ResignationRequestSignature GetSignatureById(int id)
+        {
+            return _context.ResignationRequestSignatures.FirstOrDefault(p => p.ResignationRequestSignatureCode == id);
+        }
+
+        public List<ResignationRequest> GetRequestHistory(RequestSearchModel search)
+        {
+            var query = _context.ResignationRequests
+                .Include(p => p.DepartmentApprovalStatusNavigation)
+                .Include(p => p.HRApprovalStatusNavigation)
+                .Include(p => p.EmployeesCodeNavigation)
+                .Include(p => p.ResignationReasonCodeNavigation)
+                .Include(p => p.TrackCodeNavigation)
+                .Where(p => p.ResignationRequestSignatures.Any(s => s.UserCode == search.SrchUserId && s.Turn == (byte)SignatureTurn.ActionTaken));
+            if (search.SrchEmployeeId.HasValue)
+                query = query.Where(p => p.EmployeeCode == search.SrchEmployeeId);
+            if (search.FromRequestDate.HasValue)
+                query = query.Where(p => p.ResignationDate >= search.FromRequestDate.Value.Date);
+            if (search.ToRequestDate.HasValue)
+                query = query.Where(p => p.ResignationDate < search.ToRequestDate.Value.Date.AddDays(1));
+            return query.OrderByDescending(p => p.ResignationDate).ToList();
+        }
+
+        public IQueryable<ResignationRequestSignature> GetResignationRequestSignaturesByUser(RequestSearchModel search)
+        {
+            var query = _context.ResignationRequestSignatures
+                .Where(p => p.UserCode == search.SrchUserId && p.Turn != (byte)SignatureTurn.NotYourTurn);
+            if (search.SrchEmployeeId.HasValue)
+                query = query.Where(p => p.ResignationRequestNavigation.EmployeeCode == search.SrchEmployeeId);
+            if (search.FromRequestDate.HasValue)
+                query = query.Where(p => p.ResignationRequestNavigation.ResignationDate >= search.FromRequestDate.Value.Date);
+            if (search.ToRequestDate.HasValue)
+                query = query.Where(p => p.ResignationRequestNavigation.ResignationDate < search.ToRequestDate.Value.Date.AddDays(1));
+            return query.OrderByDescending(p => p.ResignationRequestNavigation.CreationDate);
+        }
+
+        public List<ResignationRequestSignature> GetResignationRequestsSignatures(int resignationRequestCode)
+        {
+            return _context.ResignationRequestSignatures
+                .Include(p => p.ResignationRequestNavigation).ThenInclude(r => r.EmployeesCodeNavigation)
+                .Include(p => p.WFRequestStatusNavigation)
+                .Include(p => p.SecurityUserNavigation).ThenInclude(u => u.EmployeeCodeNavigation)
+                .Where(p => p.ResignationRequestCode == resignationRequestCode)
+                .OrderBy(p => p.StepNumber)
+                .ToList();
         }
     }
 }

@@ -14,6 +14,13 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
             _context = context;
         }
 
+        public string GetEmployeeName(int combinedVacationRequestId, bool isArabic)
+        {
+            return _context.CombinedVacationRequests.Where(r => r.CombinedVacationRequestId == combinedVacationRequestId)
+                .Select(r => isArabic ? r.EmployeeCodeNavigation.ArabicName : r.EmployeeCodeNavigation.Name)
+                .FirstOrDefault();
+        }
+
         public bool CheckEmpHaveVacationBeforPermitionDate(DateTime permissionDate, int employeeId)
         {
             var dayBefore = permissionDate.Date.AddDays(-1);

@@ -1,3 +1,8 @@
+using DAL.Workflow.Entities.AttendanceRequests;
+using Microsoft.EntityFrameworkCore;
+using DAL.Workflow.Entities;
+using System.Linq;
+using System.Collections.Generic;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories.AttendanceRequests;
 
@@ -10,6 +15,25 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
         public CombinedVacationsRequestSignatureRepo(WorkflowContext context)
         {
             _context = context;
+        }
+
+        public bool CheckIsReplacementEmployee(int actionBy, long unitNumber)
+        {
+            var employeeCode = _context.SecurityUsers.Where(u => u.SecurityUserCode == actionBy).Select(u => u.EmployeeCode).FirstOrDefault();
+            if (!employeeCode.HasValue)
+                return false;
+            return _context.CombinedVacationRequests.Any(r => r.CombinedVacationRequestId == unitNumber && r.EmployeeCodeNavigation.ReplacementEmployeeCode == employeeCode);
+        }
+
+        public List<CombinedVacationRequestSignature> GetCombinedVacationsRequestSignature(long id)
+        {
+            return _context.CombinedVacationRequestSignatures.AsNoTracking()
+                .Include(s => s.VacationRequestCodeNavigation.EmployeeCodeNavigation)
+                .Include(s => s.UserCodeNavigation.EmployeeCodeNavigation)
+                .Include(s => s.WfRequestStatus)
+                .Where(s => s.VacationRequestCode == id)
+                .OrderBy(s => s.StepNumber)
+                .ToList();
         }
     }
 }

@@ -1,9 +1,9 @@
-using DAL.Workflow.Entities.AttendanceRequests;
-using System.Linq;
-using Microsoft.EntityFrameworkCore;
-using DAL.Workflow.Entities;
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.IRepositories.AttendanceRequests;
+using Microsoft.EntityFrameworkCore;
+using System.Linq;
 
 namespace DAL.Workflow.Repositories.AttendanceRequests
 {

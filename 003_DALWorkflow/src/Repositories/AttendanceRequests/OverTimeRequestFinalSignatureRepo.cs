@@ -1,7 +1,9 @@
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.IRepositories.AttendanceRequests;
+using System.Collections.Generic;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 
 namespace DAL.Workflow.Repositories.AttendanceRequests
 {
@@ -14,11 +16,15 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
             _context = context;
         }
 
-        public IQueryable<OverTimeRequestFinalSignature> GetOverTimeRequestsFinalSignatures(int overTimeRequestId)
+        public List<OverTimeRequestFinalSignature> GetOverTimeRequestsFinalSignatures(long overTimeRequestId)
         {
             return _context.Set<OverTimeRequestFinalSignature>()
+                .Include(p => p.OverTimeRequestCodeNavigation.EmployeeCodeNavigation)
+                .Include(p => p.UserCodeNavigation.EmployeeCodeNavigation)
+                .Include(p => p.WfRequestStatus)
                 .Where(p => p.OverTimeRequestId == overTimeRequestId)
-                .OrderBy(p => p.StepNumber);
+                .OrderBy(p => p.StepNumber)
+                .ToList();
         }
 
         public long GetSignatureIdForNotificationFirstSign(int overTimeRequestId)

@@ -1,3 +1,4 @@
+using DAL.Workflow.Entities;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.IRepositories.AttendanceRequests;
@@ -15,6 +16,16 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
         public OverTimeRequestSignatureRepo(WorkflowContext context)
         {
             _context = context;
+        }
+
+        public List<OverTimeRequestSignature> GetOverTimeRequestsSignatures(long id)
+        {
+            return _context.OverTimeRequestSignatures.AsNoTracking()
+                .Include(s => s.OverTimeRequestCodeNavigation.EmployeeCodeNavigation)
+                .Include(s => s.UserCodeNavigation.EmployeeCodeNavigation)
+                .Include(s => s.WfRequestStatus)
+                .Where(s => s.OverTimeRequestId == id)
+                .ToList();
         }
 
         public int SaveSignature(OverTimeRequestSignature entity, RequestType requestType, out long signatureId)

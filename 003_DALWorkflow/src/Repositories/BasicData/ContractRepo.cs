@@ -1,15 +1,13 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.IRepositories.BasicData;
 
 namespace DAL.Workflow.Repositories.BasicData
 {
-    public class ContractRepo : IContractRepo
+    public class ContractRepo : GenericRepository<Contract, int>, IContractRepo
     {
-        private readonly WorkflowContext _context;
-
-        public ContractRepo(WorkflowContext context)
+        public ContractRepo(WorkflowContext context) : base(context)
         {
-            _context = context;
         }
     }
 }

@@ -1,15 +1,13 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.IRepositories.BasicData;
 
 namespace DAL.Workflow.Repositories.BasicData
 {
-    public class DocumentsTypesRepo : IDocumentsTypesRepo
+    public class DocumentsTypesRepo : GenericRepository<DocumentsType, int>, IDocumentsTypesRepo
     {
-        private readonly WorkflowContext _context;
-
-        public DocumentsTypesRepo(WorkflowContext context)
+        public DocumentsTypesRepo(WorkflowContext context) : base(context)
         {
-            _context = context;
         }
     }
 }

@@ -1,15 +1,13 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.IRepositories.BasicData;
 
 namespace DAL.Workflow.Repositories.BasicData
 {
-    public class KeepingTypesRepo : IkeepingTypesRepo
+    public class KeepingTypesRepo : GenericRepository<KeepingType, int>, IkeepingTypesRepo
     {
-        private readonly WorkflowContext _context;
-
-        public KeepingTypesRepo(WorkflowContext context)
+        public KeepingTypesRepo(WorkflowContext context) : base(context)
         {
-            _context = context;
         }
     }
 }

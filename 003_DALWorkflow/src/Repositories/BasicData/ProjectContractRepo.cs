@@ -1,15 +1,13 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.IRepositories.BasicData;
 
 namespace DAL.Workflow.Repositories.BasicData
 {
-    public class ProjectContractRepo : IProjectContractRepo
+    public class ProjectContractRepo : GenericRepository<ProjectContract, int>, IProjectContractRepo
     {
-        private readonly WorkflowContext _context;
-
-        public ProjectContractRepo(WorkflowContext context)
+        public ProjectContractRepo(WorkflowContext context) : base(context)
         {
-            _context = context;
         }
     }
 }

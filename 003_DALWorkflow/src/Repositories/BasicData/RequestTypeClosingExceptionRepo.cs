@@ -1,3 +1,8 @@
+using DAL.Workflow.Entities.BasicData;
+using Microsoft.EntityFrameworkCore;
+using System.Linq;
+using System.Collections.Generic;
+using System;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories.BasicData;
 
@@ -10,6 +15,13 @@ namespace DAL.Workflow.Repositories.BasicData
         public RequestTypeClosingExceptionRepo(WorkflowContext context)
         {
             _context = context;
+        }
+
+        public List<RequestTypeClosingException> GetExceptionsFiltered(int requestTypeId, int userCode, DateTime date)
+        {
+            return _context.RequestTypeClosingExceptions.AsNoTracking()
+                .Where(e => e.RequestTypeId == requestTypeId && e.UserCode == userCode && e.ExceptionDate <= date)
+                .ToList();
         }
     }
 }

@@ -1,3 +1,8 @@
+using DAL.Workflow.Entities.AdministrativeRequests;
+using Microsoft.EntityFrameworkCore;
+using DAL.Workflow.Entities;
+using System.Linq;
+using System.Collections.Generic;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories.FinancialRequests;
 
@@ -10,6 +15,17 @@ namespace DAL.Workflow.Repositories.FinancialRequests
         public AirTicketRequestSignatureRepo(WorkflowContext context)
         {
             _context = context;
+        }
+
+        public List<WF_AirTicketRequestSignature> GetAirTicketRequestsSignatures(int id)
+        {
+            return _context.WF_AirTicketRequestSignatures.AsNoTracking()
+                .Include(s => s.AirTicketRequestCodeNavigation.EmployeeCodeNavigation)
+                .Include(s => s.UserCodeNavigation.EmployeeCodeNavigation)
+                .Include(s => s.WfRequestStatus)
+                .Where(s => s.AirTicketRequestCode == id)
+                .OrderBy(s => s.StepNumber)
+                .ToList();
         }
     }
 }

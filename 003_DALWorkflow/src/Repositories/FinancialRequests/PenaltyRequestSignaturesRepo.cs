@@ -1,5 +1,11 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.IRepositories.FinancialRequests;
+using DAL.Workflow.Models;
+using DAL.Workflow.Repositories.AttendanceRequests;
+using Microsoft.EntityFrameworkCore;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace DAL.Workflow.Repositories.FinancialRequests
 {
@@ -10,6 +16,99 @@ namespace DAL.Workflow.Repositories.FinancialRequests
         public PenaltyRequestSignaturesRepo(WorkflowContext context)
         {
             _context = context;
+        }
+
+        public int SaveSignature(PenaltyRequestSignature entity, RequestType requestType, out long signatureId)
+        {
+            signatureId = 0;
+            var request = _context.PenaltyRequests
+                .Include(p => p.WFPenaltyRequestSignature)
+                .First(p => p.PenaltyRequestCode == entity.PenaltyRequestCode);
+            var signatures = request.WFPenaltyRequestSignature.OrderBy(p => p.StepNumber).ToList();
+            var stored = signatures.First(p => p.PenaltyRequestSignatureCode == entity.PenaltyRequestSignatureCode);
+
+            stored.Approved = entity.Approved;
+            stored.Turn = entity.Turn;
+            stored.SignatureDate = entity.SignatureDate;
+            stored.SignatureTime = entity.SignatureTime;
+            stored.SignatureDateHijri = entity.SignatureDateHijri;
+            stored.SignatureComment = entity.SignatureComment;
+
+            var decision = SignatureTrack.Decide(stored.Approved, signatures.Select(p => p.StepNumber).ToList(), stored.StepNumber, out int targetStep);
+            if (decision == SignatureTrack.Outcome.Next || decision == SignatureTrack.Outcome.Back)
+            {
+                var target = signatures.First(p => p.StepNumber == targetStep);
+                target.Turn = (byte)SignatureTurn.YourTurn;
+                if (decision == SignatureTrack.Outcome.Back)
+                {
+                    target.Approved = (byte)Approved.Pending;
+                    target.SignatureCommentInverse = stored.SignatureComment;
+                    stored.Turn = (byte)SignatureTurn.NotYourTurn;
+                }
+                signatureId = target.PenaltyRequestSignatureCode;
+                return target.UserCode;
+            }
+            if (decision == SignatureTrack.Outcome.Approved)
+                request.DepartmentApproval = (byte)WorkflowEnums.WfDepartmentApprovalEnum.Accepted;
+            else if (decision == SignatureTrack.Outcome.Refused)
+                request.DepartmentApproval = (byte)WorkflowEnums.WfDepartmentApprovalEnum.Refused;
+            return 0;
+        }
+
+        public int GetSignatureStepNumber(long signatureId)
+        {
+            return _context.PenaltyRequestSignatures
+                .Where(p => p.PenaltyRequestSignatureCode == signatureId)
+                .Select(p => p.StepNumber)
+                .FirstOrDefault();
+        }
+
+        public PenaltyRequestSignature GetSignatureById(int id)
+        {
+            return _context.PenaltyRequestSignatures.FirstOrDefault(p => p.PenaltyRequestSignatureCode == id);
+        }
+
+        public List<PenaltyRequest> GetRequestHistory(RequestSearchModel search)
+        {
+            var query = _context.PenaltyRequests
+                .Include(p => p.DepartmentApprovalStatusNavigation)
+                .Include(p => p.EmployeesCodeNavigation)
+                .Include(p => p.PenaltiesListNavigation)
+                .Include(p => p.TrackCodeNavigation)
+                .Where(p => p.WFPenaltyRequestSignature.Any(s => s.UserCode == search.SrchUserId && s.Turn == (byte)SignatureTurn.ActionTaken));
+            if (search.SrchEmployeeId.HasValue)
+                query = query.Where(p => p.EmployeeCode == search.SrchEmployeeId);
+            if (search.FromRequestDate.HasValue)
+                query = query.Where(p => p.PenaltyDate >= search.FromRequestDate.Value.Date);
+            if (search.ToRequestDate.HasValue)
+                query = query.Where(p => p.PenaltyDate < search.ToRequestDate.Value.Date.AddDays(1));
+            return query.OrderByDescending(p => p.PenaltyDate).ToList();
+        }
+
+        public IQueryable<PenaltyRequestSignature> GetPenaltyRequestSignatureByUser(RequestSearchModel search)
+        {
+            var query = _context.PenaltyRequestSignatures
+                .Include(p => p.WFPenaltyRequestNavigation).ThenInclude(r => r.PenaltiesListNavigation)
+                .Include(p => p.WFRequestStatusNavigation)
+                .Where(p => p.UserCode == search.SrchUserId && p.Turn != (byte)SignatureTurn.NotYourTurn);
+            if (search.SrchEmployeeId.HasValue)
+                query = query.Where(p => p.WFPenaltyRequestNavigation.EmployeeCode == search.SrchEmployeeId);
+            if (search.FromRequestDate.HasValue)
+                query = query.Where(p => p.WFPenaltyRequestNavigation.PenaltyDate >= search.FromRequestDate.Value.Date);
+            if (search.ToRequestDate.HasValue)
+                query = query.Where(p => p.WFPenaltyRequestNavigation.PenaltyDate < search.ToRequestDate.Value.Date.AddDays(1));
+            return query.OrderByDescending(p => p.WFPenaltyRequestNavigation.CreationDate);
+        }
+
+        public List<PenaltyRequestSignature> GetPenaltyRequestSignature(int penaltyRequestCode)
+        {
+            return _context.PenaltyRequestSignatures
+                .Include(p => p.WFPenaltyRequestNavigation).ThenInclude(r => r.EmployeesCodeNavigation)
+                .Include(p => p.WFRequestStatusNavigation)
+                .Include(p => p.SecurityUserNavigation).ThenInclude(u => u.EmployeeCodeNavigation)
+                .Where(p => p.PenaltyRequestCode == penaltyRequestCode)
+                .OrderBy(p => p.StepNumber)
+                .ToList();
         }
     }
 }

@@ -1,15 +1,13 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.General;
 using DAL.Workflow.IRepositories.General;
 
 namespace DAL.Workflow.Repositories.General
 {
-    public class CircularsDecisionTypeRepo : ICircularsDecisionTypeRepo
+    public class CircularsDecisionTypeRepo : GenericRepository<CircularsDecisionType, int>, ICircularsDecisionTypeRepo
     {
-        private readonly WorkflowContext _context;
-
-        public CircularsDecisionTypeRepo(WorkflowContext context)
+        public CircularsDecisionTypeRepo(WorkflowContext context) : base(context)
         {
-            _context = context;
         }
     }
 }

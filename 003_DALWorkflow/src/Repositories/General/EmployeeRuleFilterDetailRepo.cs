@@ -1,15 +1,13 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.General;
 using DAL.Workflow.IRepositories.General;
 
 namespace DAL.Workflow.Repositories.General
 {
-    public class EmployeeRuleFilterDetailRepo : IEmployeeRuleFilterDetailRepo
+    public class EmployeeRuleFilterDetailRepo : GenericRepository<EmployeeRuleFilterDetail, int>, IEmployeeRuleFilterDetailRepo
     {
-        private readonly WorkflowContext _context;
-
-        public EmployeeRuleFilterDetailRepo(WorkflowContext context)
+        public EmployeeRuleFilterDetailRepo(WorkflowContext context) : base(context)
         {
-            _context = context;
         }
     }
 }

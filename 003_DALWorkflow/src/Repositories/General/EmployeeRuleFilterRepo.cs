@@ -1,15 +1,13 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.General;
 using DAL.Workflow.IRepositories.General;
 
 namespace DAL.Workflow.Repositories.General
 {
-    public class EmployeeRuleFilterRepo : IEmployeeRuleFilterRepo
+    public class EmployeeRuleFilterRepo : GenericRepository<EmployeeRuleFilter, int>, IEmployeeRuleFilterRepo
     {
-        private readonly WorkflowContext _context;
-
-        public EmployeeRuleFilterRepo(WorkflowContext context)
+        public EmployeeRuleFilterRepo(WorkflowContext context) : base(context)
         {
-            _context = context;
         }
     }
 }

@@ -4,6 +4,7 @@ using DAL.Workflow.IRepositories.General;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 
 namespace DAL.Workflow.Repositories.General
 {
@@ -63,6 +64,11 @@ namespace DAL.Workflow.Repositories.General
             entity.VacationPlanCode = original.VacationPlanCode;
             _context.Entry(original).CurrentValues.SetValues(entity);
 
+        }
+
+        public IQueryable<WfVacationPlan> GetAll()
+        {
+            return _context.WfVacationPlans.Include(p => p.EmployeeCodeNavigation).AsNoTracking();
         }
         #endregion
 

@@ -1,9 +1,9 @@
-using DAL.Workflow.Entities.RecruitRequests;
-using System.Linq;
-using Microsoft.EntityFrameworkCore;
-using DAL.Workflow.Entities;
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.IRepositories.RecruitRequests;
+using Microsoft.EntityFrameworkCore;
+using System.Linq;
 
 namespace DAL.Workflow.Repositories.RecruitRequests
 {

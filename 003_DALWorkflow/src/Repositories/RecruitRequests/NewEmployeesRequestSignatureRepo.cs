@@ -1,3 +1,8 @@
+using DAL.Workflow.Entities.RecruitRequests;
+using Microsoft.EntityFrameworkCore;
+using DAL.Workflow.Entities;
+using System.Linq;
+using System.Collections.Generic;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories.RecruitRequests;
 
@@ -10,6 +15,16 @@ namespace DAL.Workflow.Repositories.RecruitRequests
         public NewEmployeesRequestSignatureRepo(WorkflowContext context)
         {
             _context = context;
+        }
+
+        public List<NewEmployeesRequestSignature> GetNewEmployeesRequestSignature(long id)
+        {
+            return _context.NewEmployeesRequestSignatures.AsNoTracking()
+                .Include(s => s.SecurityUserCodeNavigations.EmployeeCodeNavigation)
+                .Include(s => s.RequestStatusCodeNavigations)
+                .Where(s => s.NewEmployeesRequestCode == id)
+                .OrderBy(s => s.StepNumber)
+                .ToList();
         }
     }
 }

@@ -1,15 +1,13 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.IRepositories.RecruitRequests;
 
 namespace DAL.Workflow.Repositories.RecruitRequests
 {
-    public class NewHireOnboardingChecklistRepo : INewHireOnboardingChecklistRepo
+    public class NewHireOnboardingChecklistRepo : GenericRepository<NewHireOnboardingChecklist, int>, INewHireOnboardingChecklistRepo
     {
-        private readonly WorkflowContext _context;
-
-        public NewHireOnboardingChecklistRepo(WorkflowContext context)
+        public NewHireOnboardingChecklistRepo(WorkflowContext context) : base(context)
         {
-            _context = context;
         }
     }
 }

@@ -4,6 +4,14 @@ namespace Models.Workflow.AdministrativeRequests.Dto
 {
     public class OverTimeRequestSignatureDto
     {
+        public SecurityUserDto UserCodeNavigation { get; set; }
+        public WfRequestStatusDto WfRequestStatus { get; set; }
+        public string UserName { get; set; }
+        public int RequestStatusId { get; set; }
+        public string PositionName { get; set; }
+        public string ImagePath { get; set; }
+        public string EmployeeName { get; set; }
+        public string ApprovalName { get; set; }
         public long? OverTimeRequestSignatureId { get; set; }
         public int OverTimeRequestId { get; set; }
         public int UserId { get; set; }

@@ -5,5 +5,30 @@ namespace Models.Workflow.AdministrativeRequests.Dto
 {
     public class PenaltyRequestSignatureDto
     {
+        public SecurityUserDto SecurityUserNavigation { get; set; }
+        public WfRequestStatusDto WFRequestStatusNavigation { get; set; }
+        public string UserName { get; set; }
+        public int RequestStatusId { get; set; }
+        public string PositionName { get; set; }
+        public string ImagePath { get; set; }
+        public string EmployeeName { get; set; }
+        public string ApprovalName { get; set; }
+        public int PenaltyRequestSignatureCode { get; set; }
+        public int PenaltyRequestCode { get; set; }
+        public int UserCode { get; set; }
+        public int StepNumber { get; set; }
+        public byte Turn { get; set; }
+        public byte Approved { get; set; }
+        public DateTime? SignatureDate { get; set; }
+        public string SignatureTime { get; set; }
+        public string SignatureDateHijri { get; set; }
+        public string SignatureComment { get; set; }
+        public string SignatureCommentInverse { get; set; }
+        public short? PenaltyCode { get; set; }
+        public int? PenaltyRepeat { get; set; }
+        public decimal? DiscountByDay { get; set; }
+        public decimal? DiscountByValue { get; set; }
+        public bool FromSaveIndex { get; set; }
+        public bool IsMobile { get; set; }
     }
 }

@@ -7,6 +7,15 @@ namespace Models.Workflow.AttendanceRequests.Dto
     /// </summary>
     public class FingerPrintRequestSignatureDto
     {
+        public SecurityUserDto UserCodeNavigation { get; set; }
+        public WfRequestStatusDto WfRequestStatus { get; set; }
+        public string UserName { get; set; }
+        public int RequestStatusId { get; set; }
+        public string PositionName { get; set; }
+        public string ImagePath { get; set; }
+        public string EmployeeName { get; set; }
+        public string ApprovalName { get; set; }
+        public int StepNumber { get; set; }
         public long FingerPrintRequestSignatureId { get; set; }
         public long FingerPrintRequestId { get; set; }
         public int UserId { get; set; }

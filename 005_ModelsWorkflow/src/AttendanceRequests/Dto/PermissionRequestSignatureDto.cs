@@ -7,6 +7,14 @@ namespace Models.Workflow.AttendanceRequests.Dto
     /// </summary>
     public class PermissionRequestSignatureDto
     {
+        public SecurityUserDto UserCodeNavigation { get; set; }
+        public WfRequestStatusDto WfRequestStatus { get; set; }
+        public string UserName { get; set; }
+        public int RequestStatusId { get; set; }
+        public string PositionName { get; set; }
+        public string ImagePath { get; set; }
+        public string EmployeeName { get; set; }
+        public string ApprovalName { get; set; }
         public long PermissionRequestSignatureId { get; set; }
         public long PermissionRequestId { get; set; }
         public int UserId { get; set; }

@@ -1,6 +1,10 @@
 namespace Models.Workflow.InventoryRequests.Dto
 {
-    public class WfStoreTransactionRequestSaveDto
+    /// <summary>
+    /// A store transaction request to add or edit: the master request with its store transaction
+    /// (StoreTransactionRequestNavigations).
+    /// </summary>
+    public class WfStoreTransactionRequestSaveDto : WfMasterRequestDto
     {
     }
 }

@@ -1,6 +1,19 @@
+using System;
+
 namespace Models.Workflow.PurchasesRequests.Dto
 {
+    /// <summary>
+    /// A row of the purchases request search grid.
+    /// </summary>
     public class PurchasesRequestOutPutGridDto
     {
+        public int MasterRequestCode { get; set; }
+        public int? EmployeeCode { get; set; }
+        public DateTime? RequestDate { get; set; }
+        public byte DepartmentApproval { get; set; }
+        public bool Canceled { get; set; }
+        public int? StoreCode { get; set; }
+        public string Subject { get; set; }
+        public int? ConslidatedPurchasesRequestCode { get; set; }
     }
 }

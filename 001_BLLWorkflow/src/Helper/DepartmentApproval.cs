@@ -1,0 +1,7 @@
+namespace BLL.Workflow.Helper
+{
+    public enum DepartmentApproval : byte
+    {
+        Approved = 1
+    }
+}

@@ -1,0 +1,10 @@
+namespace BLL.Workflow.Helper
+{
+    /// <summary>
+    /// Value of WFResignationAddDisclaimerRequest.
+    /// </summary>
+    public enum DisclaimerYesOrNo
+    {
+        Yes = 1
+    }
+}

@@ -1,0 +1,8 @@
+namespace BLL.Workflow.Helper
+{
+    public enum YesNo
+    {
+        No = 0,
+        Yes = 1
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+
+namespace Models.Workflow.AttendanceRequests.Dto
+{
+    public class CompensationRequestForADayOfRestSignatureDto
+    {
+        public SecurityUserDto UserCodeNavigation { get; set; }
+        public WfRequestStatusDto WfRequestStatus { get; set; }
+        public string UserName { get; set; }
+        public int RequestStatusId { get; set; }
+        public string PositionName { get; set; }
+        public string ImagePath { get; set; }
+        public string EmployeeName { get; set; }
+        public string ApprovalName { get; set; }
+        public long CompensationRequestSignatureCode { get; set; }
+        public long CompensationRequestCode { get; set; }
+        public int UserCode { get; set; }
+        public int StepNumber { get; set; }
+        public byte Turn { get; set; }
+        public byte Approved { get; set; }
+        public DateTime? SignatureDate { get; set; }
+        public string SignatureTime { get; set; }
+        public string SignatureDateHijri { get; set; }
+        public string SignatureComment { get; set; }
+    }
+}
