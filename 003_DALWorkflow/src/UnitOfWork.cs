@@ -546,7 +546,7 @@ namespace DAL.Workflow
             if (logEntries == null || logEntries.Count == 0 || LogData == null || !LogData.IsAuditingEnabled)
                 return;
 
-            using (var connection = new SqlConnection(ConnectionManager.BranchLogConnectionString))
+            using (var connection = SharedKernel.Global.ConnectionStringData.CreateConnection(ConnectionManager.BranchLogConnectionString))
             {
                 connection.Execute(
                     "INSERT INTO [AuditData] ([TableName], [Action], [KeyValues], [OldValues], [NewValues], [ActionBy], [ActionDate], [MenuCode], [IPAddress], [WinUserName]) " +

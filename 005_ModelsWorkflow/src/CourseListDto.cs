@@ -1,6 +1,10 @@
 namespace Models.Workflow
 {
+    /// <summary>
+    /// A course of the employee.
+    /// </summary>
     public class CourseListDto
     {
+        public int CourseCode { get; set; }
     }
 }

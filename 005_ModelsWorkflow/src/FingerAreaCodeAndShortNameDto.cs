@@ -2,5 +2,7 @@ namespace Models.Workflow
 {
     public class FingerAreaCodeAndShortNameDto
     {
+        public int FingerAreaCode { get; set; }
+        public string ShortName { get; set; }
     }
 }

@@ -16,6 +16,7 @@ namespace Models.Workflow
         public byte MainType { get; set; }
         public bool IsFromMobile { get; set; }
         public bool IsApplyDuplicate { get; set; }
+        public int? ForeignerUserCode { get; set; }
         public SecurityUserDto CreatedByNavigation { get; set; }
         public System.Collections.Generic.List<WfMasterRequestsSignatureDto> WfMasterRequestsSignatures { get; set; }
         #endregion

@@ -16,6 +16,7 @@ namespace Models.Workflow
         public int MasterRequestSignatureCode { get; set; }
         public int MasterRequestCode { get; set; }
         public int RequestTypeCode { get; set; }
+        public int BranchId { get; set; }
         public int UserCode { get; set; }
         public int StepNumber { get; set; }
         public byte Turn { get; set; }

@@ -6,5 +6,6 @@ namespace Models.Workflow
     public class WfTrainingCourseRequestOutPutDto
     {
         public int MasterRequestCode { get; set; }
+        public int CourseCode { get; set; }
     }
 }

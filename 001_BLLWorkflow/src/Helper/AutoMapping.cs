@@ -102,6 +102,23 @@ namespace BLL.Workflow.Helper
             CreateMap<Models.Workflow.General.VacationPlanDto, DAL.Workflow.Entities.General.WfVacationPlan>();
             CreateMap<DAL.Workflow.Entities.Basis, Models.Workflow.BasicData.Dto.BasisConfigurationDto>().ReverseMap();
             CreateMap<DAL.Workflow.Entities.RecruitRequests.NewHireOnboardingChecklist, Models.Workflow.BasicData.Dto.NewHireOnboardingChecksDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.General.FingerAreaRegion, DAL.Workflow.Models.FingerAreaRegionModel>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.General.FingerAreaUnit, DAL.Workflow.Models.FingerAreaUnitModel>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.General.FingerArea, DAL.Workflow.Models.FingerAreaModel>().ForMember(d => d.FingerAreaPoints, o => o.Ignore());
+            CreateMap<DAL.Workflow.Models.FingerAreaUnitModel, FingerAreaUnitDto>();
+            CreateMap<DAL.Workflow.Models.FingerAreaProjectModel, Models.Workflow.General.FingerAreaProjectsDto>();
+            CreateMap<DAL.Workflow.Entities.General.FingerAreaProject, Models.Workflow.General.FingerAreaProjectsDto>();
+            CreateMap<DAL.Workflow.Entities.General.FingerAreaProject, Models.Workflow.General.FingerAreaProjectFAPDto>().ForMember(d => d.FingerAreaUnits, o => o.Ignore());
+            CreateMap<Models.Workflow.General.FingerAreaProjectFAPDto, DAL.Workflow.Entities.General.FingerAreaProject>().ForMember(d => d.FingerAreaUnits, o => o.Ignore());
+            CreateMap<FingerAreaCheckPointLogDto, DAL.Workflow.Models.FingerAreaCheckPointLogModel>();
+            CreateMap<DAL.Workflow.Models.EmployeeFingerAreaPointgModel, EmployeeFingerAreaPointDto>();
+            CreateMap<FingerAreaLogInProjectDto, DAL.Workflow.Models.FingerAreaLogsModel>();
+            CreateMap<DAL.Workflow.Models.FingerAreaLogUnitsModel, FingerAreaLogUnitsDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Models.FingerAreaLogTasksModel, FingerAreaLogTasksDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Models.FingerAreaLogsReturnLogInModel, FingerAreaLogsReturnLogInDto>();
+            CreateMap<DAL.Workflow.Models.FingerPrintInProjectModel, FingerPrintInProjectDto>().ReverseMap();
+            CreateMap<FingerPrintOutProjectDto, DAL.Workflow.Models.FingerPrintOutProjectModel>();
+            CreateMap<Models.Workflow.General.CircularsDecisionDto, DAL.Workflow.Entities.General.CircularsDecision>();
 
             // Financial
             CreateMap<DAL.Workflow.Entities.FinancialRequests.LoanRequest, Models.Workflow.FinancialRequests.Dto.LoanRequestDto>().ReverseMap();
@@ -138,6 +155,52 @@ namespace BLL.Workflow.Helper
             CreateMap<DAL.Workflow.Entities.Inventory.StoreTransactionRequestsDetail, Models.Workflow.InventoryRequests.Dto.StoreTransactionRequestsDetailsDto>().ReverseMap();
             CreateMap<Models.Workflow.InventoryRequests.Dto.WfStoreTransactionRequestSaveDto, DAL.Workflow.Entities.WfMasterRequest>();
 
+            // Recruit requests
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.AssignmentRequest, Models.Workflow.RecruitRequests.Dto.WfAssignmentRequestOutPutDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.HireCandidateRequest, Models.Workflow.RecruitRequests.Dto.WfHireCandidateRequestOutPutDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.JobOfferRequest, Models.Workflow.RecruitRequests.Dto.JobOfferRequestDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.RehireEmployeeRequest, Models.Workflow.RecruitRequests.Dto.WfRehireEmployeeRequestOutPutDto>().ReverseMap();
+            CreateMap<Models.Workflow.RecruitRequests.Dto.WfAssignmentRequestSaveDto, DAL.Workflow.Entities.WfMasterRequest>();
+            CreateMap<Models.Workflow.RecruitRequests.Dto.WfManpowerBudgetRequestSaveDto, DAL.Workflow.Entities.WfMasterRequest>();
+            CreateMap<Models.Workflow.RecruitRequests.Dto.WfNewJobRequestSaveDto, DAL.Workflow.Entities.WfMasterRequest>();
+            CreateMap<Models.Workflow.RecruitRequests.Dto.WfRehireEmployeeRequestSaveDto, DAL.Workflow.Entities.WfMasterRequest>();
+            CreateMap<DAL.Workflow.Entities.WfMasterRequest, Models.Workflow.RecruitRequests.Dto.WfNewJobRequestOutPutGridDto>().IncludeMembers(s => s.NewJobRequestNavigations);
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.NewJobRequest, Models.Workflow.RecruitRequests.Dto.WfNewJobRequestOutPutGridDto>(MemberList.None);
+            CreateMap<DAL.Workflow.Entities.WfMasterRequest, Models.Workflow.RecruitRequests.Dto.ManpowerBudgetRequestOutPutGridDto>().IncludeMembers(s => s.WF_ManpowerBudgetRequestNavigations);
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.WfManpowerBudgetRequest, Models.Workflow.RecruitRequests.Dto.ManpowerBudgetRequestOutPutGridDto>(MemberList.None);
+            CreateMap<DAL.Workflow.Entities.WfMasterRequest, Models.Workflow.RecruitRequests.Dto.AssignmentRequestOutPutGridDto>().IncludeMembers(s => s.AssignmentRequestNavigations);
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.AssignmentRequest, Models.Workflow.RecruitRequests.Dto.AssignmentRequestOutPutGridDto>(MemberList.None);
+            CreateMap<DAL.Workflow.Entities.WfMasterRequest, Models.Workflow.RecruitRequests.Dto.HireCandidateRequestOutPutGridDto>().IncludeMembers(s => s.WF_HireCandidateRequest);
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.HireCandidateRequest, Models.Workflow.RecruitRequests.Dto.HireCandidateRequestOutPutGridDto>(MemberList.None);
+            CreateMap<DAL.Workflow.Entities.WfMasterRequest, Models.Workflow.RecruitRequests.Dto.JobOfferRequestOutPutGridDto>().IncludeMembers(s => s.JobOfferRequest);
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.JobOfferRequest, Models.Workflow.RecruitRequests.Dto.JobOfferRequestOutPutGridDto>(MemberList.None);
+            CreateMap<DAL.Workflow.Entities.WfMasterRequest, Models.Workflow.RecruitRequests.Dto.RehireEmployeeRequestGridDto>().IncludeMembers(s => s.WF_RehireEmployeeRequestNavigation);
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.RehireEmployeeRequest, Models.Workflow.RecruitRequests.Dto.RehireEmployeeRequestGridDto>(MemberList.None);
+            CreateMap<DAL.Workflow.Entities.WfMasterRequestsCondition, Models.Workflow.RecruitRequests.Dto.NewJobRequestConditionDto>();
+            CreateMap<DAL.Workflow.Models.SectionPositionModel, Models.Workflow.RecruitRequests.Dto.BudgetPositionDto>();
+            CreateMap<DAL.Workflow.Entities.Employee, Models.Workflow.RecruitRequests.Dto.EmployeeRehireRequestDto>();
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.WF_CasualRequest, Models.Workflow.RecruitRequests.Dto.CasualRequestGridDto>();
+
+            // Client and branch requests, request details
+            CreateMap<DAL.Workflow.Entities.WfClientMasterRequest, Models.Workflow.ClientRequests.WfClientMasterRequestDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.WfClientMasterRequestsSignature, Models.Workflow.ClientRequests.WfClientMasterRequestsSignatureDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.WfClientMasterRequest, WfMasterRequestDto>().ForMember(d => d.RequestTypeCode, o => o.MapFrom(s => s.RequestTypeId)).ForMember(d => d.MasterRequestCode, o => o.MapFrom(s => s.MasterRequestCode));
+            CreateMap<DAL.Workflow.Entities.WfBranchMasterRequestsSignature, WfMasterRequestsSignatureDto>();
+            CreateMap<DAL.Workflow.Entities.WfMasterRequestsSignature, ChangeRequestsSignaturesDto>().ForMember(d => d.RequestTypeCode, o => o.MapFrom(s => s.MasterRequestCodeNavigation.RequestTypeCode)).ForMember(d => d.EmployeeCode, o => o.MapFrom(s => s.MasterRequestCodeNavigation.EmployeeCode)).ForMember(d => d.RequestDate, o => o.MapFrom(s => s.MasterRequestCodeNavigation.RequestDate));
+            CreateMap<DAL.Workflow.Entities.WfMasterRequest, Models.Workflow.Helpdesk.HelpdeskRequestGridDto>();
+            CreateMap<DAL.Workflow.Entities.WfMasterRequest, TrainingCourseRequestGridDto>();
+            CreateMap<DAL.Workflow.Entities.WfMasterRequest, Models.Workflow.BasicData.Dto.HealthCertificateRequestGridDto>();
+            CreateMap<DAL.Workflow.Entities.WfMasterRequest, Models.Workflow.FinancialRequests.Dto.TimeSheetRequestDetailOutPutGridDto>();
+            CreateMap<DAL.Workflow.Entities.WfMasterRequest, Models.Workflow.FinancialRequests.Dto.SocialCareRequestOutPutGridDto>();
+            CreateMap<DAL.Workflow.Entities.TrainingCourseRequest, WfTrainingCourseRequestOutPutDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.Course, CourseListDto>();
+            CreateMap<Models.Workflow.BasicData.Dto.WfHealthCertificateRequestSaveDto, DAL.Workflow.Entities.WfMasterRequest>();
+            CreateMap<Models.Workflow.FinancialRequests.Dto.WfSocialCareRequestSaveDto, DAL.Workflow.Entities.WfMasterRequest>();
+            CreateMap<DAL.Workflow.Entities.Employee, Models.Workflow.BasicData.Dto.EmployeeLookupDto>();
+            CreateMap<DAL.Workflow.Entities.Employee, Models.Workflow.BasicData.Dto.HealthCardEmployeesDto>();
+            CreateMap<DAL.Workflow.Entities.HealthCard, Models.Workflow.BasicData.Dto.HealthCardEmployeesDto>();
+            CreateMap<DAL.Workflow.Entities.Position, Models.Workflow.BasicData.Dto.PositionDto>();
+
             // Common request functions (signature lists)
             CreateMap<DAL.Workflow.Entities.AttendanceRequests.CombinedVacationRequestSignature, Models.Workflow.AttendanceRequests.Dto.CombinedVacationRequestSignatureDto>();
             CreateMap<DAL.Workflow.Entities.AttendanceRequests.WF_ChangeDayoffRequestSignature, Models.Workflow.AttendanceRequests.Dto.ChangeDayoffRequestSignatureWithNavigationDto>();
@@ -145,7 +208,10 @@ namespace BLL.Workflow.Helper
             CreateMap<DAL.Workflow.Entities.AttendanceRequests.CompensationRequestFinalDayRestSignature, Models.Workflow.AttendanceRequests.Dto.CompensationRequestFinalDayRestSignatureDto>();
             CreateMap<DAL.Workflow.Entities.AdministrativeRequests.WF_AirTicketRequestSignature, Models.Workflow.AdministrativeRequests.Dto.AirTicketRequestSignatureDto>();
             CreateMap<DAL.Workflow.Entities.AdministrativeRequests.OverTimeRequestFinalSignature, Models.Workflow.AdministrativeRequests.Dto.OverTimeRequestFinalSignatureDto>();
-            CreateMap<DAL.Workflow.Entities.RecruitRequests.NewEmployeesRequestSignature, Models.Workflow.RecruitRequests.Dto.NewEmployeesRequestSignatureDto>();
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.NewEmployeesRequestSignature, Models.Workflow.RecruitRequests.Dto.NewEmployeesRequestSignatureDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.NewEmployeesRequest, Models.Workflow.RecruitRequests.Dto.NewEmployeesRequestDto>();
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.NewEmployeesRequestEmploymentStatusHistory, Models.Workflow.RecruitRequests.Dto.NewEmployeesRequestEmploymentStatusHistoryDto>();
+            CreateMap<DAL.Workflow.Entities.RecruitRequests.NewEmployeesRequestEmploymentStatusHistory, Models.Workflow.RecruitRequests.Dto.NewEmployeesRequestStatusDto>();
             CreateMap<DAL.Workflow.Entities.AdministrativeRequests.DisclaimerRequestSignature, Models.Workflow.AdministrativeRequests.Dto.DisclaimerSignatureDto>();
         }
     }

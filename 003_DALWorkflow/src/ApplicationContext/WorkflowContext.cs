@@ -6,6 +6,7 @@ using DAL.Workflow.Entities.General;
 using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.Entities;
 using Microsoft.EntityFrameworkCore;
+using System.Linq;
 
 namespace DAL.Workflow.ApplicationContext
 {
@@ -14,8 +15,20 @@ namespace DAL.Workflow.ApplicationContext
     /// </summary>
     public class WorkflowContext : DbContext
     {
+        private readonly TenantContext _tenant;
+
         public WorkflowContext(DbContextOptions<WorkflowContext> options) : base(options)
         {
+        }
+
+        /// <summary>
+        /// The context of a request (or of a scope of the scheduled job), which picks its branch
+        /// database in OnConfiguring.
+        /// </summary>
+        [Microsoft.Extensions.DependencyInjection.ActivatorUtilitiesConstructor]
+        public WorkflowContext(DbContextOptions<WorkflowContext> options, TenantContext tenant) : base(options)
+        {
+            _tenant = tenant;
         }
 
         #region DbSets
@@ -51,6 +64,9 @@ namespace DAL.Workflow.ApplicationContext
         public virtual DbSet<DAL.Workflow.Entities.AdministrativeRequests.WF_AirTicketRequestSignature> WF_AirTicketRequestSignatures { get; set; }
         public virtual DbSet<DAL.Workflow.Entities.AdministrativeRequests.OverTimeSymphonyRequestSignature> OverTimeSymphonyRequestSignatures { get; set; }
         public virtual DbSet<DAL.Workflow.Entities.RecruitRequests.NewEmployeesRequestSignature> NewEmployeesRequestSignatures { get; set; }
+        public virtual DbSet<DAL.Workflow.Entities.RecruitRequests.NewEmployeesRequest> NewEmployeesRequests { get; set; }
+        public virtual DbSet<DAL.Workflow.Entities.RecruitRequests.NewEmployeesRequestEmploymentStatusHistory> NewEmployeesRequestEmploymentStatusHistories { get; set; }
+        public virtual DbSet<DAL.Workflow.Entities.BasicData.PositionCondition> PositionConditions { get; set; }
         public virtual DbSet<DAL.Workflow.Entities.BasicData.RequestTypeClosingException> RequestTypeClosingExceptions { get; set; }
         public virtual DbSet<CompensationDayOfRequest> CompensationDayOfRequests { get; set; }
         public virtual DbSet<ConfigParameter> ConfigParameters { get; set; }
@@ -157,6 +173,7 @@ namespace DAL.Workflow.ApplicationContext
         public virtual DbSet<Entities.AdministrativeRequests.VehiclesRequest> VehiclesRequests { get; set; }
         public virtual DbSet<Entities.AdministrativeRequests.TransferRequest> TransferRequests { get; set; }
         public virtual DbSet<Entities.AdministrativeRequests.SocialCareRequest> SocialCareRequests { get; set; }
+        public virtual DbSet<Entities.BasicData.SocialCareTypeLevel> SocialCareTypeLevels { get; set; }
         public virtual DbSet<RenewContractRequest> RenewContractRequests { get; set; }
         public virtual DbSet<NewJobRequest> NewJobRequests { get; set; }
         public virtual DbSet<HousingEmployeeRequest> HousingEmployeeRequests { get; set; }
@@ -190,10 +207,41 @@ namespace DAL.Workflow.ApplicationContext
         public virtual DbSet<EmployeeRuleFilter> EmployeeRuleFilters { get; set; }
         public virtual DbSet<EmployeeRuleFilterDetail> EmployeeRuleFilterDetails { get; set; }
         public virtual DbSet<NewHireOnboardingChecklist> NewHireOnboardingChecklists { get; set; }
+        public virtual DbSet<CircularsDecision> CircularsDecisions { get; set; }
+        public virtual DbSet<CircularsDecisionEmployee> CircularsDecisionEmployees { get; set; }
         #endregion
+
+        /// <summary>
+        /// A request that names its branch database (the dbServer and dbName headers, which
+        /// Startup's middleware puts in TenantContext) works on it, a request that names none on
+        /// the default branch the options were built with. Outside a request (TenantContext not
+        /// filled by the middleware) the branch is the one the code set in ConnectionManager, as
+        /// the scheduled job does for each branch.
+        /// </summary>
+        protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
+        {
+            if (_tenant == null)
+                return;
+            string connectionString = null;
+            if (!string.IsNullOrEmpty(_tenant.DbServer) && !string.IsNullOrEmpty(_tenant.DbName))
+                connectionString = SharedKernel.Global.ConnectionStringData.GetConnectionString(null, _tenant.DbServer, _tenant.DbName);
+            else if (string.IsNullOrEmpty(_tenant.DbClientServer))
+                connectionString = ConnectionManager.BranchConnectionString;
+            if (string.IsNullOrEmpty(connectionString))
+                return;
+            if (SharedKernel.Global.ConnectionStringData.IsSqlite)
+                optionsBuilder.UseSqlite(connectionString);
+            else
+                optionsBuilder.UseSqlServer(connectionString, x => x.MigrationsAssembly("Migrations.Workflow"));
+        }
 
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
+            // Every entity class is in the model, also those reached only through Set<T>().
+            foreach (var type in typeof(WorkflowContext).Assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract && !t.IsNested
+                && t.GetCustomAttributes(typeof(System.ComponentModel.DataAnnotations.Schema.NotMappedAttribute), false).Length == 0
+                && (t.Namespace == "DAL.Workflow.Entities" || t.Namespace?.StartsWith("DAL.Workflow.Entities.") == true || t == typeof(UserType))))
+                modelBuilder.Entity(type);
             modelBuilder.ApplyConfigurationsFromAssembly(typeof(WorkflowContext).Assembly);
             base.OnModelCreating(modelBuilder);
         }

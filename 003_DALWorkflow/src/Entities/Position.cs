@@ -10,5 +10,6 @@ namespace DAL.Workflow.Entities
         public string PositionCode { get; set; }
         public string Name { get; set; }
         public string ArabicName { get; set; }
+        public bool NeedHealthCertificate { get; set; }
     }
 }

@@ -10,5 +10,7 @@ namespace DAL.Workflow.Entities
     {
         [Key]
         public int KeepingCode { get; set; }
+        public int NewHireRequestCode { get; set; }
+        public int KeepingTypeCode { get; set; }
     }
 }

@@ -11,6 +11,9 @@ namespace DAL.Workflow.Entities
         [Key]
         public int MasterRequestCode { get; set; }
         public int RequestTypeId { get; set; }
+        public int TrackCode { get; set; }
+        public string SectionCode { get; set; }
+        public DateTime CreationDate { get; set; }
         public int? EmployeeCode { get; set; }
         public int CreatedBy { get; set; }
         public DateTime? RequestDate { get; set; }

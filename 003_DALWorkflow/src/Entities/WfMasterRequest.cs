@@ -57,6 +57,10 @@ namespace DAL.Workflow.Entities
         public virtual RecruitRequests.NewJobRequest NewJobRequestNavigations { get; set; }
         public virtual RecruitRequests.HousingEmployeeRequest HousingEmployeeRequestNavigations { get; set; }
         public virtual RecruitRequests.WfManpowerBudgetRequest WF_ManpowerBudgetRequestNavigations { get; set; }
+        public virtual RecruitRequests.AssignmentRequest AssignmentRequestNavigations { get; set; }
+        public virtual RecruitRequests.HireCandidateRequest WF_HireCandidateRequest { get; set; }
+        public virtual RecruitRequests.JobOfferRequest JobOfferRequest { get; set; }
+        public virtual RecruitRequests.RehireEmployeeRequest WF_RehireEmployeeRequestNavigation { get; set; }
         public virtual AttendanceRequests.FingerAreaEmployeeRequest FingerAreaEmployeeRequestNavigations { get; set; }
         public virtual FinancialRequests.MonthlyEffectsRequest MonthlyEffectsRequestNavigations { get; set; }
         public virtual HealthCertificateRequest HealthCertificateRequestNavigations { get; set; }
@@ -66,6 +70,7 @@ namespace DAL.Workflow.Entities
         public virtual Inventory.StoreTransactionRequest StoreTransactionRequestNavigations { get; set; }
         public virtual ICollection<AttendanceRequests.TimeSheetRequestDetail> TimeSheetRequestDetail { get; set; } = new HashSet<AttendanceRequests.TimeSheetRequestDetail>();
         public virtual ICollection<WfMasterRequestsSignature> WfMasterRequestsSignatures { get; set; } = new HashSet<WfMasterRequestsSignature>();
+        public virtual ICollection<TrainingCourseRequest> TrainingCourseRequestNavigation { get; set; } = new HashSet<TrainingCourseRequest>();
         public int? ForeignerUserCode { get; set; }
     }
 }

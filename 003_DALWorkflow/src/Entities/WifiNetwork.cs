@@ -10,5 +10,7 @@ namespace DAL.Workflow.Entities
     {
         [Key]
         public int WifiNetworkCode { get; set; }
+        public string Name { get; set; }
+        public bool IsActive { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using DAL.Workflow.Entities;
 using DAL.Workflow.Models;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace DAL.Workflow.IRepositories
@@ -16,5 +17,11 @@ namespace DAL.Workflow.IRepositories
         void Remove(WfMasterRequest entity);
         WfMasterRequest GetDetails(int id);
         WfMasterRequest GetWithOutSigById(int id);
+        void Edit(HealthCertificateRequest entity);
+        /// <summary>
+        /// haveHealthCard null lists all of them.
+        /// </summary>
+        List<Employee> GetHealthCertificateEmployees(int actionBy, bool? haveHealthCard);
+        List<Position> GetPositionsHealthCertificate();
     }
 }

@@ -19,5 +19,9 @@ namespace DAL.Workflow.IRepositories
         WfMasterRequest GetDetails(int id);
         WfMasterRequest GetWithOutSigById(int id);
         List<Course> GetCourseList(int employeeCode);
+        /// <summary>
+        /// Replaces the request's stored courses with the given ones.
+        /// </summary>
+        void SaveCourses(int masterRequestCode, ICollection<TrainingCourseRequest> courses);
     }
 }

@@ -10,6 +10,8 @@ namespace DAL.Workflow.Models
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
         public int? FingerAreaRegionCode { get; set; }
+        public bool IsActive { get; set; }
+        public int SerialNo { get; set; }
         public List<FingerAreaPoint> FingerAreaPoints { get; set; }
         public List<FingerAreaProjectModel> FingerAreaProjects { get; set; }
     }

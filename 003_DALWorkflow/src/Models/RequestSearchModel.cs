@@ -23,6 +23,7 @@ namespace DAL.Workflow.Models
         /// Compared as text: "true" asks for the final approval status.
         /// </summary>
         public string IsFinal { get; set; }
+        public int? SrchEmploymentStatus { get; set; }
 
         /// <summary>
         /// Sorts by the column, descending, when no sort was asked for.

@@ -34,7 +34,7 @@ namespace DAL.Workflow.Repositories
             if (srchToDate.HasValue)
                 sql.Append(" AND CONVERT(DATE, t.CheckTime) <= CONVERT(DATE, @ToDate)");
             sql.Append(" ORDER BY t.EmployeeCode, t.CheckTime");
-            using (var connection = new SqlConnection(ConnectionManager.GetConectionByConfig()))
+            using (var connection = SharedKernel.Global.ConnectionStringData.CreateConnection(ConnectionManager.GetConectionByConfig()))
             {
                 return connection.Query<TimeCheckPureModel>(sql.ToString(), new
                 {
@@ -48,7 +48,7 @@ namespace DAL.Workflow.Repositories
 
         public List<TimeCheckPureModel> GetTimeCheckPureBySerialAuto(List<int> serialAutoList)
         {
-            using (var connection = new SqlConnection(ConnectionManager.GetConectionByConfig()))
+            using (var connection = SharedKernel.Global.ConnectionStringData.CreateConnection(ConnectionManager.GetConectionByConfig()))
             {
                 return connection.Query<TimeCheckPureModel>(
                     "SELECT t.SerialAuto, t.EmployeeCode, t.CheckTime, t.CheckType FROM TimeCheckInOutPure t WHERE t.SerialAuto IN @SerialAutoList",
@@ -61,7 +61,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public bool UpdateTimeCheckInOutPureData(int actionBy, List<TimeCheckPureModel> model)
         {
-            using (var connection = new SqlConnection(ConnectionManager.GetConectionByConfig()))
+            using (var connection = SharedKernel.Global.ConnectionStringData.CreateConnection(ConnectionManager.GetConectionByConfig()))
             {
                 connection.Execute(
                     "UPDATE TimeCheckInOutPure SET CheckTime=@CheckTime, CheckType=@CheckType, ModifiedBy=@ActionBy, ModificationDate=GETDATE() WHERE SerialAuto=@SerialAuto",

@@ -148,10 +148,11 @@ namespace DAL.Workflow.Repositories
         }
 
         /// <summary>
-        /// Adds the request's signature chain.
+        /// Replaces the request's stored signature chain with the entity's.
         /// </summary>
         public string SaveRequestSignatures(WfClientMasterRequest entity)
         {
+            _context.WfClientMasterRequestsSignatures.RemoveRange(_context.WfClientMasterRequestsSignatures.Where(s => s.MasterRequestCode == entity.MasterRequestCode && entity.MasterRequestCode != 0));
             foreach (var signature in entity.WfClientMasterRequestsSignatures)
             {
                 signature.MasterRequestCode = entity.MasterRequestCode;

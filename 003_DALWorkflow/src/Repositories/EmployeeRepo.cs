@@ -549,7 +549,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public List<SalaryItem> GetEmployeeSalaryDetails(int? empCode, Languages LanguageId)
         {
-            using (var connection = new SqlConnection(ConnectionManager.GetConectionByConfig()))
+            using (var connection = SharedKernel.Global.ConnectionStringData.CreateConnection(ConnectionManager.GetConectionByConfig()))
             {
                 return connection.Query<SalaryItem>(
                     "SELECT i.SalaryItemCode AS BandCode, " + (LanguageId == Languages.Arabic ? "i.Arabic_Name" : "i.Name") + " AS ItemName, s.Value AS ItemValue " +
@@ -564,7 +564,7 @@ namespace DAL.Workflow.Repositories
 
         private List<TimeAttendance> Attendance(int employeeCode, DateTime fromDate, DateTime? toDate, int startPeriod)
         {
-            using (var connection = new SqlConnection(ConnectionManager.GetConectionByConfig()))
+            using (var connection = SharedKernel.Global.ConnectionStringData.CreateConnection(ConnectionManager.GetConectionByConfig()))
             {
                 return connection.Query<TimeAttendance>(
                     "SELECT * FROM TimeAttendance WHERE EmployeeCode=@EmployeeCode AND StartPeriod=@StartPeriod AND CONVERT(DATE, AttendanceDate) >= CONVERT(DATE, @FromDate) AND (@ToDate IS NULL OR CONVERT(DATE, AttendanceDate) <= CONVERT(DATE, @ToDate)) ORDER BY AttendanceDate",
@@ -649,7 +649,7 @@ namespace DAL.Workflow.Repositories
 
         public int? GetEmpHolidayCount(DateTime startDate, DateTime endDate, int employeeCode)
         {
-            using (var connection = new SqlConnection(ConnectionManager.GetConectionByConfig()))
+            using (var connection = SharedKernel.Global.ConnectionStringData.CreateConnection(ConnectionManager.GetConectionByConfig()))
             {
                 return connection.ExecuteScalar<int?>(
                     "SELECT COUNT(1) FROM Holidays WHERE CONVERT(DATE, HolidayDate) BETWEEN CONVERT(DATE, @StartDate) AND CONVERT(DATE, @EndDate)",
@@ -677,7 +677,7 @@ namespace DAL.Workflow.Repositories
             var scheduleCode = _context.Employees.Where(e => e.EmployeeCode == employeeCode).Select(e => e.TimeScheduleCode).FirstOrDefault();
             if (!scheduleCode.HasValue)
                 return false;
-            using (var connection = new SqlConnection(ConnectionManager.GetConectionByConfig()))
+            using (var connection = SharedKernel.Global.ConnectionStringData.CreateConnection(ConnectionManager.GetConectionByConfig()))
             {
                 return connection.ExecuteScalar<int>(
                     "SELECT COUNT(1) FROM TimeScheduleDaysOff WHERE TimeScheduleCode=@TimeScheduleCode AND [DayOfWeek]=@DayOfWeek",

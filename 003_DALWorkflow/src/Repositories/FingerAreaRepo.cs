@@ -24,7 +24,7 @@ namespace DAL.Workflow.Repositories
             _context = context;
         }
 
-        private static SqlConnection Branch() => new SqlConnection(ConnectionManager.BranchConnectionString);
+        private static System.Data.Common.DbConnection Branch() => SharedKernel.Global.ConnectionStringData.CreateConnection(ConnectionManager.BranchConnectionString);
 
         #region Areas
 

@@ -39,7 +39,32 @@ namespace DAL.Workflow.Repositories
 
         public WfMasterRequest GetById(int id)
         {
-            return _context.WfMasterRequests.Find(id);
+            return _context.WfMasterRequests.Include(p => p.HealthCertificateRequestNavigations).FirstOrDefault(p => p.MasterRequestCode == id);
+        }
+
+        public void Edit(HealthCertificateRequest entity)
+        {
+            _context.Entry(entity).State = EntityState.Modified;
+        }
+
+        /// <summary>
+        /// The active employees of the user's section whose position needs a health certificate,
+        /// with or without a health card as asked.
+        /// </summary>
+        public List<Employee> GetHealthCertificateEmployees(int actionBy, bool? haveHealthCard)
+        {
+            var sectionCode = _context.SecurityUsers.Where(u => u.SecurityUserCode == actionBy).Select(u => u.EmployeeCodeNavigation.SectionCode).FirstOrDefault();
+            var positions = _context.Positions.Where(p => p.NeedHealthCertificate).Select(p => p.PositionCode);
+            var query = _context.Employees.AsNoTracking()
+                .Where(e => e.Active == (byte)GeneralStatus.Active && e.SectionCode == sectionCode && positions.Contains(e.PositionCode));
+            if (haveHealthCard.HasValue)
+                query = query.Where(e => _context.HealthCards.Any(c => c.EmployeeCode == e.EmployeeCode) == haveHealthCard.Value);
+            return query.OrderBy(e => e.EmployeeCode).ToList();
+        }
+
+        public List<Position> GetPositionsHealthCertificate()
+        {
+            return _context.Positions.AsNoTracking().Where(p => p.NeedHealthCertificate).ToList();
         }
 
         public void Edit(WfMasterRequest entity)

@@ -107,7 +107,7 @@ namespace DAL.Workflow.Repositories
         private static long CopyRow(string branchConnectionString, string payrollConnectionString, string table, string keyColumn, long id)
         {
             IDictionary<string, object> row;
-            using (var source = new SqlConnection(branchConnectionString))
+            using (var source = SharedKernel.Global.ConnectionStringData.CreateConnection(branchConnectionString))
             {
                 row = (IDictionary<string, object>)source.Query($"SELECT * FROM [{table}] WHERE [{keyColumn}]=@Id", new { Id = id }).FirstOrDefault();
             }
@@ -116,7 +116,7 @@ namespace DAL.Workflow.Repositories
 
             var parameters = new DynamicParameters(row);
             var columns = row.Keys.ToList();
-            using (var target = new SqlConnection(payrollConnectionString))
+            using (var target = SharedKernel.Global.ConnectionStringData.CreateConnection(payrollConnectionString))
             {
                 bool exists = target.ExecuteScalar<int>($"SELECT COUNT(1) FROM [{table}] WHERE [{keyColumn}]=@{keyColumn}", parameters) > 0;
                 if (exists)

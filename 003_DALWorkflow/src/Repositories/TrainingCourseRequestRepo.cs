@@ -39,7 +39,18 @@ namespace DAL.Workflow.Repositories
 
         public WfMasterRequest GetById(int id)
         {
-            return _context.WfMasterRequests.Find(id);
+            return _context.WfMasterRequests.Include(p => p.TrainingCourseRequestNavigation).FirstOrDefault(p => p.MasterRequestCode == id);
+        }
+
+        public void SaveCourses(int masterRequestCode, ICollection<TrainingCourseRequest> courses)
+        {
+            _context.RemoveRange(_context.Set<TrainingCourseRequest>().Where(c => c.MasterRequestCode == masterRequestCode).ToList());
+            foreach (var course in courses)
+            {
+                course.TrainingCourseRequestCode = 0;
+                course.MasterRequestCode = masterRequestCode;
+                _context.Add(course);
+            }
         }
 
         public void Edit(WfMasterRequest entity)

@@ -38,7 +38,7 @@ namespace API.Workflow
                 .WithCronSchedule(_configuration.GetValue<string>("ConnectionData:AutoApprovalCron") ?? "0 0 * * * ?")
                 .Build();
 
-            await Scheduler.ScheduleJob(job, trigger, cancellationToken);
+            await Scheduler.ScheduleJob(job, new[] { trigger }, true, cancellationToken);
             await Scheduler.Start(cancellationToken);
         }
 

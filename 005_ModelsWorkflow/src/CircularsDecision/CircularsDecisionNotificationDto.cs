@@ -2,5 +2,7 @@ namespace Models.CircularsDecision
 {
     public class CircularsDecisionNotificationDto
     {
+        public int TotalCount { get; set; }
+        public int UnreadCount { get; set; }
     }
 }

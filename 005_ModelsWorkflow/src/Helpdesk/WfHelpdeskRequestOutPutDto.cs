@@ -6,6 +6,7 @@ namespace Models.Workflow.Helpdesk
     public class WfHelpdeskRequestOutPutDto
     {
         public WfMasterRequestDto MasterRequestCodeNavigation { get; set; }
+        public int HelpdeskTypeCode { get; set; }
         public int AppModuleCode { get; set; }
     }
 }

@@ -22,6 +22,11 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
         public byte Turn { get; set; }
         public byte Approved { get; set; }
         public DateTime CreationDate { get; set; }
+        public DateTime? SignatureDate { get; set; }
+        public string SignatureTime { get; set; }
+        public string SignatureDateHijri { get; set; }
+        public string SignatureComment { get; set; }
+        public string SignatureCommentInverse { get; set; }
         [ForeignKey("UserId")]
         public virtual SecurityUser SecurityUserNavigation { get; set; }
         [ForeignKey("Approved")]

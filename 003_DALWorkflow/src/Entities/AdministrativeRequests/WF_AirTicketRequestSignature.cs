@@ -18,6 +18,7 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
         public string SignatureTime { get; set; }
         public string SignatureDateHijri { get; set; }
         public string SignatureComment { get; set; }
+        public string SignatureCommentInverse { get; set; }
         [ForeignKey("AirTicketRequestCode")]
         public virtual WF_AirTicketRequest AirTicketRequestCodeNavigation { get; set; }
         [ForeignKey("UserCode")]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
@@ -15,8 +16,12 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public DateTime FromDate { get; set; }
         public DateTime ToDate { get; set; }
         public int DepartmentApproval { get; set; }
+        public int TrackCode { get; set; }
+        public int CreatedBy { get; set; }
+        public DateTime CreationDate { get; set; }
 
         [ForeignKey(nameof(EmployeeId))]
         public virtual Employee EmployeeCodeNavigation { get; set; }
+        public virtual ICollection<CombinedVacationRequestSignature> CombinedVacationRequestSignatures { get; set; } = new List<CombinedVacationRequestSignature>();
     }
 }

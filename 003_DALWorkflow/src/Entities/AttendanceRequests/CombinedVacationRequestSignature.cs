@@ -18,6 +18,7 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public string SignatureTime { get; set; }
         public string SignatureDateHijri { get; set; }
         public string SignatureComment { get; set; }
+        public string SignatureCommentInverse { get; set; }
         [ForeignKey("VacationRequestCode")]
         public virtual CombinedVacationRequest VacationRequestCodeNavigation { get; set; }
         [ForeignKey("UserCode")]

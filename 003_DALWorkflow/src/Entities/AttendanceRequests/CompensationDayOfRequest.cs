@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
@@ -14,8 +15,12 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public int EmployeeId { get; set; }
         public DateTime CompensationDate { get; set; }
         public int DepartmentApproval { get; set; }
+        public int TrackCode { get; set; }
+        public int CreatedBy { get; set; }
+        public DateTime CreationDate { get; set; }
 
         [ForeignKey(nameof(EmployeeId))]
         public virtual Employee EmployeeCodeNavigation { get; set; }
+        public virtual ICollection<CompensationRequestForADayOfRestSignature> CompensationRequestForADayOfRestSignatures { get; set; } = new List<CompensationRequestForADayOfRestSignature>();
     }
 }

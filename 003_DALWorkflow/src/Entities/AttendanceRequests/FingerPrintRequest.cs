@@ -33,7 +33,7 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public int? FingerAreaProjectsCode { get; set; }
         public int? FingerAreaCheckPointLogCode { get; set; }
         public int TrackCode { get; set; }
-        public int DepartmentApproval { get; set; }
+        public byte DepartmentApproval { get; set; }
         public int RecordAddBy { get; set; }
         public DateTime RecordAddDate { get; set; }
 

@@ -15,7 +15,7 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public int UserId { get; set; }
         public int StepNumber { get; set; }
         public byte Turn { get; set; }
-        public int Approved { get; set; }
+        public byte Approved { get; set; }
         public DateTime? SignatureDate { get; set; }
         public string SignatureTime { get; set; }
         public string SignatureDateHijri { get; set; }

@@ -31,8 +31,8 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public int? Period { get; set; }
         public int? PYear { get; set; }
         public int TrackCode { get; set; }
-        public int DepartmentApproval { get; set; }
-        public int HRApproval { get; set; }
+        public byte DepartmentApproval { get; set; }
+        public byte HRApproval { get; set; }
         public bool HREmailIsSent { get; set; }
         public int AddBy { get; set; }
         public DateTime AddDate { get; set; }

@@ -22,7 +22,7 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public byte MainType { get; set; }
         public string Notes { get; set; }
         public int TrackCode { get; set; }
-        public int DepartmentApproval { get; set; }
+        public byte DepartmentApproval { get; set; }
         public int RecordAddBy { get; set; }
         public DateTime RecordAddDate { get; set; }
 

@@ -18,6 +18,9 @@ namespace DAL.Workflow.Entities.RecruitRequests
         public string SignatureTime { get; set; }
         public string SignatureDateHijri { get; set; }
         public string SignatureComment { get; set; }
+        public string SignatureCommentInverse { get; set; }
+        [ForeignKey("NewEmployeesRequestCode")]
+        public virtual NewEmployeesRequest NewEmployeesRequestCodeNavigation { get; set; }
         [ForeignKey("SecurityUserCode")]
         public virtual SecurityUser SecurityUserCodeNavigations { get; set; }
         [ForeignKey("Approved")]

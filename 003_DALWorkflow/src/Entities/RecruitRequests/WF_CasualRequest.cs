@@ -21,6 +21,8 @@ namespace DAL.Workflow.Entities.RecruitRequests
         public byte MainType { get; set; }
         public byte DepartmentApproval { get; set; }
         public byte HRApproval { get; set; }
+        public bool Canceled { get; set; }
+        public int? CancelRequestNumber { get; set; }
 
         [ForeignKey(nameof(TrackCode))]
         public virtual WfTrack WF_Track { get; set; }

@@ -21,6 +21,13 @@ namespace DAL.Workflow.Entities.RecruitRequests
         public byte MainType { get; set; }
         public byte DepartmentApproval { get; set; }
         public byte Hrapproval { get; set; }
+        public byte? LocationCode { get; set; }
+        public string PositionCode { get; set; }
+        public bool Canceled { get; set; }
+        public int? CancelRequestNumber { get; set; }
+        public bool IsOnboarded { get; set; }
+        public DateTime? OnboardingDate { get; set; }
+        public int? OnboardedBy { get; set; }
 
         [ForeignKey(nameof(TrackCode))]
         public virtual WfTrack TrackCodeNavigation { get; set; }
@@ -31,5 +38,11 @@ namespace DAL.Workflow.Entities.RecruitRequests
         [ForeignKey(nameof(Hrapproval))]
         public virtual WfRequestStatus HrapprovalNavigation { get; set; }
         public virtual ICollection<WF_NewHireRequestSignature> NewHireRequestSignatures { get; set; } = new List<WF_NewHireRequestSignature>();
+        [ForeignKey("NewHireRequestCode")]
+        public virtual ICollection<NewHireRequestFile> NewHireRequestFiles { get; set; } = new List<NewHireRequestFile>();
+        [ForeignKey("NewHireRequestCode")]
+        public virtual ICollection<NewHireRequestCondition> NewHireRequestConditions { get; set; } = new List<NewHireRequestCondition>();
+        [ForeignKey("NewHireRequestCode")]
+        public virtual ICollection<WF_Keeping> WF_Keepings { get; set; } = new List<WF_Keeping>();
     }
 }

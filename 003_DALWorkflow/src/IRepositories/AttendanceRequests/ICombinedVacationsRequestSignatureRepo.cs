@@ -11,5 +11,11 @@ namespace DAL.Workflow.IRepositories.AttendanceRequests
         /// </summary>
         bool CheckIsReplacementEmployee(int actionBy, long unitNumber);
         List<CombinedVacationRequestSignature> GetCombinedVacationsRequestSignature(long id);
+        CombinedVacationRequestSignature GetSignatureById(long id);
+        /// <summary>
+        /// Stores the signer's decision on the signature and moves the request's chain on
+        /// (SignatureChain); returns the user code of the next signer now pending, else 0.
+        /// </summary>
+        int SaveSignature(CombinedVacationRequestSignature signature, out long signatureId);
     }
 }

@@ -2,5 +2,6 @@ namespace DAL.Workflow.IRepositories.BasicData
 {
     public interface ISocialCareTypeRepo
     {
+        Entities.BasicData.SocialCareTypeLevel GetSocialCareTypeLevel(int socialCareTypeCode, int employeeCode);
     }
 }

@@ -1,6 +1,8 @@
+using DAL.Workflow.Entities.General;
+
 namespace DAL.Workflow.IRepositories.General
 {
-    public interface ICircularsDecisionRepo
+    public interface ICircularsDecisionRepo : IGenericRepository<CircularsDecision, int>
     {
     }
 }

@@ -22,5 +22,13 @@ namespace DAL.Workflow.IRepositories.General
         bool IsProjectCodeExist(FingerAreaProject entity);
         List<FingerAreaProject> GetAll();
         bool IsFingerAreaUnitsCodeExist(FingerAreaUnit model);
+        /// <summary>
+        /// The links of the finger area to its projects, tracked.
+        /// </summary>
+        List<FingerAreaProjectDetail> GetFingerAreaProjectDetails(int fingerAreaCode);
+        /// <summary>
+        /// The codes of the finger areas the project is linked to.
+        /// </summary>
+        List<int> GetFingerAreaCodesByProject(int fingerAreaProjectsCode);
     }
 }

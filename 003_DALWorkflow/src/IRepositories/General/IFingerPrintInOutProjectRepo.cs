@@ -13,5 +13,14 @@ namespace DAL.Workflow.IRepositories.General
         /// Records the check-out and closes the project log of check-in model.LogInId with it.
         /// </summary>
         int SaveFingerPrintOutProject(int actionBy, FingerPrintOutProjectModel model);
+        /// <summary>
+        /// The check-in logInId with its project, tasks and units; null when it is not stored.
+        /// </summary>
+        FingerPrintInProjectModel GetFingerPrintInProject(int logInId);
+        /// <summary>
+        /// Deletes the check-in logInId with its project log, tasks, units and check-out; returns
+        /// the number of rows deleted.
+        /// </summary>
+        int RemoveFingerPrintInProject(int logInId);
     }
 }

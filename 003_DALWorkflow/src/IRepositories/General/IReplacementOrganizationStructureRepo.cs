@@ -11,5 +11,9 @@ namespace DAL.Workflow.IRepositories.General
         IQueryable<ReplacementOrganizationStructure> GetAll();
         void RemoveRange(int requestCode, int requestTypeCode);
         void Remove(ReplacementOrganizationStructure entity);
+        /// <summary>
+        /// The sections the employee manages: those of his active users of the manager type.
+        /// </summary>
+        IQueryable<Section> GetManagerSections(int managerCode);
     }
 }

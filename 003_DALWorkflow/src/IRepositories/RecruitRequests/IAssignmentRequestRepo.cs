@@ -1,6 +1,8 @@
+using DAL.Workflow.Entities.RecruitRequests;
+
 namespace DAL.Workflow.IRepositories.RecruitRequests
 {
-    public interface IAssignmentRequestRepo
+    public interface IAssignmentRequestRepo : IMasterRequestDetailRepo<AssignmentRequest>
     {
     }
 }

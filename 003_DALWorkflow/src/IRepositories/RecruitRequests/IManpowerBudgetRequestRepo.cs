@@ -1,10 +1,15 @@
+using System.Collections.Generic;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.RecruitRequests;
+using DAL.Workflow.Models;
 
 namespace DAL.Workflow.IRepositories.RecruitRequests
 {
-    public interface IManpowerBudgetRequestRepo
+    public interface IManpowerBudgetRequestRepo : IMasterRequestDetailRepo<WfManpowerBudgetRequest>
     {
-        WfMasterRequest GetById(int id);
+        /// <summary>
+        /// The positions of the section's active employees, with how many hold each.
+        /// </summary>
+        List<SectionPositionModel> GetSectionPositions(string sectionCode);
     }
 }

@@ -3,9 +3,8 @@ using DAL.Workflow.Entities.RecruitRequests;
 
 namespace DAL.Workflow.IRepositories.RecruitRequests
 {
-    public interface INewJobRequestRepo
+    public interface INewJobRequestRepo : IMasterRequestDetailRepo<NewJobRequest>
     {
-        WfMasterRequest GetById(int id);
         void UpdateRequestSectionCode(NewJobRequest entity);
     }
 }

@@ -1,6 +1,8 @@
+using DAL.Workflow.Entities.RecruitRequests;
+
 namespace DAL.Workflow.IRepositories.RecruitRequests
 {
-    public interface IRehireEmployeeRequestRepo
+    public interface IRehireEmployeeRequestRepo : IMasterRequestDetailRepo<RehireEmployeeRequest>
     {
     }
 }

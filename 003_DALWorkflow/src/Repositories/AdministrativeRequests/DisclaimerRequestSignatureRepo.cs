@@ -41,5 +41,33 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
                 .Select(p => p.DisclaimerRequestSignatureId)
                 .FirstOrDefault();
         }
+
+        public DisclaimerRequestSignature GetSignatureById(long id)
+        {
+            return _context.DisclaimerRequestSignatures.FirstOrDefault(s => s.DisclaimerRequestSignatureId == id);
+        }
+
+        /// <summary>
+        /// The disclaimer has no request row of its own: its chain is the signatures of the same
+        /// request code and request type, and it ends when none of them waits any more.
+        /// </summary>
+        public int SaveSignature(DisclaimerRequestSignature signature, out long signatureId)
+        {
+            var signatures = _context.DisclaimerRequestSignatures
+                .Where(s => s.RequestCode == signature.RequestCode && s.RequestTypeId == signature.RequestTypeId)
+                .ToList();
+            var stored = signatures.First(s => s.DisclaimerRequestSignatureId == signature.DisclaimerRequestSignatureId);
+            stored.Approved = signature.Approved;
+            stored.Turn = signature.Turn;
+            stored.SignatureDate = signature.SignatureDate;
+            stored.SignatureTime = signature.SignatureTime;
+            stored.SignatureDateHijri = signature.SignatureDateHijri;
+            stored.SignatureComment = signature.SignatureComment;
+            signatureId = stored.DisclaimerRequestSignatureId;
+            return SignatureChain.MoveOn(signatures, stored, stored.Approved, stored.SignatureComment,
+                s => s.StepNumber, s => s.UserId, s => s.Turn,
+                (s, t) => s.Turn = t, (s, a) => s.Approved = a, (s, c) => s.SignatureCommentInverse = c,
+                a => { });
+        }
     }
 }

@@ -62,7 +62,7 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
         {
             return _context.ResignationRequests
                 .Where(p => p.ResignationRequestCode == resignationRequestCode)
-                .Select(p => isArabic ? p.EmployeesCodeNavigation.ArabicName : p.EmployeesCodeNavigation.Name)
+                .Select(p => isArabic ? p.EmployeesCodeNavigation.Arabic_Name : p.EmployeesCodeNavigation.Name)
                 .FirstOrDefault();
         }
     }

@@ -17,7 +17,7 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
         public string GetEmployeeName(int combinedVacationRequestId, bool isArabic)
         {
             return _context.CombinedVacationRequests.Where(r => r.CombinedVacationRequestId == combinedVacationRequestId)
-                .Select(r => isArabic ? r.EmployeeCodeNavigation.ArabicName : r.EmployeeCodeNavigation.Name)
+                .Select(r => isArabic ? r.EmployeeCodeNavigation.Arabic_Name : r.EmployeeCodeNavigation.Name)
                 .FirstOrDefault();
         }
 

@@ -1,5 +1,9 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.IRepositories.BasicData;
+using Microsoft.EntityFrameworkCore;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace DAL.Workflow.Repositories.BasicData
 {
@@ -10,6 +14,14 @@ namespace DAL.Workflow.Repositories.BasicData
         public MonthlyEffectTypeRepo(WorkflowContext context)
         {
             _context = context;
+        }
+
+        /// <summary>
+        /// The monthly effect types that requests of the given type use.
+        /// </summary>
+        public List<MonthlyEffectType> GetByRelatedRequest(int requestTypeId)
+        {
+            return _context.MonthlyEffectTypes.AsNoTracking().Where(t => t.RelatedRequestId == requestTypeId).ToList();
         }
     }
 }

@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
+using DAL.Workflow.Entities.BasicData;
+using Microsoft.EntityFrameworkCore;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories.BasicData;
 
@@ -10,6 +14,13 @@ namespace DAL.Workflow.Repositories.BasicData
         public PositionConditionRepo(WorkflowContext context)
         {
             _context = context;
+        }
+
+        public List<PositionCondition> GetByPosition(string positionCode)
+        {
+            return _context.PositionConditions.AsNoTracking()
+                .Where(p => p.PositionCode == positionCode && p.IsActive)
+                .OrderBy(p => p.PositionConditionCode).ToList();
         }
     }
 }

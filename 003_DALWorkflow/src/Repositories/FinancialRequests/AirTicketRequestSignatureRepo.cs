@@ -27,5 +27,28 @@ namespace DAL.Workflow.Repositories.FinancialRequests
                 .OrderBy(s => s.StepNumber)
                 .ToList();
         }
+
+        public WF_AirTicketRequestSignature GetSignatureById(long id)
+        {
+            return _context.WF_AirTicketRequestSignatures.Include(s => s.AirTicketRequestCodeNavigation).FirstOrDefault(s => s.AirTicketRequestSignatureCode == id);
+        }
+
+        public int SaveSignature(WF_AirTicketRequestSignature signature, out long signatureId)
+        {
+            var request = _context.WF_AirTicketRequests.Include(p => p.WF_AirTicketRequestSignatures)
+                .First(p => p.AirTicketRequestCode == signature.AirTicketRequestCode);
+            var stored = request.WF_AirTicketRequestSignatures.First(s => s.AirTicketRequestSignatureCode == signature.AirTicketRequestSignatureCode);
+            stored.Approved = signature.Approved;
+            stored.Turn = signature.Turn;
+            stored.SignatureDate = signature.SignatureDate;
+            stored.SignatureTime = signature.SignatureTime;
+            stored.SignatureDateHijri = signature.SignatureDateHijri;
+            stored.SignatureComment = signature.SignatureComment;
+            signatureId = stored.AirTicketRequestSignatureCode;
+            return SignatureChain.MoveOn(request.WF_AirTicketRequestSignatures.ToList(), stored, stored.Approved, stored.SignatureComment,
+                s => s.StepNumber, s => s.UserCode, s => s.Turn,
+                (s, t) => s.Turn = t, (s, a) => s.Approved = a, (s, c) => s.SignatureCommentInverse = c,
+                a => request.DepartmentApproval = a);
+        }
     }
 }

@@ -38,5 +38,28 @@ namespace DAL.Workflow.Repositories.FinancialRequests
                 .Select(p => p.LoanRequestSignatureId)
                 .FirstOrDefault();
         }
+
+        public LoanRequestSignature GetSignatureById(long id)
+        {
+            return _context.LoanRequestSignatures.Include(s => s.LoanRequestCodeNavigation).FirstOrDefault(s => s.LoanRequestSignatureId == id);
+        }
+
+        public int SaveSignature(LoanRequestSignature signature, out long signatureId)
+        {
+            var request = _context.LoanRequests.Include(p => p.LoanRequestSignatures)
+                .First(p => p.LoanRequestId == signature.LoanRequestId);
+            var stored = request.LoanRequestSignatures.First(s => s.LoanRequestSignatureId == signature.LoanRequestSignatureId);
+            stored.Approved = signature.Approved;
+            stored.Turn = signature.Turn;
+            stored.SignatureDate = signature.SignatureDate;
+            stored.SignatureTime = signature.SignatureTime;
+            stored.SignatureDateHijri = signature.SignatureDateHijri;
+            stored.SignatureComment = signature.SignatureComment;
+            signatureId = stored.LoanRequestSignatureId;
+            return SignatureChain.MoveOn(request.LoanRequestSignatures.ToList(), stored, stored.Approved, stored.SignatureComment,
+                s => s.StepNumber, s => s.UserId, s => s.Turn,
+                (s, t) => s.Turn = t, (s, a) => s.Approved = a, (s, c) => s.SignatureCommentInverse = c,
+                a => request.DepartmentApproval = a);
+        }
     }
 }

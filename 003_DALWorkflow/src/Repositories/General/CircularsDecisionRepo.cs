@@ -1,15 +1,13 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.General;
 using DAL.Workflow.IRepositories.General;
 
 namespace DAL.Workflow.Repositories.General
 {
-    public class CircularsDecisionRepo : ICircularsDecisionRepo
+    public class CircularsDecisionRepo : GenericRepository<CircularsDecision, int>, ICircularsDecisionRepo
     {
-        private readonly WorkflowContext _context;
-
-        public CircularsDecisionRepo(WorkflowContext context)
+        public CircularsDecisionRepo(WorkflowContext context) : base(context)
         {
-            _context = context;
         }
     }
 }

@@ -232,6 +232,16 @@ namespace DAL.Workflow.Repositories.General
         }
 
 
+        public List<FingerAreaProjectDetail> GetFingerAreaProjectDetails(int fingerAreaCode)
+        {
+            return _context.FingerAreaProjectDetails.Where(d => d.FingerAreaCode == fingerAreaCode).ToList();
+        }
+
+        public List<int> GetFingerAreaCodesByProject(int fingerAreaProjectsCode)
+        {
+            return _context.FingerAreaProjectDetails.Where(d => d.FingerAreaProjectsCode == fingerAreaProjectsCode).Select(d => d.FingerAreaCode).ToList();
+        }
+
         #endregion
 
 

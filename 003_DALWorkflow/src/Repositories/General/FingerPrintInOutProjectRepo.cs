@@ -66,5 +66,40 @@ namespace DAL.Workflow.Repositories.General
 
             return logOutId;
         }
+
+        public FingerPrintInProjectModel GetFingerPrintInProject(int logInId)
+        {
+            var connection = _context.Database.GetDbConnection();
+            var transaction = _context.Database.CurrentTransaction?.GetDbTransaction();
+
+            var model = connection.QueryFirstOrDefault<FingerPrintInProjectModel>(
+                "SELECT l.EmployeeCode, l.CheckDateTime, l.FingerAreaCode, f.FingerAreaProjectsCode FROM FingerAreaCheckPointLogs l LEFT JOIN FingerAreaLogs f ON f.LoginId = l.FingerAreaCheckPointLogCode WHERE l.FingerAreaCheckPointLogCode = @LogInId",
+                new { LogInId = logInId }, transaction);
+            if (model == null)
+                return null;
+
+            model.FingerAreaUnitsCodeLst = connection.Query<int>(
+                "SELECT u.FingerAreaUnitCode FROM FingerAreaLogUnits u INNER JOIN FingerAreaLogs f ON f.FingerAreaLogId = u.FingerAreaLogId WHERE f.LoginId = @LogInId",
+                new { LogInId = logInId }, transaction).ToList();
+            model.PositionTasksCodeLst = connection.Query<int>(
+                "SELECT t.PositionTasksCode FROM FingerAreaLogTasks t INNER JOIN FingerAreaLogs f ON f.FingerAreaLogId = t.FingerAreaLogId WHERE f.LoginId = @LogInId",
+                new { LogInId = logInId }, transaction).ToList();
+            return model;
+        }
+
+        public int RemoveFingerPrintInProject(int logInId)
+        {
+            var connection = _context.Database.GetDbConnection();
+            var transaction = _context.Database.CurrentTransaction?.GetDbTransaction();
+            var logOutIds = connection.Query<int>("SELECT LogoutId FROM FingerAreaLogs WHERE LoginId = @LogInId AND LogoutId IS NOT NULL",
+                new { LogInId = logInId }, transaction).ToList();
+
+            int count = connection.Execute("DELETE FROM FingerAreaLogUnits WHERE FingerAreaLogId IN (SELECT FingerAreaLogId FROM FingerAreaLogs WHERE LoginId = @LogInId)", new { LogInId = logInId }, transaction);
+            count += connection.Execute("DELETE FROM FingerAreaLogTasks WHERE FingerAreaLogId IN (SELECT FingerAreaLogId FROM FingerAreaLogs WHERE LoginId = @LogInId)", new { LogInId = logInId }, transaction);
+            count += connection.Execute("DELETE FROM FingerAreaLogs WHERE LoginId = @LogInId", new { LogInId = logInId }, transaction);
+            count += connection.Execute("DELETE FROM FingerAreaCheckPointLogs WHERE FingerAreaCheckPointLogCode = @LogInId OR FingerAreaCheckPointLogCode IN @LogOutIds",
+                new { LogInId = logInId, LogOutIds = logOutIds }, transaction);
+            return count;
+        }
     }
 }

@@ -83,5 +83,13 @@ namespace DAL.Workflow.Repositories.General
             _context.ReplacementOrganizationStructures.Remove(entity);
         }
 
+        public IQueryable<Section> GetManagerSections(int managerCode)
+        {
+            var sectionCodes = _context.SecurityUsers
+                .Where(u => u.EmployeeCode == managerCode && u.UserTypeCode == UserType.Manager && u.IsActive && u.SectionCode != null)
+                .Select(u => u.SectionCode);
+            return _context.Sections.AsNoTracking().Where(s => sectionCodes.Contains(s.SectionCode));
+        }
+
     }
 }

@@ -1,15 +1,13 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.IRepositories.RecruitRequests;
 
 namespace DAL.Workflow.Repositories.RecruitRequests
 {
-    public class AssignmentRequestRepo : IAssignmentRequestRepo
+    public class AssignmentRequestRepo : MasterRequestDetailRepo<AssignmentRequest>, IAssignmentRequestRepo
     {
-        private readonly WorkflowContext _context;
-
-        public AssignmentRequestRepo(WorkflowContext context)
+        public AssignmentRequestRepo(WorkflowContext context) : base(context, p => p.AssignmentRequestNavigations)
         {
-            _context = context;
         }
     }
 }

@@ -1,15 +1,22 @@
+using System.Collections.Generic;
+using System.Linq;
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.IRepositories.RecruitRequests;
 
 namespace DAL.Workflow.Repositories.RecruitRequests
 {
-    public class HireCandidateRequestRepo : IHireCandidateRequestRepo
+    public class HireCandidateRequestRepo : MasterRequestDetailRepo<HireCandidateRequest>, IHireCandidateRequestRepo
     {
-        private readonly WorkflowContext _context;
-
-        public HireCandidateRequestRepo(WorkflowContext context)
+        public HireCandidateRequestRepo(WorkflowContext context) : base(context, p => p.WF_HireCandidateRequest)
         {
-            _context = context;
+        }
+
+        public List<int> GetForeignerUsersCodeHaveApprovalReq(List<string> recruitJobPositionCodeList)
+        {
+            return Requests().Where(p => recruitJobPositionCodeList.Contains(p.WF_HireCandidateRequest.RecruitJobPositionCode)
+                                         && p.DepartmentApproval == (byte)departmentApproval.Approved && !p.Canceled && p.ForeignerUserCode.HasValue)
+                             .Select(p => p.ForeignerUserCode.Value).Distinct().ToList();
         }
     }
 }

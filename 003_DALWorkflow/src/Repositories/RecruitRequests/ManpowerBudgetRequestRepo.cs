@@ -1,27 +1,33 @@
+using System.Collections.Generic;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.IRepositories.RecruitRequests;
+using DAL.Workflow.Models;
 using Microsoft.EntityFrameworkCore;
 using System.Linq;
 
 namespace DAL.Workflow.Repositories.RecruitRequests
 {
-    public class ManpowerBudgetRequestRepo : IManpowerBudgetRequestRepo
+    public class ManpowerBudgetRequestRepo : MasterRequestDetailRepo<WfManpowerBudgetRequest>, IManpowerBudgetRequestRepo
     {
-        private readonly WorkflowContext _context;
-
-        public ManpowerBudgetRequestRepo(WorkflowContext context)
+        public ManpowerBudgetRequestRepo(WorkflowContext context) : base(context, p => p.WF_ManpowerBudgetRequestNavigations)
         {
-            _context = context;
         }
 
-        /// <summary>
-        /// The request with its WF_ManpowerBudgetRequestNavigations; null when it does not exist.
-        /// </summary>
-        public WfMasterRequest GetById(int id)
+        public List<SectionPositionModel> GetSectionPositions(string sectionCode)
         {
-            return _context.WfMasterRequests.Include(p => p.WF_ManpowerBudgetRequestNavigations).FirstOrDefault(p => p.MasterRequestCode == id);
+            return (from e in _context.Employees.AsNoTracking()
+                    where e.SectionCode == sectionCode && e.IsActive
+                    join p in _context.Positions on e.PositionCode equals p.PositionCode
+                    group p by new { p.PositionCode, p.Name, p.ArabicName } into g
+                    select new SectionPositionModel
+                    {
+                        PositionCode = g.Key.PositionCode,
+                        Name = g.Key.Name,
+                        ArabicName = g.Key.ArabicName,
+                        EmployeesCount = g.Count()
+                    }).OrderBy(p => p.PositionCode).ToList();
         }
     }
 }

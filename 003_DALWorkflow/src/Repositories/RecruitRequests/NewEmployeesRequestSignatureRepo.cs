@@ -26,5 +26,40 @@ namespace DAL.Workflow.Repositories.RecruitRequests
                 .OrderBy(s => s.StepNumber)
                 .ToList();
         }
+
+        public NewEmployeesRequestSignature GetSignatureById(long id)
+        {
+            return _context.NewEmployeesRequestSignatures.Include(s => s.NewEmployeesRequestCodeNavigation).FirstOrDefault(s => s.NewEmployeesRequestSignatureCode == id);
+        }
+
+        public int SaveSignature(NewEmployeesRequestSignature signature, out long signatureId)
+        {
+            var request = _context.NewEmployeesRequests.Include(p => p.NewEmployeesRequestSignatures)
+                .First(p => p.NewEmployeesRequestCode == signature.NewEmployeesRequestCode);
+            var stored = request.NewEmployeesRequestSignatures.First(s => s.NewEmployeesRequestSignatureCode == signature.NewEmployeesRequestSignatureCode);
+            stored.Approved = signature.Approved;
+            stored.Turn = signature.Turn;
+            stored.SignatureDate = signature.SignatureDate;
+            stored.SignatureTime = signature.SignatureTime;
+            stored.SignatureDateHijri = signature.SignatureDateHijri;
+            stored.SignatureComment = signature.SignatureComment;
+            signatureId = stored.NewEmployeesRequestSignatureCode;
+            return SignatureChain.MoveOn(request.NewEmployeesRequestSignatures.ToList(), stored, stored.Approved, stored.SignatureComment,
+                s => s.StepNumber, s => s.SecurityUserCode, s => s.Turn,
+                (s, t) => s.Turn = t, (s, a) => s.Approved = a, (s, c) => s.SignatureCommentInverse = c,
+                a => request.DepartmentApproval = a);
+        }
+
+        public IQueryable<NewEmployeesRequestSignature> GetNewEmployeesRequestSignaturesByUser(DAL.Workflow.Models.RequestSearchModel search)
+        {
+            var query = _context.NewEmployeesRequestSignatures
+                .Include(s => s.NewEmployeesRequestCodeNavigation).ThenInclude(r => r.DepartmentApprovalNavigation)
+                .Where(s => s.SecurityUserCode == search.SrchUserId && (s.Turn == 0 || s.Turn == 1));
+            if (search.FromRequestDate.HasValue)
+                query = query.Where(s => s.NewEmployeesRequestCodeNavigation.CreationDate >= search.FromRequestDate.Value.Date);
+            if (search.ToRequestDate.HasValue)
+                query = query.Where(s => s.NewEmployeesRequestCodeNavigation.CreationDate < search.ToRequestDate.Value.Date.AddDays(1));
+            return query.OrderByDescending(s => s.NewEmployeesRequestCodeNavigation.CreationDate);
+        }
     }
 }

@@ -2,6 +2,8 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories.RecruitRequests;
 using System.Linq;
 using DAL.Workflow.Entities.RecruitRequests;
+using DAL.Workflow.Models;
+using DALTATO.ExtensionMethods;
 using Microsoft.EntityFrameworkCore;
 
 namespace DAL.Workflow.Repositories.RecruitRequests
@@ -21,6 +23,9 @@ namespace DAL.Workflow.Repositories.RecruitRequests
                 .Include(p => p.NewHireRequestSignatures)
                 .Include(p => p.TrackCodeNavigation)
                 .Include(p => p.CreatedByNavigation)
+                .Include(p => p.NewHireRequestFiles)
+                .Include(p => p.NewHireRequestConditions)
+                .Include(p => p.WF_Keepings)
                 .FirstOrDefault(p => p.NewHireRequestCode == id);
         }
 
@@ -30,6 +35,38 @@ namespace DAL.Workflow.Repositories.RecruitRequests
         public bool CheckNewHireRequestHaveAnyApproval(int newHireRequestCode)
         {
             return _context.WF_NewHireRequestSignatures.Any(p => p.NewHireRequestCode == newHireRequestCode && (p.Approved == 1 || p.Approved == 2));
+        }
+
+        public WF_NewHireRequest GetWithOutSigById(int id)
+        {
+            return _context.WF_NewHireRequests.AsNoTracking().FirstOrDefault(p => p.NewHireRequestCode == id);
+        }
+
+        public IQueryable<WF_NewHireRequest> GetAll(RequestSearchModel search)
+        {
+            return _context.WF_NewHireRequests.AsNoTracking()
+                .WhereIf(search.SrchUserId.HasValue, p => p.CreatedBy == search.SrchUserId)
+                .WhereIf(search.SrchEmployeeCode.HasValue, p => p.EmployeeCode == search.SrchEmployeeCode)
+                .WhereIf(search.FromRequestDate.HasValue, p => p.CreationDate >= search.FromRequestDate)
+                .WhereIf(search.ToRequestDate.HasValue, p => p.CreationDate <= search.ToRequestDate)
+                .OrderByDescending(p => p.NewHireRequestCode);
+        }
+
+        public void Add(WF_NewHireRequest entity)
+        {
+            _context.WF_NewHireRequests.Add(entity);
+        }
+
+        /// <summary>
+        /// Removes the request with its loaded signatures, files, conditions and keepings.
+        /// </summary>
+        public void Remove(WF_NewHireRequest entity)
+        {
+            _context.WF_NewHireRequestSignatures.RemoveRange(entity.NewHireRequestSignatures);
+            _context.RemoveRange(entity.NewHireRequestFiles);
+            _context.RemoveRange(entity.NewHireRequestConditions);
+            _context.RemoveRange(entity.WF_Keepings);
+            _context.WF_NewHireRequests.Remove(entity);
         }
     }
 }

@@ -7,21 +7,10 @@ using System.Linq;
 
 namespace DAL.Workflow.Repositories.RecruitRequests
 {
-    public class NewJobRequestRepo : INewJobRequestRepo
+    public class NewJobRequestRepo : MasterRequestDetailRepo<NewJobRequest>, INewJobRequestRepo
     {
-        private readonly WorkflowContext _context;
-
-        public NewJobRequestRepo(WorkflowContext context)
+        public NewJobRequestRepo(WorkflowContext context) : base(context, p => p.NewJobRequestNavigations)
         {
-            _context = context;
-        }
-
-        /// <summary>
-        /// The request with its NewJobRequestNavigations; null when it does not exist.
-        /// </summary>
-        public WfMasterRequest GetById(int id)
-        {
-            return _context.WfMasterRequests.Include(p => p.NewJobRequestNavigations).FirstOrDefault(p => p.MasterRequestCode == id);
         }
 
         /// <summary>

@@ -1,15 +1,13 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.IRepositories.RecruitRequests;
 
 namespace DAL.Workflow.Repositories.RecruitRequests
 {
-    public class RehireEmployeeRequestRepo : IRehireEmployeeRequestRepo
+    public class RehireEmployeeRequestRepo : MasterRequestDetailRepo<RehireEmployeeRequest>, IRehireEmployeeRequestRepo
     {
-        private readonly WorkflowContext _context;
-
-        public RehireEmployeeRequestRepo(WorkflowContext context)
+        public RehireEmployeeRequestRepo(WorkflowContext context) : base(context, p => p.WF_RehireEmployeeRequestNavigation)
         {
-            _context = context;
         }
     }
 }

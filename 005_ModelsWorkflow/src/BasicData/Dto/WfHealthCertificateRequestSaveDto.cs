@@ -1,6 +1,10 @@
 namespace Models.Workflow.BasicData.Dto
 {
-    public class WfHealthCertificateRequestSaveDto
+    /// <summary>
+    /// A health certificate request to store: the master request with its
+    /// HealthCertificateRequestNavigations.
+    /// </summary>
+    public class WfHealthCertificateRequestSaveDto : WfMasterRequestDto
     {
     }
 }

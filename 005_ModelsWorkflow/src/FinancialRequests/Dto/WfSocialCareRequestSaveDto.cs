@@ -1,6 +1,9 @@
 namespace Models.Workflow.FinancialRequests.Dto
 {
-    public class WfSocialCareRequestSaveDto
+    /// <summary>
+    /// A social care request to store: the master request with its SocialCareRequestNavigations.
+    /// </summary>
+    public class WfSocialCareRequestSaveDto : WfMasterRequestDto
     {
     }
 }

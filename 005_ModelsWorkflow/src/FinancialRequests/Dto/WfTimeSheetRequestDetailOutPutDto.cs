@@ -6,5 +6,9 @@ namespace Models.Workflow.FinancialRequests.Dto
     public class WfTimeSheetRequestDetailOutPutDto
     {
         public WfMasterRequestDto MasterRequestCodeNavigation { get; set; }
+        public int TimeSheetRequestDetailCode { get; set; }
+        public int MasterRequestCode { get; set; }
+        public int MonthlyEffectTypeCode { get; set; }
+        public decimal? Amount { get; set; }
     }
 }

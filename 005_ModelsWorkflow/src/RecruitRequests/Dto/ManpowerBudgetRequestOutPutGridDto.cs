@@ -1,6 +1,17 @@
 namespace Models.Workflow.RecruitRequests.Dto
 {
+    /// <summary>
+    /// A row of the manpower budget request search grid.
+    /// </summary>
     public class ManpowerBudgetRequestOutPutGridDto
     {
+        public int MasterRequestCode { get; set; }
+        public int? EmployeeCode { get; set; }
+        public System.DateTime? RequestDate { get; set; }
+        public byte DepartmentApproval { get; set; }
+        public bool Canceled { get; set; }
+        public string SectionCode { get; set; }
+        public int PYear { get; set; }
+        public int Period { get; set; }
     }
 }

@@ -24,5 +24,13 @@ namespace Models.Workflow.RecruitRequests.Dto
         public string SignatureCommentInverse { get; set; }
         public bool HaveAnyApproval { get; set; }
         public SecurityUserDto CreatedByNavigation { get; set; }
+        public byte? LocationCode { get; set; }
+        public string PositionCode { get; set; }
+        public bool IsOnboarded { get; set; }
+        public DateTime? OnboardingDate { get; set; }
+        public int? OnboardedBy { get; set; }
+        public List<NewHireRequestFilesDto> DocumentsFiles { get; set; }
+        public List<NewHireRequestConditionDto> Conditions { get; set; }
+        public List<KeepingDto> Keepings { get; set; }
     }
 }

@@ -2,5 +2,7 @@ namespace Models.Workflow.RecruitRequests.Dto
 {
     public class NewJobRequestConditionDto
     {
+        public int MasterRequestConditionCode { get; set; }
+        public int MasterRequestCode { get; set; }
     }
 }

@@ -1,6 +1,17 @@
 namespace Models.Workflow.RecruitRequests.Dto
 {
+    /// <summary>
+    /// A row of the rehire request search grid.
+    /// </summary>
     public class RehireEmployeeRequestGridDto
     {
+        public int MasterRequestCode { get; set; }
+        public int? EmployeeCode { get; set; }
+        public System.DateTime? RequestDate { get; set; }
+        public byte DepartmentApproval { get; set; }
+        public bool Canceled { get; set; }
+        public System.DateTime? RehireDate { get; set; }
+        public string SectionCode { get; set; }
+        public string PositionCode { get; set; }
     }
 }

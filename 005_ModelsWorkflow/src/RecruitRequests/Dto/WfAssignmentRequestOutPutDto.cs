@@ -6,5 +6,9 @@ namespace Models.Workflow.RecruitRequests.Dto
     public class WfAssignmentRequestOutPutDto
     {
         public WfMasterRequestDto MasterRequestCodeNavigation { get; set; }
+        public int MasterRequestCode { get; set; }
+        public int ContractCode { get; set; }
+        public string SectionCode { get; set; }
+        public string PositionCode { get; set; }
     }
 }

@@ -1,6 +1,9 @@
 namespace Models.Workflow.RecruitRequests.Dto
 {
-    public class WfAssignmentRequestSaveDto
+    /// <summary>
+    /// An assignment request to add or edit: the master request with its AssignmentRequestNavigations detail.
+    /// </summary>
+    public class WfAssignmentRequestSaveDto : WfMasterRequestDto
     {
     }
 }

@@ -1,6 +1,9 @@
 namespace Models.Workflow.RecruitRequests.Dto
 {
-    public class WfManpowerBudgetRequestSaveDto
+    /// <summary>
+    /// A manpower budget request to add or edit: the master request with its WF_ManpowerBudgetRequestNavigations detail.
+    /// </summary>
+    public class WfManpowerBudgetRequestSaveDto : WfMasterRequestDto
     {
     }
 }

@@ -1,6 +1,9 @@
 namespace Models.Workflow.RecruitRequests.Dto
 {
-    public class WfNewJobRequestSaveDto
+    /// <summary>
+    /// A new job request to add or edit: the master request with its NewJobRequestNavigations detail.
+    /// </summary>
+    public class WfNewJobRequestSaveDto : WfMasterRequestDto
     {
     }
 }

@@ -1,6 +1,9 @@
 namespace Models.Workflow.RecruitRequests.Dto
 {
-    public class WfRehireEmployeeRequestSaveDto
+    /// <summary>
+    /// A rehire request to add or edit: the master request with its WF_RehireEmployeeRequestNavigation detail.
+    /// </summary>
+    public class WfRehireEmployeeRequestSaveDto : WfMasterRequestDto
     {
     }
 }

@@ -1,4 +1,4 @@
-namespace Models.Workflow.GeneralRequests.Dto
+namespace Models.Workflow
 {
     /// <summary>
     /// A category of general request types.

@@ -1,6 +1,6 @@
 using FluentValidation;
 
-namespace Models.CircularsDecision
+namespace Models.Workflow.General
 {
     public class CircularsDecisionValidator : AbstractValidator<CircularsDecisionDto>
     {

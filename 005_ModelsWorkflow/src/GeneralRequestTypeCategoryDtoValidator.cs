@@ -1,6 +1,6 @@
 using FluentValidation;
 
-namespace Models.Workflow.GeneralRequests.Dto
+namespace Models.Workflow
 {
     public class GeneralRequestTypeCategoryDtoValidator : AbstractValidator<GeneralRequestTypeCategoryDto>
     {

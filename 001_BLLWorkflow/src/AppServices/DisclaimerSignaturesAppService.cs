@@ -1,8 +1,0 @@
-using BLL.Workflow._IAppServices.AdministrativeRequests;
-
-namespace BLL.Workflow.AppServices
-{
-    public class DisclaimerSignaturesAppService : IDisclaimerSignaturesAppService
-    {
-    }
-}

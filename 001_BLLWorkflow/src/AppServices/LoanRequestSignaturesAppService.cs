@@ -1,8 +1,0 @@
-using BLL.Workflow._IAppServices;
-
-namespace BLL.Workflow.AppServices
-{
-    public class LoanRequestSignaturesAppService : ILoanRequestSignaturesAppService
-    {
-    }
-}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace BLL.Workflow._IAppServices.AttendanceRequests
+{
+    /// <summary>
+    /// Signing of compensation day of rest requests, with the logging and mail context of ILogData
+    /// and ISendMailData.
+    /// </summary>
+    public interface ICompensationDayOfRequestSignatureAppService : ILogData, ISendMailData
+    {
+        void AutoApprovedSignature(List<long> signatureIdz, Models.Workflow.General.RequestSignature signature);
+    }
+}

@@ -1,6 +1,0 @@
-namespace BLL.Workflow._IAppServices
-{
-    public interface IAirTicketRequestSignaturesAppService
-    {
-    }
-}

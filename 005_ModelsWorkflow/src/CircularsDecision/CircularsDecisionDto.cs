@@ -1,6 +1,0 @@
-namespace Models.CircularsDecision
-{
-    public class CircularsDecisionDto
-    {
-    }
-}

@@ -1,0 +1,85 @@
+using API.Workflow;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Data.Sqlite;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using SmtpSink;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+
+namespace Workflow.Tests
+{
+    /// <summary>
+    /// The program on the SQLite stand-in of SQL Server: a fresh data folder with the registry of
+    /// stubs/sqlite (one client, two branches), and the SMTP sink as its mail server.
+    /// </summary>
+    public class WorkflowApiFactory : WebApplicationFactory<Startup>
+    {
+        public WorkflowApiFactory()
+        {
+            DataPath = Directory.CreateTempSubdirectory("workflow-tests-").FullName;
+            Sink = new SmtpSinkServer(Path.Combine(DataPath, "mail"));
+            // The sink's certificate is self-signed: the program's mail client trusts it in the tests.
+            ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => certificate?.Subject == "CN=localhost";
+            using var registry = new SqliteConnection($"Data Source={Path.Combine(DataPath, "DALTATO.ERP_Client.db")}");
+            registry.Open();
+            using var command = registry.CreateCommand();
+            command.CommandText = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "sqlite", "registry.sql"));
+            command.ExecuteNonQuery();
+        }
+
+        public string DataPath { get; }
+        public SmtpSinkServer Sink { get; }
+        public IServiceCollection RegisteredServices { get; private set; }
+
+        protected override void ConfigureWebHost(IWebHostBuilder builder)
+        {
+            builder.UseEnvironment("Development");
+            builder.ConfigureServices(services => RegisteredServices = services);
+            builder.ConfigureAppConfiguration((context, configuration) => configuration.AddInMemoryCollection(new Dictionary<string, string>
+            {
+                ["ConnectionData:DbProvider"] = "Sqlite",
+                ["ConnectionData:SqliteDataPath"] = DataPath,
+            }));
+        }
+
+        /// <summary>
+        /// A client that sends the tenant headers of branch 1 and the given caller.
+        /// </summary>
+        public HttpClient CreateTenantClient(int actionBy = 1, string dbName = "Workflow_Branch1", int branchId = 1, string culture = "en")
+        {
+            var client = CreateClient();
+            client.DefaultRequestHeaders.Add("dbServer", "127.0.0.1");
+            client.DefaultRequestHeaders.Add("dbName", dbName);
+            client.DefaultRequestHeaders.Add("logDbName", "WorkflowLog_Branch" + branchId);
+            client.DefaultRequestHeaders.Add("ClientCode", "1");
+            client.DefaultRequestHeaders.Add("BranchId", branchId.ToString());
+            client.DefaultRequestHeaders.Add("actionBy", actionBy.ToString());
+            client.DefaultRequestHeaders.Add("Culture", culture);
+            return client;
+        }
+
+        /// <summary>
+        /// Runs SQL on a branch database of the stand-in (test data of tables the program does not
+        /// fill itself).
+        /// </summary>
+        public void ExecuteOnBranch(string sql, string dbName = "Workflow_Branch1")
+        {
+            using var connection = new SqliteConnection($"Data Source={Path.Combine(DataPath, dbName + ".db")}");
+            connection.Open();
+            using var command = connection.CreateCommand();
+            command.CommandText = sql;
+            command.ExecuteNonQuery();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            Sink.Dispose();
+        }
+    }
+}
