@@ -1,4 +1,6 @@
 using API.Workflow;
+using DAL.Workflow.ApplicationContext;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Data.Sqlite;
@@ -61,6 +63,17 @@ namespace Workflow.Tests
             client.DefaultRequestHeaders.Add("actionBy", actionBy.ToString());
             client.DefaultRequestHeaders.Add("Culture", culture);
             return client;
+        }
+
+        /// <summary>
+        /// The program's EF context on a branch database of the stand-in, to seed rows of tables
+        /// the program does not fill itself (employees, tracks, request types ...).
+        /// </summary>
+        public WorkflowContext BranchContext(string dbName = "Workflow_Branch1")
+        {
+            _ = Services; // the program is started, so its start-up migration has run
+            return new WorkflowContext(new DbContextOptionsBuilder<WorkflowContext>()
+                .UseSqlite($"Data Source={Path.Combine(DataPath, dbName + ".db")}").Options);
         }
 
         /// <summary>
