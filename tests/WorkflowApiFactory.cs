@@ -27,11 +27,15 @@ namespace Workflow.Tests
             Sink = new SmtpSinkServer(Path.Combine(DataPath, "mail"));
             // The sink's certificate is self-signed: the program's mail client trusts it in the tests.
             ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => certificate?.Subject == "CN=localhost";
-            using var registry = new SqliteConnection($"Data Source={Path.Combine(DataPath, "DALTATO.ERP_Client.db")}");
-            registry.Open();
-            using var command = registry.CreateCommand();
-            command.CommandText = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "sqlite", "registry.sql"));
-            command.ExecuteNonQuery();
+            // The other systems' databases of the stand-in: the client registry and the branches' logs.
+            foreach (var (database, script) in new[] { ("DALTATO.ERP_Client", "registry"), ("WorkflowLog_Branch1", "log"), ("WorkflowLog_Branch2", "log") })
+            {
+                using var connection = new SqliteConnection($"Data Source={Path.Combine(DataPath, database + ".db")}");
+                connection.Open();
+                using var command = connection.CreateCommand();
+                command.CommandText = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "sqlite", script + ".sql"));
+                command.ExecuteNonQuery();
+            }
         }
 
         public string DataPath { get; }

@@ -502,6 +502,14 @@ namespace DAL.Workflow
 
         public int Commit()
         {
+            // An audited action (LogData with auditing on) also writes its changes to the log
+            // database, under the action's menu code.
+            if (LogData != null && LogData.IsAuditingEnabled)
+            {
+                var logEntries = CommitTransaction();
+                LogSaveChangesData(logEntries);
+                return logEntries.Count;
+            }
             using (var transaction = _context.Database.BeginTransaction())
             {
                 int count = _context.SaveChanges();

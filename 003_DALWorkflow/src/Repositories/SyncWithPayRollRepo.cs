@@ -1,6 +1,7 @@
 using Dapper;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories;
+using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
@@ -25,9 +26,22 @@ namespace DAL.Workflow.Repositories
             return CopyRow(connectionString, payrollConnectionString, "WF_MasterRequests", "MasterRequestCode", requestId);
         }
 
+        /// <summary>
+        /// Runs on a background thread: a failure is logged in SyncLogException (the sync log
+        /// screen 15614) rather than ending the process.
+        /// </summary>
         public void SyncRequestWithPayRoll(int requestType, string connectionString, string payrollConnectionString, byte mainType, long requestId = 0)
         {
-            CopyRow(connectionString, payrollConnectionString, "WF_MasterRequests", "MasterRequestCode", requestId);
+            try
+            {
+                CopyRow(connectionString, payrollConnectionString, "WF_MasterRequests", "MasterRequestCode", requestId);
+            }
+            catch (Exception ex)
+            {
+                DALTATO.Dapper.DapperDataLayer.Execute(connectionString,
+                    "INSERT INTO SyncLogException (RequestTypeId, RequestCode, ExceptionMessage, CreationDate) VALUES (@RequestTypeId, @RequestCode, @ExceptionMessage, @CreationDate)",
+                    new Dictionary<string, object> { { "RequestTypeId", requestType }, { "RequestCode", requestId }, { "ExceptionMessage", ex.Message }, { "CreationDate", DateTime.Now } });
+            }
         }
 
         public void SyncPermissionRequestWithPayRoll(string branchConnectionString, string payrollConnectionString, byte mainType, ref long permissionRequestId)
