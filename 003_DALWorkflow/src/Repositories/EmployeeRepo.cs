@@ -282,20 +282,21 @@ namespace DAL.Workflow.Repositories
         #region Signer of an employee
 
         /// <summary>
-        /// The user of the given user type who signs for the employee: the given user when it has
-        /// that type, otherwise an active user of the type in the employee's section (or
+        /// The employee code of the user of the given user type who signs for the employee (callers
+        /// read it as an employee code, GetEmployeeByUserType): the given user when it has that
+        /// type, otherwise an active user of the type in the employee's section (or
         /// otherSectionCode, or the sections under hirarchyCode). Null when there is none.
         /// </summary>
         public int? GetEmployeeType(int employeeId, int userType, int? userId, string hirarchyCode = "", string otherSectionCode = "")
         {
             if (userId.HasValue && _context.SecurityUsers.Any(u => u.SecurityUserCode == userId && u.UserTypeCode == userType))
-                return userId;
+                return _context.SecurityUsers.Where(u => u.SecurityUserCode == userId).Select(u => u.EmployeeCode).FirstOrDefault();
             string sectionCode = !string.IsNullOrEmpty(otherSectionCode) ? otherSectionCode : GetEmployeeSectionCode(employeeId);
             var users = _context.SecurityUsers.Where(u => u.IsActive && u.UserTypeCode == userType);
             users = !string.IsNullOrEmpty(hirarchyCode)
                 ? users.Where(u => hirarchyCode.StartsWith(u.SectionCode))
                 : users.Where(u => u.SectionCode == sectionCode);
-            return users.Select(u => (int?)u.SecurityUserCode).FirstOrDefault();
+            return users.Select(u => u.EmployeeCode).FirstOrDefault();
         }
 
         public int? GetEmployeeTypeForClient(int employeeId, int userType, int? userId, string connection)
@@ -358,7 +359,7 @@ namespace DAL.Workflow.Repositories
 
         public Employee GetEmployeeTargetByEmployee(int? employeeTypeId)
         {
-            return _context.Employees.AsNoTracking().FirstOrDefault(e => e.EmployeeCode == employeeTypeId);
+            return _context.Employees.Include(e => e.SecurityUsers).AsNoTracking().FirstOrDefault(e => e.EmployeeCode == employeeTypeId);
         }
 
         public Employee GetEmployeeTargetByEmployee(int? employeeTypeId, string connection)

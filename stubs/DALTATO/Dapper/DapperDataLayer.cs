@@ -4,6 +4,7 @@ using Dapper;
 using SharedKernel.Global;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace DALTATO.Dapper
 {
@@ -13,7 +14,7 @@ namespace DALTATO.Dapper
         {
             using (var connection = ConnectionStringData.CreateConnection(connectionString))
             {
-                return connection.Query<T>(sql, ToParameters(parameters)).ToList();
+                return connection.Query<T>(ForProvider(sql), ToParameters(parameters)).ToList();
             }
         }
 
@@ -21,7 +22,7 @@ namespace DALTATO.Dapper
         {
             using (var connection = ConnectionStringData.CreateConnection(connectionString))
             {
-                return connection.Query(sql, ToParameters(parameters)).ToList();
+                return connection.Query(ForProvider(sql), ToParameters(parameters)).ToList();
             }
         }
 
@@ -29,8 +30,16 @@ namespace DALTATO.Dapper
         {
             using (var connection = ConnectionStringData.CreateConnection(connectionString))
             {
-                return connection.Execute(sql, ToParameters(parameters));
+                return connection.Execute(ForProvider(sql), ToParameters(parameters));
             }
+        }
+
+        /// <summary>
+        /// On the SQLite stand-in, T-SQL's Unicode literals (N'text') are plain literals ('text').
+        /// </summary>
+        private static string ForProvider(string sql)
+        {
+            return ConnectionStringData.IsSqlite ? Regex.Replace(sql, @"(?<![\w'])N'", "'") : sql;
         }
 
         private static DynamicParameters ToParameters(Dictionary<string, object> parameters)
