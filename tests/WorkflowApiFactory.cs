@@ -9,6 +9,7 @@ using Microsoft.Extensions.DependencyInjection;
 using SmtpSink;
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Net;
 using System.Net.Http;
@@ -45,7 +46,13 @@ namespace Workflow.Tests
         protected override void ConfigureWebHost(IWebHostBuilder builder)
         {
             builder.UseEnvironment("Development");
-            builder.ConfigureServices(services => RegisteredServices = services);
+            builder.ConfigureServices(services =>
+            {
+                RegisteredServices = services;
+                // Quartz keeps its schedulers by name for the whole process: each program of the
+                // tests gets its own, so disposing one does not shut down another's.
+                services.AddSingleton(new NameValueCollection { ["quartz.scheduler.instanceName"] = "Workflow-" + Guid.NewGuid() });
+            });
             builder.ConfigureAppConfiguration((context, configuration) => configuration.AddInMemoryCollection(new Dictionary<string, string>
             {
                 ["ConnectionData:DbProvider"] = "Sqlite",

@@ -158,7 +158,7 @@ namespace API.Workflow
                     .SetDataCompatibilityLevel(CompatibilityLevel.Version_170)
                     .UseSimpleAssemblyNameTypeSerializer()
                     .UseRecommendedSerializerSettings()
-                    .UseSqlServerStorage(defaultConnectionString, new SqlServerStorageOptions
+                    .UseWorkflowStorage(defaultConnectionString, new SqlServerStorageOptions
                     {
                         CommandBatchMaxTimeout = TimeSpan.FromMinutes(5),
                         SlidingInvisibilityTimeout = TimeSpan.FromMinutes(5),
@@ -398,6 +398,7 @@ namespace API.Workflow
             {
                 app.UseHangfireDashboard("/hangfire");
                 app.UseHangfireServer();
+                app.ApplicationServices.GetRequiredService<IRecurringJobManager>().AddOrUpdate<IPermissionRequestSignaturesAppService>("SendEmailToEmployeeAfterHrApproved", s => s.SendEmailToEmployeeAfterHrApproved(), Cron.Hourly());
             }
 
 

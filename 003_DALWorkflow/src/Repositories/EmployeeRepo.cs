@@ -303,9 +303,10 @@ namespace DAL.Workflow.Repositories
         {
             if (userId.HasValue && DapperDataLayer.Query<int>(connection, "SELECT COUNT(1) FROM SecurityUser WHERE SecurityUserCode=@UserId AND UserTypeCode=@UserType",
                     new Dictionary<string, object> { { "UserId", userId }, { "UserType", userType } }).FirstOrDefault() > 0)
-                return userId;
+                return DapperDataLayer.Query<int?>(connection, "SELECT EmployeeCode FROM SecurityUser WHERE SecurityUserCode=@UserId",
+                    new Dictionary<string, object> { { "UserId", userId } }).FirstOrDefault();
             return DapperDataLayer.Query<int?>(connection,
-                "SELECT TOP 1 u.SecurityUserCode FROM SecurityUser u INNER JOIN Employees e ON e.SectionCode = u.SectionCode WHERE e.EmployeeCode=@EmployeeCode AND u.UserTypeCode=@UserType AND u.IsActive=1",
+                "SELECT u.EmployeeCode FROM SecurityUser u INNER JOIN Employees e ON e.SectionCode = u.SectionCode WHERE e.EmployeeCode=@EmployeeCode AND u.UserTypeCode=@UserType AND u.IsActive=1",
                 new Dictionary<string, object> { { "EmployeeCode", employeeId }, { "UserType", userType } }).FirstOrDefault();
         }
 
@@ -324,18 +325,19 @@ namespace DAL.Workflow.Repositories
         {
             if (userId.HasValue && DapperDataLayer.Query<int>(connection, "SELECT COUNT(1) FROM SecurityUser WHERE SecurityUserCode=@UserId AND UserTypeCode=@UserType",
                     new Dictionary<string, object> { { "UserId", userId }, { "UserType", userType } }).FirstOrDefault() > 0)
-                return userId;
+                return DapperDataLayer.Query<int?>(connection, "SELECT EmployeeCode FROM SecurityUser WHERE SecurityUserCode=@UserId",
+                    new Dictionary<string, object> { { "UserId", userId } }).FirstOrDefault();
             return DapperDataLayer.Query<int?>(connection,
-                "SELECT TOP 1 SecurityUserCode FROM SecurityUser WHERE SectionCode=@SectionCode AND UserTypeCode=@UserType AND IsActive=1",
+                "SELECT EmployeeCode FROM SecurityUser WHERE SectionCode=@SectionCode AND UserTypeCode=@UserType AND IsActive=1",
                 new Dictionary<string, object> { { "SectionCode", sectionCode }, { "UserType", userType } }).FirstOrDefault();
         }
 
         public int? GetEmployeeTypeBySection(int userType, int? userId, string sectionCode)
         {
             if (userId.HasValue && _context.SecurityUsers.Any(u => u.SecurityUserCode == userId && u.UserTypeCode == userType))
-                return userId;
+                return _context.SecurityUsers.Where(u => u.SecurityUserCode == userId).Select(u => u.EmployeeCode).FirstOrDefault();
             return _context.SecurityUsers.Where(u => u.IsActive && u.UserTypeCode == userType && u.SectionCode == sectionCode)
-                .Select(u => (int?)u.SecurityUserCode).FirstOrDefault();
+                .Select(u => u.EmployeeCode).FirstOrDefault();
         }
 
         public int? GetEmployeeTypeByHirirarcyTrack(int employeeId, int userType, int? userId, HierarchyRequestTrackModel model)
