@@ -10,7 +10,7 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
     /// request type.
     /// </summary>
     [Table("WF_DisclaimerRequestSignatures")]
-    public class DisclaimerRequestSignature
+    public class DisclaimerRequestSignature : ISignatureStep
     {
         [Key]
         public long DisclaimerRequestSignatureId { get; set; }
@@ -31,5 +31,7 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
         public virtual SecurityUser SecurityUserNavigation { get; set; }
         [ForeignKey("Approved")]
         public virtual WfRequestStatus WFRequestStatusNavigation { get; set; }
+
+        int ISignatureStep.UserCode => UserId;
     }
 }

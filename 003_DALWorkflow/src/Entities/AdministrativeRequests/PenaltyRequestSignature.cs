@@ -6,7 +6,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace DAL.Workflow.Entities.AdministrativeRequests
 {
     [Table("WF_PenaltyRequestSignatures")]
-    public class PenaltyRequestSignature
+    public class PenaltyRequestSignature : ISignatureStep
     {
         [Key]
         public int PenaltyRequestSignatureCode { get; set; }

@@ -6,7 +6,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace DAL.Workflow.Entities.AdministrativeRequests
 {
     [Table("WF_ResignationRequestSignatures")]
-    public class ResignationRequestSignature
+    public class ResignationRequestSignature : ISignatureStep
     {
         [Key]
         public int ResignationRequestSignatureCode { get; set; }

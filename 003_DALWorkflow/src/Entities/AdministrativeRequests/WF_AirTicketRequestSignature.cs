@@ -5,7 +5,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace DAL.Workflow.Entities.AdministrativeRequests
 {
     [Table("WF_AirTicketRequestSignatures")]
-    public class WF_AirTicketRequestSignature
+    public class WF_AirTicketRequestSignature : ISignatureStep
     {
         [Key]
         public int AirTicketRequestSignatureCode { get; set; }

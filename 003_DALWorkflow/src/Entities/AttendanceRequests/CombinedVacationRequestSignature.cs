@@ -5,7 +5,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace DAL.Workflow.Entities.AttendanceRequests
 {
     [Table("WF_CombinedVacationRequestSignatures")]
-    public class CombinedVacationRequestSignature
+    public class CombinedVacationRequestSignature : ISignatureStep
     {
         [Key]
         public long VacationRequestSignatureCode { get; set; }

@@ -5,7 +5,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace DAL.Workflow.Entities.AttendanceRequests
 {
     [Table("WF_CompensationRequestForADayOfRestSignatures")]
-    public class CompensationRequestForADayOfRestSignature
+    public class CompensationRequestForADayOfRestSignature : ISignatureStep
     {
         [Key]
         public long CompensationRequestSignatureCode { get; set; }

@@ -7,7 +7,7 @@ namespace DAL.Workflow.Entities.AttendanceRequests
     /// <summary>
     /// One step of a fingerprint request's track: the signer, the turn and the decision.
     /// </summary>
-    public class FingerPrintRequestSignature
+    public class FingerPrintRequestSignature : ISignatureStep
     {
         [Key]
         public long FingerPrintRequestSignatureId { get; set; }
@@ -28,5 +28,7 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public virtual SecurityUser UserCodeNavigation { get; set; }
         [ForeignKey(nameof(Approved))]
         public virtual WfRequestStatus WfRequestStatus { get; set; }
+
+        int ISignatureStep.UserCode => UserId;
     }
 }

@@ -7,7 +7,7 @@ namespace DAL.Workflow.Entities.AttendanceRequests
     /// <summary>
     /// One step of a permission request's track: the signer, the turn and the decision.
     /// </summary>
-    public class PermissionRequestSignature
+    public class PermissionRequestSignature : ISignatureStep
     {
         [Key]
         public long PermissionRequestSignatureId { get; set; }
@@ -28,5 +28,7 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public virtual SecurityUser UserCodeNavigation { get; set; }
         [ForeignKey(nameof(Approved))]
         public virtual WfRequestStatus WfRequestStatus { get; set; }
+
+        int ISignatureStep.UserCode => UserId;
     }
 }

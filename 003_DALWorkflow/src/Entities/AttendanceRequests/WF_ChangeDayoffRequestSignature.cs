@@ -7,7 +7,7 @@ namespace DAL.Workflow.Entities.AttendanceRequests
     /// <summary>
     /// One step of a change day off request's track: the signer, the turn and the decision.
     /// </summary>
-    public class WF_ChangeDayoffRequestSignature
+    public class WF_ChangeDayoffRequestSignature : ISignatureStep
     {
         [Key]
         public long ChangeDayoffRequestSignatureId { get; set; }
@@ -28,5 +28,7 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public virtual SecurityUser SecurityUser { get; set; }
         [ForeignKey(nameof(Approved))]
         public virtual WfRequestStatus WF_RequestStatus { get; set; }
+
+        int ISignatureStep.UserCode => UserId;
     }
 }

@@ -6,7 +6,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace DAL.Workflow.Entities.FinancialRequests
 {
     [Table("WF_LoanRequestSignature")]
-    public class LoanRequestSignature
+    public class LoanRequestSignature : ISignatureStep
     {
         [Key]
         public long LoanRequestSignatureId { get; set; }
@@ -28,5 +28,8 @@ namespace DAL.Workflow.Entities.FinancialRequests
         public virtual SecurityUser UserCodeNavigation { get; set; }
         [ForeignKey(nameof(Approved))]
         public virtual WfRequestStatus WfRequestStatus { get; set; }
+
+        int ISignatureStep.UserCode => UserId;
+        byte ISignatureStep.Turn { get => (byte)Turn; set => Turn = value; }
     }
 }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace DAL.Workflow.IRepositories.AdministrativeRequests
 {
-    public interface IDisclaimerRequestSignatureRepo
+    public interface IDisclaimerRequestSignatureRepo : ISignatureRepo<DisclaimerRequestSignature>
     {
         List<DisclaimerRequestSignature> GetDisclaimerRequestSignatures(int requestCode);
         void AddRange(IEnumerable<DisclaimerRequestSignature> signatures);
@@ -13,11 +13,5 @@ namespace DAL.Workflow.IRepositories.AdministrativeRequests
         /// The id of the first open signature of the request's disclaimer, 0 when there is none.
         /// </summary>
         long GetSignatureIdForNotificationFirstSign(int requestCode);
-        DisclaimerRequestSignature GetSignatureById(long id);
-        /// <summary>
-        /// Stores the signer's decision on the signature and moves the request's chain on
-        /// (SignatureChain); returns the user code of the next signer now pending, else 0.
-        /// </summary>
-        int SaveSignature(DisclaimerRequestSignature signature, out long signatureId);
     }
 }

@@ -20,35 +20,17 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
 
         public int SaveSignature(ResignationRequestSignature entity, RequestType requestType, out long signatureId)
         {
-            signatureId = 0;
             var request = _context.ResignationRequests
                 .Include(p => p.ResignationRequestSignatures)
                 .First(p => p.ResignationRequestCode == entity.ResignationRequestCode);
             var signatures = request.ResignationRequestSignatures.OrderBy(p => p.StepNumber).ToList();
             var stored = signatures.First(p => p.ResignationRequestSignatureCode == entity.ResignationRequestSignatureCode);
 
-            stored.Approved = entity.Approved;
-            stored.Turn = entity.Turn;
-            stored.SignatureDate = entity.SignatureDate;
-            stored.SignatureTime = entity.SignatureTime;
-            stored.SignatureDateHijri = entity.SignatureDateHijri;
-            stored.SignatureComment = entity.SignatureComment;
-
             // A conditional approval (3) moves the track on like an approval.
-            int approved = stored.Approved == 3 ? (int)Approved.Approved : stored.Approved;
-            var decision = SignatureTrack.Decide(approved, signatures.Select(p => p.StepNumber).ToList(), stored.StepNumber, out int targetStep);
-            if (decision == SignatureTrack.Outcome.Next)
-            {
-                var target = signatures.First(p => p.StepNumber == targetStep);
-                target.Turn = (byte)SignatureTurn.YourTurn;
-                signatureId = target.ResignationRequestSignatureCode;
-                return target.UserCode;
-            }
-            if (decision == SignatureTrack.Outcome.Approved)
-                request.DepartmentApproval = (byte)WorkflowEnums.WfDepartmentApprovalEnum.Accepted;
-            else if (decision == SignatureTrack.Outcome.Refused)
-                request.DepartmentApproval = (byte)WorkflowEnums.WfDepartmentApprovalEnum.Refused;
-            return 0;
+            int approved = entity.Approved == 3 ? (int)Approved.Approved : entity.Approved;
+            var target = SignatureTrack.MoveOn(signatures, stored, entity, approved, a => request.DepartmentApproval = a);
+            signatureId = target?.ResignationRequestSignatureCode ?? 0;
+            return target?.UserCode ?? 0;
         }
 
         public int GetSignatureStepNumber(long signatureId)

@@ -60,31 +60,8 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
             var stored = signatures.First(p => p.ChangeDayoffRequestSignatureId == entity.ChangeDayoffRequestSignatureId);
             signatureId = stored.ChangeDayoffRequestSignatureId;
 
-            stored.Approved = entity.Approved;
-            stored.Turn = entity.Turn;
-            stored.SignatureDate = entity.SignatureDate;
-            stored.SignatureTime = entity.SignatureTime;
-            stored.SignatureDateHijri = entity.SignatureDateHijri;
-            stored.SignatureComment = entity.SignatureComment;
-
-            var decision = SignatureTrack.Decide(stored.Approved, signatures.Select(p => p.StepNumber).ToList(), stored.StepNumber, out int targetStep);
-            if (decision == SignatureTrack.Outcome.Next || decision == SignatureTrack.Outcome.Back)
-            {
-                var target = signatures.First(p => p.StepNumber == targetStep);
-                target.Turn = (byte)SignatureTurn.YourTurn;
-                if (decision == SignatureTrack.Outcome.Back)
-                {
-                    target.Approved = (int)Approved.Pending;
-                    target.SignatureCommentInverse = stored.SignatureComment;
-                    stored.Turn = (byte)SignatureTurn.NotYourTurn;
-                }
-                return target.UserId;
-            }
-            if (decision == SignatureTrack.Outcome.Approved)
-                request.DepartmentApproval = (int)WorkflowEnums.WfDepartmentApprovalEnum.Accepted;
-            else if (decision == SignatureTrack.Outcome.Refused)
-                request.DepartmentApproval = (int)WorkflowEnums.WfDepartmentApprovalEnum.Refused;
-            return 0;
+            var target = SignatureTrack.MoveOn(signatures, stored, entity, entity.Approved, a => request.DepartmentApproval = a);
+            return target?.UserId ?? 0;
         }
 
         public int GetSignatureStepNumber(long signatureId)

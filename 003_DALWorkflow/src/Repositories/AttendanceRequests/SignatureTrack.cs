@@ -1,3 +1,5 @@
+using DAL.Workflow.Entities;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -49,6 +51,42 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
                 default:
                     return Outcome.Stay;
             }
+        }
+
+        /// <summary>
+        /// Stores the signer's decision (entity) on its signature in the track, ordered by step, and
+        /// moves the track on as Decide says for approved: returns the signature whose turn it now
+        /// is, null when none; setDepartmentApproval receives the request's decision when the
+        /// track ends.
+        /// </summary>
+        internal static TSignature MoveOn<TSignature>(List<TSignature> signatures, TSignature stored, TSignature entity, int approved,
+            Action<byte> setDepartmentApproval) where TSignature : class, ISignatureStep
+        {
+            stored.Approved = entity.Approved;
+            stored.Turn = entity.Turn;
+            stored.SignatureDate = entity.SignatureDate;
+            stored.SignatureTime = entity.SignatureTime;
+            stored.SignatureDateHijri = entity.SignatureDateHijri;
+            stored.SignatureComment = entity.SignatureComment;
+
+            var decision = Decide(approved, signatures.Select(p => p.StepNumber).ToList(), stored.StepNumber, out int targetStep);
+            if (decision == Outcome.Next || decision == Outcome.Back)
+            {
+                var target = signatures.First(p => p.StepNumber == targetStep);
+                target.Turn = (byte)SignatureTurn.YourTurn;
+                if (decision == Outcome.Back)
+                {
+                    target.Approved = (byte)DAL.Workflow.Approved.Pending;
+                    target.SignatureCommentInverse = stored.SignatureComment;
+                    stored.Turn = (byte)SignatureTurn.NotYourTurn;
+                }
+                return target;
+            }
+            if (decision == Outcome.Approved)
+                setDepartmentApproval((byte)WorkflowEnums.WfDepartmentApprovalEnum.Accepted);
+            else if (decision == Outcome.Refused)
+                setDepartmentApproval((byte)WorkflowEnums.WfDepartmentApprovalEnum.Refused);
+            return null;
         }
     }
 }

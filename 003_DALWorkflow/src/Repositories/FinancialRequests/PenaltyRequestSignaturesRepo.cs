@@ -20,39 +20,15 @@ namespace DAL.Workflow.Repositories.FinancialRequests
 
         public int SaveSignature(PenaltyRequestSignature entity, RequestType requestType, out long signatureId)
         {
-            signatureId = 0;
             var request = _context.PenaltyRequests
                 .Include(p => p.WFPenaltyRequestSignature)
                 .First(p => p.PenaltyRequestCode == entity.PenaltyRequestCode);
             var signatures = request.WFPenaltyRequestSignature.OrderBy(p => p.StepNumber).ToList();
             var stored = signatures.First(p => p.PenaltyRequestSignatureCode == entity.PenaltyRequestSignatureCode);
 
-            stored.Approved = entity.Approved;
-            stored.Turn = entity.Turn;
-            stored.SignatureDate = entity.SignatureDate;
-            stored.SignatureTime = entity.SignatureTime;
-            stored.SignatureDateHijri = entity.SignatureDateHijri;
-            stored.SignatureComment = entity.SignatureComment;
-
-            var decision = SignatureTrack.Decide(stored.Approved, signatures.Select(p => p.StepNumber).ToList(), stored.StepNumber, out int targetStep);
-            if (decision == SignatureTrack.Outcome.Next || decision == SignatureTrack.Outcome.Back)
-            {
-                var target = signatures.First(p => p.StepNumber == targetStep);
-                target.Turn = (byte)SignatureTurn.YourTurn;
-                if (decision == SignatureTrack.Outcome.Back)
-                {
-                    target.Approved = (byte)Approved.Pending;
-                    target.SignatureCommentInverse = stored.SignatureComment;
-                    stored.Turn = (byte)SignatureTurn.NotYourTurn;
-                }
-                signatureId = target.PenaltyRequestSignatureCode;
-                return target.UserCode;
-            }
-            if (decision == SignatureTrack.Outcome.Approved)
-                request.DepartmentApproval = (byte)WorkflowEnums.WfDepartmentApprovalEnum.Accepted;
-            else if (decision == SignatureTrack.Outcome.Refused)
-                request.DepartmentApproval = (byte)WorkflowEnums.WfDepartmentApprovalEnum.Refused;
-            return 0;
+            var target = SignatureTrack.MoveOn(signatures, stored, entity, entity.Approved, a => request.DepartmentApproval = a);
+            signatureId = target?.PenaltyRequestSignatureCode ?? 0;
+            return target?.UserCode ?? 0;
         }
 
         public int GetSignatureStepNumber(long signatureId)
