@@ -1,93 +1,21 @@
-using System.Linq;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.Academic;
 using DAL.Workflow.IRepositories.Academic;
 using DAL.Workflow.Models;
 using DALTATO.ExtensionMethods.Paging;
-using Microsoft.EntityFrameworkCore;
 
 namespace DAL.Workflow.Repositories.Academic
 {
-    public class AcademicCoExtraCurricularActivityRepo : IAcademicCoExtraCurricularActivityRepo
+    public class AcademicCoExtraCurricularActivityRepo : AcademicRequestRepo<Academic_CoExtraCurricularActivity>, IAcademicCoExtraCurricularActivityRepo
     {
-        private readonly WorkflowContext _context;
-
-        public AcademicCoExtraCurricularActivityRepo(WorkflowContext context)
+        public AcademicCoExtraCurricularActivityRepo(WorkflowContext context) : base(context, m => m.AcademicCoExtraCurricularActivity)
         {
-            _context = context;
-        }
-
-        /// <summary>
-        /// The master requests that have an Academic_CoExtraCurricularActivity detail, filtered by the search.
-        /// </summary>
-        private IQueryable<WfMasterRequest> Search(RequestSearchModel search)
-        {
-            return AcademicRequestQuery.Filter(_context.WfMasterRequests.Include(m => m.AcademicCoExtraCurricularActivity)
-                .Where(m => m.AcademicCoExtraCurricularActivity != null), search);
-        }
-
-        public PagingResult<WfMasterRequest> GetAll(RequestSearchModel search)
-        {
-            return Search(search).ToPagingResult(search);
         }
 
         public PagingResult<WfMasterRequest> GetRequestsByType(RequestSearchModel search, int activityType)
         {
-            return Search(search).Where(m => m.AcademicCoExtraCurricularActivity.CurricularActivityTypeCode == activityType).ToPagingResult(search);
-        }
-
-        public WfMasterRequest GetById(int id)
-        {
-            return _context.WfMasterRequests.Include(m => m.AcademicCoExtraCurricularActivity)
-                .FirstOrDefault(m => m.MasterRequestCode == id && m.AcademicCoExtraCurricularActivity != null);
-        }
-
-        public WfMasterRequest GetDetails(int id)
-        {
-            return _context.WfMasterRequests.Include(m => m.AcademicCoExtraCurricularActivity)
-                .Include(m => m.WfMasterRequestsSignatures)
-                .FirstOrDefault(m => m.MasterRequestCode == id && m.AcademicCoExtraCurricularActivity != null);
-        }
-
-        public WfMasterRequest GetWithOutSigById(int id)
-        {
-            return _context.WfMasterRequests.AsNoTracking().Include(m => m.AcademicCoExtraCurricularActivity)
-                .FirstOrDefault(m => m.MasterRequestCode == id && m.AcademicCoExtraCurricularActivity != null);
-        }
-
-        public void Add(Academic_CoExtraCurricularActivity entity)
-        {
-            _context.Academic_CoExtraCurricularActivities.Add(entity);
-        }
-
-        /// <summary>
-        /// A detail already tracked under the same key takes the new values; otherwise the given
-        /// detail is attached as modified.
-        /// </summary>
-        public void Edit(Academic_CoExtraCurricularActivity entity)
-        {
-            var tracked = _context.Academic_CoExtraCurricularActivities.Local.FirstOrDefault(e => e.MasterRequestCode == entity.MasterRequestCode);
-            if (tracked == null || ReferenceEquals(tracked, entity))
-            {
-                _context.Entry(entity).State = EntityState.Modified;
-                return;
-            }
-            _context.Entry(tracked).CurrentValues.SetValues(entity);
-        }
-
-        /// <summary>
-        /// Removes the master request with its signatures and its loaded detail.
-        /// </summary>
-        public void Remove(WfMasterRequest entity)
-        {
-            var signatures = _context.WfMasterRequestsSignatures.Where(s => s.MasterRequestCode == entity.MasterRequestCode).ToList();
-            _context.WfMasterRequestsSignatures.RemoveRange(signatures);
-            if (entity.AcademicCoExtraCurricularActivity != null)
-            {
-                _context.Academic_CoExtraCurricularActivities.Remove(entity.AcademicCoExtraCurricularActivity);
-            }
-            _context.WfMasterRequests.Remove(entity);
+            return GetRequestsByType(search, m => m.AcademicCoExtraCurricularActivity.CurricularActivityTypeCode == activityType);
         }
     }
 }
