@@ -1,5 +1,6 @@
 // Stand-in for the SMTP server the program mails through: accepts mail on 127.0.0.1 (STARTTLS
 // with a self-signed certificate, any login) and writes each message, as received, to a folder.
+// The certificate it serves is written to that folder as certificate.pem, for a client to trust.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,6 +25,7 @@ namespace SmtpSink
         {
             Folder = Path.GetFullPath(folder);
             Directory.CreateDirectory(Folder);
+            File.WriteAllText(CertificateFile, _certificate.ExportCertificatePem());
             _listener = new TcpListener(IPAddress.Loopback, port);
             _listener.Start();
             Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
@@ -32,6 +34,7 @@ namespace SmtpSink
 
         public string Folder { get; }
         public int Port { get; }
+        public string CertificateFile => Path.Combine(Folder, "certificate.pem");
 
         public void Dispose()
         {
