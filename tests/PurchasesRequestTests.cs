@@ -86,10 +86,15 @@ namespace Workflow.Tests
             var request = JObject.Parse(await client.GetStringAsync($"/api/PurchasesRequest/{codes[0]}"));
             request["purchasesRequestNavigations"]["subject"] = "Paper 2000 edited";
             request["purchasesRequestNavigations"]["purchasesRequestDetails"][0]["quantity"] = 7;
+            client.DefaultRequestHeaders.Add("IsAuditingDataEnabled", "true");
+            client.DefaultRequestHeaders.Add("MenuCode", "9002");
             var put = await client.PutAsync($"/api/PurchasesRequest/{codes[0]}", new StringContent(request.ToString(), Encoding.UTF8, "application/json"));
             Assert.True(put.IsSuccessStatusCode, await put.Content.ReadAsStringAsync());
             request = JObject.Parse(await client.GetStringAsync($"/api/PurchasesRequest/{codes[0]}"));
             Assert.Equal("Paper 2000 edited", (string)request["purchasesRequestNavigations"]["subject"]);
+            // The edit's audit row keeps the stored subject as the old one.
+            var oldValues = (string)_factory.QueryLog("SELECT OldValues FROM AuditData WHERE MenuCode = 9002 AND Action = 'Modified' AND NewValues LIKE '%Paper 2000 edited%'");
+            Assert.Equal("Paper 2000", (string)JObject.Parse(oldValues)["Subject"]);
 
             var details = JObject.Parse(await client.GetStringAsync($"/api/PurchasesRequest/GetDetails/{codes[0]}"));
             Assert.Equal(Signer, (int)details["wfMasterRequestsSignatures"].Single()["userCode"]);

@@ -59,6 +59,18 @@ namespace Workflow.Tests
         }
 
         [Fact]
+        public async Task AuditRowOfAnAddedUserTypeHoldsItsSavedCode()
+        {
+            var client = _factory.CreateTenantClient(actionBy: 9001);
+            client.DefaultRequestHeaders.Add("IsAuditingDataEnabled", "true");
+            client.DefaultRequestHeaders.Add("MenuCode", "9001");
+            var code = await (await client.PostAsync("/api/UserType", Json(new UserTypeDto { Name = "Audited 9001", ArabicName = "مدقق" }))).Content.ReadAsStringAsync();
+
+            var newValues = (string)_factory.QueryLog("SELECT NewValues FROM AuditData WHERE MenuCode = 9001 AND Action = 'Added'");
+            Assert.Equal(int.Parse(code), (int)JObject.Parse(newValues)["UserTypeCode"]);
+        }
+
+        [Fact]
         public async Task MissingUserTypeIsAnsweredWithNoDataEverywhere()
         {
             var client = _factory.CreateTenantClient(actionBy: 3001);

@@ -100,6 +100,18 @@ namespace Workflow.Tests
             command.ExecuteNonQuery();
         }
 
+        /// <summary>
+        /// The first value of a query on branch 1's log database (audit rows).
+        /// </summary>
+        public object QueryLog(string sql)
+        {
+            using var connection = new SqliteConnection($"Data Source={Path.Combine(DataPath, "WorkflowLog_Branch1.db")}");
+            connection.Open();
+            using var command = connection.CreateCommand();
+            command.CommandText = sql;
+            return command.ExecuteScalar();
+        }
+
         protected override void Dispose(bool disposing)
         {
             base.Dispose(disposing);
