@@ -26,6 +26,7 @@ namespace Models.Workflow
         public GeneralRequests.Dto.WfGeneralsRequestOutPutDto GeneralsRequestNavigations { get; set; }
         public AdministrativeRequests.Dto.WfVehiclesRequestOutPutDto VehiclesRequestNavigations { get; set; }
         public AdministrativeRequests.Dto.WfMaintenancesRequestOutPutDto MaintenancesRequestNavigations { get; set; }
+        public AdministrativeRequests.Dto.EmployeeDelegationRequestDto EmployeeDelegationRequestNavigations { get; set; }
         public AdministrativeRequests.Dto.WfBackToWorkRequestOutPutDto BackToWorkRequest { get; set; }
         public System.Collections.Generic.List<AdministrativeRequests.Dto.WfChangeEmployeeDataRequestOutPutDto> ChangeEmployeeDataRequest { get; set; }
         public AdministrativeRequests.Dto.WfMedicalInquiryRequestOutPutDto MedicalInquiryRequest { get; set; }

@@ -48,6 +48,7 @@ namespace BLL.Workflow.Helper
             CreateMap<DAL.Workflow.Entities.MobileNotificationTemplate, MobileNotificationTemplateDto>();
             CreateMap<DAL.Workflow.Entities.AdministrativeRequests.VehiclesRequest, Models.Workflow.AdministrativeRequests.Dto.WfVehiclesRequestOutPutDto>().ReverseMap();
             CreateMap<DAL.Workflow.Entities.AdministrativeRequests.TransferRequest, Models.Workflow.AdministrativeRequests.Dto.WfTransferRequestOutPutDto>().ReverseMap();
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.EmployeeDelegationRequest, Models.Workflow.AdministrativeRequests.Dto.EmployeeDelegationRequestDto>().ReverseMap();
             CreateMap<DAL.Workflow.Entities.AdministrativeRequests.SocialCareRequest, Models.Workflow.FinancialRequests.Dto.WfSocialCareRequestOutPutDto>().ReverseMap();
             CreateMap<DAL.Workflow.Entities.RecruitRequests.RenewContractRequest, Models.Workflow.RecruitRequests.Dto.WfRenewContractRequestOutPutDto>().ReverseMap();
             CreateMap<DAL.Workflow.Entities.RecruitRequests.NewJobRequest, Models.Workflow.RecruitRequests.Dto.WfNewJobRequestOutPutDto>().ReverseMap();
