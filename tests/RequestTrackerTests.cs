@@ -61,6 +61,9 @@ INSERT OR IGNORE INTO WF_MasterRequests (MasterRequestCode, RequestTypeCode, Emp
             var arabic = await Search(new { PagingRequest = new { PageNumber = 2, PageSize = 3 } }, culture: "ar");
             Assert.Equal(new[] { 1000 }, Codes(arabic));
             Assert.Equal(("سلفة", "أحمد المتعقب"), ((string)arabic["items"][0]["requestTypeName"], (string)arabic["items"][0]["employeeName"]));
+
+            foreach (var (direction, codes) in new[] { (0, new[] { 1000, 1001, 1002, 1003 }), (1, new[] { 1003, 1002, 1001, 1000 }) })
+                Assert.Equal(codes, Codes(await Search(new { PagingRequest = new { PageNumber = 1, PageSize = 10, Sort = new[] { new { ColumnName = "RequestDate", SortDirection = direction } } } })));
         }
 
         [Fact]
@@ -70,7 +73,8 @@ INSERT OR IGNORE INTO WF_MasterRequests (MasterRequestCode, RequestTypeCode, Emp
             Assert.Equal(new[] { 1003 }, Codes(await Search(new { SrchRequestType = 1001, SrchFollowStatus = 1, PagingRequest = paging })));
             Assert.Equal(new[] { 1002, 1000 }, Codes(await Search(new { DeptPending = true, DeptRefused = true, PagingRequest = paging })));
             // Quick search ignores the detailed filters: text of notes, an exact employee or type code.
-            Assert.Equal(new[] { 1001 }, Codes(await Search(new { IsQuickSearch = true, SrchQuickSearch = "summer", SrchRequestType = 1000, PagingRequest = paging })));
+            foreach (var text in new[] { "summer", " summer " })
+                Assert.Equal(new[] { 1001 }, Codes(await Search(new { IsQuickSearch = true, SrchQuickSearch = text, SrchRequestType = 1000, PagingRequest = paging })));
             Assert.Equal(new[] { 1002, 1001, 1000 }, Codes(await Search(new { IsQuickSearch = true, SrchQuickSearch = "1000", PagingRequest = paging })));
             Assert.Empty(Codes(await Search(new { IsQuickSearch = true, SrchQuickSearch = "100", PagingRequest = paging })));
         }

@@ -79,7 +79,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                 FollowStatus = x.FollowStatusCode == (byte)WorkflowEnums.WfFollowStatusEnum.Closed
                                ? WorkflowCommonRes.CloseTheFollowUp
                                : WorkflowCommonRes.UnderFollowUpLabel,
-                RequestDate = x.RequestDate.GetValueOrDefault(),
+                RequestDate = x.RequestDate ?? default(DateTime),
                 CreationDate = x.CreationDate,
                 FollowStatusCode = x.FollowStatusCode,
                 Notes = x.Notes,
@@ -97,7 +97,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         /// </summary>
         private IQueryable<RequestTrackerModel> ApplayQuickSearch(RequestTrackerSearchModel search, IQueryable<RequestTrackerModel> requestTracker)
         {
-            search.SrchQuickSearch.Trim();
+            search.SrchQuickSearch = search.SrchQuickSearch.Trim();
             requestTracker = requestTracker.Where(p =>   p.EmployeeArabicName.Contains(search.SrchQuickSearch.Trim()) 
                                                       || p.EmployeeEnglishName.Contains(search.SrchQuickSearch)
                                                       || ( p.EmployeeCode.HasValue && ( p.EmployeeCode.Value.ToString() == search.SrchQuickSearch ))
