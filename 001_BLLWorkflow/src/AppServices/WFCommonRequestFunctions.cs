@@ -426,7 +426,7 @@ namespace BLL.Workflow.AppServices
 
             foreach (int item in listUserId)
             {
-                using (IDbConnection db = new SqlConnection(connectionString))
+                using (IDbConnection db = SharedKernel.Global.ConnectionStringData.CreateConnection(connectionString))
                 {
                     // SCOPE_IDENTITY is run in the same batch as the INSERT, so it returns this
                     // row's key and not one produced by a trigger. The two inserts share no

@@ -68,7 +68,7 @@ namespace DAL.Workflow.Repositories
         public EmpDelegation GetDelegatorUser(DateTime requestDate, int employeeId, RequestType requestType, string connection)
         {
             var requestTypeId = (int)requestType;
-            using (IDbConnection dbConnection = new SqlConnection(connection))
+            using (IDbConnection dbConnection = SharedKernel.Global.ConnectionStringData.CreateConnection(connection))
             {
                 StringBuilder sqlCommand = new StringBuilder();
                 sqlCommand.AppendLine("SELECT * FROM Emp_Delegation  ");

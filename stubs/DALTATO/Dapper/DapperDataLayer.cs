@@ -4,7 +4,6 @@ using Dapper;
 using SharedKernel.Global;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 
 namespace DALTATO.Dapper
 {
@@ -14,7 +13,7 @@ namespace DALTATO.Dapper
         {
             using (var connection = ConnectionStringData.CreateConnection(connectionString))
             {
-                return connection.Query<T>(ForProvider(sql), ToParameters(parameters)).ToList();
+                return connection.Query<T>(sql, ToParameters(parameters)).ToList();
             }
         }
 
@@ -22,7 +21,7 @@ namespace DALTATO.Dapper
         {
             using (var connection = ConnectionStringData.CreateConnection(connectionString))
             {
-                return connection.Query(ForProvider(sql), ToParameters(parameters)).ToList();
+                return connection.Query(sql, ToParameters(parameters)).ToList();
             }
         }
 
@@ -30,16 +29,8 @@ namespace DALTATO.Dapper
         {
             using (var connection = ConnectionStringData.CreateConnection(connectionString))
             {
-                return connection.Execute(ForProvider(sql), ToParameters(parameters));
+                return connection.Execute(sql, ToParameters(parameters));
             }
-        }
-
-        /// <summary>
-        /// On the SQLite stand-in, T-SQL's Unicode literals (N'text') are plain literals ('text').
-        /// </summary>
-        private static string ForProvider(string sql)
-        {
-            return ConnectionStringData.IsSqlite ? Regex.Replace(sql, @"(?<![\w'])N'", "'") : sql;
         }
 
         private static DynamicParameters ToParameters(Dictionary<string, object> parameters)

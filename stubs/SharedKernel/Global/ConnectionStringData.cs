@@ -45,14 +45,14 @@ namespace SharedKernel.Global
 
         /// <summary>
         /// A connection to the database of the connection string, not yet open. On the SQLite
-        /// stand-in it knows the T-SQL functions the given SQL calls.
+        /// stand-in it knows the T-SQL functions and forms the given SQL uses.
         /// </summary>
         public static DbConnection CreateConnection(string connectionString)
         {
             if (!IsSqlite)
                 return new SqlConnection(connectionString);
 
-            var connection = new SqliteConnection(connectionString);
+            var connection = new SqliteTSqlConnection(connectionString);
             connection.StateChange += (sender, e) =>
             {
                 if (e.CurrentState == System.Data.ConnectionState.Open)
@@ -68,6 +68,7 @@ namespace SharedKernel.Global
         {
             connection.CreateFunction("GETDATE", () => DateTime.Now);
             connection.CreateFunction("ISNULL", (object value, object replacement) => value ?? replacement);
+            connection.CreateFunction("SCOPE_IDENTITY", () => SQLitePCL.raw.sqlite3_last_insert_rowid(connection.Handle));
         }
     }
 }

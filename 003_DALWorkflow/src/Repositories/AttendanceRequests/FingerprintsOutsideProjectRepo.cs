@@ -69,7 +69,7 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
         {
             try
             {
-                using (SqlConnection conn = new SqlConnection(ConnectionManager.BranchConnectionString))
+                using (var conn = ConnectionStringData.CreateConnection(ConnectionManager.BranchConnectionString))
                 {
                     var insertQuery = new StringBuilder();
                     insertQuery.Append("update FingerAreaLogs set FingerAreaProjectsCode=@FingerAreaProjectsCode  where  FingerAreaLogId=@FingerAreaLogId");
@@ -109,7 +109,7 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
 
         public FingerAreaLogsModel GetById(int id)
         {
-            using (SqlConnection conn = new SqlConnection(ConnectionManager.BranchConnectionString))
+            using (var conn = ConnectionStringData.CreateConnection(ConnectionManager.BranchConnectionString))
             {
                 var selectSql = new StringBuilder();
                 // The id is matched against LoginId, not FingerAreaLogId. The tasks below are then
@@ -136,7 +136,7 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
         public List<EmployeeFingerAreaPointgModel> GetEmployeeFingerprintsOutsideProject(int? employeeCode, DateTime? srchFromDate, DateTime? SrchToDate, int? SrchSectionCode, int? SrchDepartmentCode,int? SrchFingerAreaCode)
         {
 
-            using (SqlConnection conn = new SqlConnection(ConnectionManager.BranchConnectionString))
+            using (var conn = ConnectionStringData.CreateConnection(ConnectionManager.BranchConnectionString))
             {
                 var selectSql = new StringBuilder();
                 selectSql.Append("select empFingerArea.FingerAreaCode,");
