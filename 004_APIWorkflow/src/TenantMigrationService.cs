@@ -1,7 +1,11 @@
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories;
+using Dapper;
 using SharedKernel.Global;
+using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
+using System;
+using System.IO;
 using System.Threading.Tasks;
 
 namespace API.Workflow
@@ -28,10 +32,16 @@ namespace API.Workflow
                 var options = new DbContextOptionsBuilder<WorkflowContext>();
                 if (ConnectionStringData.IsSqlite)
                 {
-                    // The T-SQL migrations can't run on the SQLite stand-in: the schema comes from the model.
-                    options.UseSqlite(connectionString);
+                    // The T-SQL migrations can't run on the SQLite stand-in: the schema comes from the
+                    // model, and the tables only the code's SQL names from stubs/sqlite/branch.sql; the
+                    // branch's payroll database gets the tables the payroll sync writes. Only here are
+                    // the stand-in's missing database files created.
+                    options.UseSqlite(Creating(connectionString));
                     using var context = new WorkflowContext(options.Options);
                     await context.Database.EnsureCreatedAsync();
+                    await context.Database.ExecuteSqlRawAsync(Script("branch"));
+                    using var payroll = new SqliteConnection(Creating(ConnectionStringData.GetConnectionString(null, branch.PayrollServerName, branch.PayrollDataBaseName)));
+                    await payroll.ExecuteAsync(Script("payroll"));
                 }
                 else
                 {
@@ -40,6 +50,16 @@ namespace API.Workflow
                     await context.Database.MigrateAsync();
                 }
             }
+        }
+
+        private static string Creating(string connectionString)
+        {
+            return new SqliteConnectionStringBuilder(connectionString) { Mode = SqliteOpenMode.ReadWriteCreate }.ConnectionString;
+        }
+
+        private static string Script(string name)
+        {
+            return File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "sqlite", name + ".sql"));
         }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the maker's SharedKernel connection data (not served by any registry): builds
 // connection strings and opens connections, and holds the current branch and user. With the
 // setting ConnectionData:DbProvider = Sqlite it builds them for the SQLite stand-in of SQL Server
-// instead: one file per database under SqliteDataPath.
+// instead: one file per database under SqliteDataPath, opened only where it exists (the start-up
+// migration creates the branch and payroll databases).
 using Microsoft.Data.Sqlite;
 using System;
 using System.Data.Common;
@@ -32,7 +33,8 @@ namespace SharedKernel.Global
             {
                 return new SqliteConnectionStringBuilder
                 {
-                    DataSource = Path.Combine(Path.GetFullPath(SqliteDataPath), (databaseName ?? string.Empty) + ".db")
+                    DataSource = Path.Combine(Path.GetFullPath(SqliteDataPath), (databaseName ?? string.Empty) + ".db"),
+                    Mode = SqliteOpenMode.ReadWrite
                 }.ConnectionString;
             }
             var builder = string.IsNullOrEmpty(connectionString)
