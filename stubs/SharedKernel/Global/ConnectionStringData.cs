@@ -1,7 +1,8 @@
 // Stand-in for the maker's SharedKernel connection data (not served by any registry): builds
 // connection strings and opens connections, and holds the current branch and user. With the
 // setting ConnectionData:DbProvider = Sqlite it builds them for the SQLite stand-in of SQL Server
-// instead: one file per database under SqliteDataPath.
+// instead: one file per database under SqliteDataPath, opened only where it exists (the start-up
+// migration creates the branch and payroll databases).
 using Microsoft.Data.Sqlite;
 using System;
 using System.Data.Common;
@@ -32,7 +33,8 @@ namespace SharedKernel.Global
             {
                 return new SqliteConnectionStringBuilder
                 {
-                    DataSource = Path.Combine(Path.GetFullPath(SqliteDataPath), (databaseName ?? string.Empty) + ".db")
+                    DataSource = Path.Combine(Path.GetFullPath(SqliteDataPath), (databaseName ?? string.Empty) + ".db"),
+                    Mode = SqliteOpenMode.ReadWrite
                 }.ConnectionString;
             }
             var builder = string.IsNullOrEmpty(connectionString)
@@ -45,14 +47,14 @@ namespace SharedKernel.Global
 
         /// <summary>
         /// A connection to the database of the connection string, not yet open. On the SQLite
-        /// stand-in it knows the T-SQL functions the given SQL calls.
+        /// stand-in it knows the T-SQL functions and forms the given SQL uses.
         /// </summary>
         public static DbConnection CreateConnection(string connectionString)
         {
             if (!IsSqlite)
                 return new SqlConnection(connectionString);
 
-            var connection = new SqliteConnection(connectionString);
+            var connection = new SqliteTSqlConnection(connectionString);
             connection.StateChange += (sender, e) =>
             {
                 if (e.CurrentState == System.Data.ConnectionState.Open)
@@ -68,6 +70,7 @@ namespace SharedKernel.Global
         {
             connection.CreateFunction("GETDATE", () => DateTime.Now);
             connection.CreateFunction("ISNULL", (object value, object replacement) => value ?? replacement);
+            connection.CreateFunction("SCOPE_IDENTITY", () => SQLitePCL.raw.sqlite3_last_insert_rowid(connection.Handle));
         }
     }
 }
