@@ -1,5 +1,7 @@
 using API.Workflow;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Entities.BasicData;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Quartz;
@@ -29,9 +31,12 @@ namespace Workflow.Tests
                 _factory.ExecuteOnBranch("INSERT OR IGNORE INTO WF_RequestStatus (RequestStatusId, RequestStatusNameEn) VALUES (0, 'Pending'), (1, 'Approved'), (2, 'Refused');" +
                     "INSERT OR REPLACE INTO ConfigParameter (ConfigKey, ConfigValue, ConfigCategoryCode, OrderNo) VALUES ('MailHost', '127.0.0.1', 3, 1), " +
                     $"('MailPort', '{_factory.Sink.Port}', 3, 2), ('MailUserName', 'workflow@example.com', 3, 3), ('MailPassword', '', 3, 4), ('MailSenderName', 'Workflow', 3, 5);");
-                db.Add(new EmployeesExtend { EmployeeCode = 4001 });
-                db.Add(new Employee { EmployeeCode = 4001, Name = "Approver 4001", EMail = "approver4001@example.com", IsActive = true });
-                db.Add(new SecurityUser { SecurityUserCode = 4001, EmployeeCode = 4001, UserName = "approver4001", IsActive = true });
+                foreach (var user in new[] { 4001, 7001, 7002 })
+                {
+                    db.Add(new EmployeesExtend { EmployeeCode = user });
+                    db.Add(new Employee { EmployeeCode = user, Name = "Approver " + user, EMail = $"approver{user}@example.com", IsActive = true });
+                    db.Add(new SecurityUser { SecurityUserCode = user, EmployeeCode = user, UserName = "approver" + user, IsActive = true });
+                }
                 // Request type 4001 is auto-approved after one day; 4002 gets the reminders (every hour of the day).
                 foreach (var (id, auto) in new[] { (4001, true), (4002, false) })
                 {
@@ -44,6 +49,18 @@ namespace Workflow.Tests
                     db.Add(new WfMasterRequest { MasterRequestCode = id, RequestTypeCode = id, TrackCode = id, EmployeeCode = 4001, CreatedBy = 4001, CreationDate = DateTime.Now.AddHours(-30) });
                     db.Add(new WfMasterRequestsSignature { MasterRequestSignatureCode = id, MasterRequestCode = id, UserCode = 4001, StepNumber = 1 });
                 }
+                // Permission requests (type 2) sign in their own table, auto-approved after two days:
+                // 7001 waits for five days on its first signer (7002 signs next), 7002 for one day.
+                if (db.WfRequestTypes.Find(2) == null)
+                    db.Add(new WfRequestType { RequestTypeId = 2, RequestTypeNameEn = "Permission" });
+                db.Add(new TimePermissionsType { TimePermissionCode = 7001, Name = "Early leave 7001", Arabic_Name = "انصراف مبكر" });
+                db.Add(new WfTrack { TrackId = 7001, TrackName = "مسار 7001", TrackNameEn = "Track 7001", RequestTypeId = 2 });
+                db.Add(new WFSendEmailSetup { SendEmailSetupCode = 7001, RequestTypeId = 2, AutoApprovalRequest = true, AutoApprovalDaysCount = 2, FLevelFromHourCount = 0,
+                    FLevelToHourCount = 48, FLevelHoursRepeatReminder = string.Join(",", Enumerable.Range(0, 24)), ToUpLevelUserAfterHourCount = 1000 });
+                foreach (var (id, days) in new[] { (7001, 5), (7002, 1) })
+                    db.Add(new PermissionRequest { PermissionRequestId = id, EmployeeId = 7001, TimePermissionCode = 7001, TrackCode = 7001, PermissionsDate = DateTime.Today,
+                        AddBy = 7001, AddDate = DateTime.Now.AddDays(-days), PermissionRequestSignatures = { new PermissionRequestSignature { PermissionRequestSignatureId = id, UserId = 7001, StepNumber = 1 },
+                            new PermissionRequestSignature { PermissionRequestSignatureId = id + 10, UserId = 7002, StepNumber = 2, Turn = 2 } } });
                 db.Add(new WfEmailTemplate { EmailTemplateCode = 4050, EmailTemplateTypeCode = 50, Subject = "Reminder", Body = "First level: @Model.PendingCount x @Model.RequestName" });
                 db.Add(new WfEmailTemplate { EmailTemplateCode = 4051, EmailTemplateTypeCode = 51, Subject = "Reminder", Body = "Up level: @Model.PendingCount x @Model.RequestName on @Model.PendingOnEmployee" });
                 db.SaveChanges();
@@ -53,20 +70,41 @@ namespace Workflow.Tests
             await quartz.Scheduler.TriggerJob(new JobKey("AutoApprovalRequest"));
 
             string[] mails = Array.Empty<string>();
-            byte approved = 0;
-            for (var waited = 0; waited < 60 && (approved == 0 || mails.Length < 2); waited++)
+            byte approved = 0, permissionApproved = 0;
+            for (var waited = 0; waited < 60 && (approved == 0 || permissionApproved == 0 || mails.Length < 2 || (await quartz.Scheduler.GetCurrentlyExecutingJobs()).Any()); waited++)
             {
                 await Task.Delay(1000);
                 using (var db = _factory.BranchContext())
+                {
                     approved = db.Set<WfMasterRequestsSignature>().Single(s => s.MasterRequestSignatureCode == 4001).Approved;
+                    permissionApproved = db.Set<PermissionRequestSignature>().Single(s => s.PermissionRequestSignatureId == 7001).Approved;
+                }
                 mails = Directory.GetFiles(_factory.Sink.Folder).Select(File.ReadAllText).Where(m => m.Contains("Type 4002")).ToArray();
             }
 
             Assert.Equal(1, approved);
+            Assert.Equal(1, permissionApproved);
             Assert.Contains(mails, m => m.Contains("First level: 1 x Type 4002") && m.Contains("approver4001@example.com"));
             Assert.Contains(mails, m => m.Contains("Up level: 1 x Type 4002 on Approver 4001"));
             using (var db = _factory.BranchContext())
+            {
                 Assert.Equal(0, db.Set<WfMasterRequestsSignature>().Single(s => s.MasterRequestSignatureCode == 4002).Approved);
+                // The next signer's turn comes on 7001; 7002, not yet overdue, stays pending.
+                Assert.Equal(0, db.Set<PermissionRequestSignature>().Single(s => s.PermissionRequestSignatureId == 7011).Turn);
+                Assert.Equal(0, db.Set<PermissionRequestSignature>().Single(s => s.PermissionRequestSignatureId == 7002).Approved);
+            }
+
+            // With reminders instead of auto-approval, the next signer of 7001 gets one for the permission now due.
+            _factory.ExecuteOnBranch("UPDATE WF_SendEmailSetup SET AutoApprovalRequest = 0 WHERE SendEmailSetupCode = 7001");
+            await quartz.Scheduler.TriggerJob(new JobKey("AutoApprovalRequest"));
+            string[] reminders = Array.Empty<string>();
+            for (var waited = 0; waited < 60 && reminders.Length == 0; waited++)
+            {
+                await Task.Delay(1000);
+                reminders = Directory.GetFiles(_factory.Sink.Folder).Select(File.ReadAllText)
+                    .Where(m => m.Contains("approver7002@example.com") && m.Contains("First level: 1 x Permission")).ToArray();
+            }
+            Assert.NotEmpty(reminders);
         }
     }
 }
