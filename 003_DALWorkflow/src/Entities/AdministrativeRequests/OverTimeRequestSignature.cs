@@ -6,7 +6,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace DAL.Workflow.Entities.AdministrativeRequests
 {
     [Table("WF_OverTimeRequestSignatures")]
-    public class OverTimeRequestSignature
+    public class OverTimeRequestSignature : ISignatureStep
     {
         [Key]
         public long OverTimeRequestSignatureId { get; set; }
@@ -29,5 +29,8 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
         public virtual WfRequestStatus WfRequestStatus { get; set; }
         [ForeignKey("UserId")]
         public virtual SecurityUser UserCodeNavigation { get; set; }
+
+        int ISignatureStep.UserCode => UserId;
+        byte ISignatureStep.Turn { get => Turn.GetValueOrDefault(); set => Turn = value; }
     }
 }

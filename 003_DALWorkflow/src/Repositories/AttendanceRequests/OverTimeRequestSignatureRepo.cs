@@ -30,39 +30,15 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
 
         public int SaveSignature(OverTimeRequestSignature entity, RequestType requestType, out long signatureId)
         {
-            signatureId = 0;
             var request = _context.Set<OverTimeRequest>()
                 .Include(p => p.WfOverTimeRequestSignatures)
                 .First(p => p.OverTimeRequestId == entity.OverTimeRequestId);
             var signatures = request.WfOverTimeRequestSignatures.OrderBy(p => p.StepNumber).ToList();
             var stored = signatures.First(p => p.OverTimeRequestSignatureId == entity.OverTimeRequestSignatureId);
 
-            stored.Approved = entity.Approved;
-            stored.Turn = entity.Turn;
-            stored.SignatureDate = entity.SignatureDate;
-            stored.SignatureTime = entity.SignatureTime;
-            stored.SignatureDateHijri = entity.SignatureDateHijri;
-            stored.SignatureComment = entity.SignatureComment;
-
-            var decision = SignatureTrack.Decide(stored.Approved, signatures.Select(p => p.StepNumber).ToList(), stored.StepNumber, out int targetStep);
-            if (decision == SignatureTrack.Outcome.Next || decision == SignatureTrack.Outcome.Back)
-            {
-                var target = signatures.First(p => p.StepNumber == targetStep);
-                target.Turn = (byte)SignatureTurn.YourTurn;
-                if (decision == SignatureTrack.Outcome.Back)
-                {
-                    target.Approved = (byte)Approved.Pending;
-                    target.SignatureCommentInverse = stored.SignatureComment;
-                    stored.Turn = (byte)SignatureTurn.NotYourTurn;
-                }
-                signatureId = target.OverTimeRequestSignatureId;
-                return target.UserId;
-            }
-            if (decision == SignatureTrack.Outcome.Approved)
-                request.DepartmentApproval = (byte)WorkflowEnums.WfDepartmentApprovalEnum.Accepted;
-            else if (decision == SignatureTrack.Outcome.Refused)
-                request.DepartmentApproval = (byte)WorkflowEnums.WfDepartmentApprovalEnum.Refused;
-            return 0;
+            var target = SignatureTrack.MoveOn(signatures, stored, entity, entity.Approved, a => request.DepartmentApproval = a);
+            signatureId = target?.OverTimeRequestSignatureId ?? 0;
+            return target?.UserId ?? 0;
         }
 
         public int GetSignatureStepNumber(long signatureId)

@@ -10,54 +10,11 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
     /// </summary>
     internal static class SignatureTrack
     {
-        internal enum Outcome
-        {
-            /// <summary>The step targetStep signs next.</summary>
-            Next,
-            /// <summary>Inversed: the step targetStep signs again.</summary>
-            Back,
-            /// <summary>The last step approved: the request is approved.</summary>
-            Approved,
-            /// <summary>A step refused: the request is refused.</summary>
-            Refused,
-            /// <summary>Nothing moves (an inverse on the first step, or a pending decision).</summary>
-            Stay
-        }
-
         /// <summary>
-        /// An approval passes the turn to the next higher step, or approves the request at the
-        /// last step; a refusal refuses the request; an inverse returns the turn to the step
-        /// before.
-        /// </summary>
-        internal static Outcome Decide(int approved, List<int> steps, int currentStep, out int targetStep)
-        {
-            targetStep = 0;
-            switch (approved)
-            {
-                case (int)DAL.Workflow.Approved.Approved:
-                    var next = steps.Where(p => p > currentStep).OrderBy(p => p).ToList();
-                    if (next.Count == 0)
-                        return Outcome.Approved;
-                    targetStep = next[0];
-                    return Outcome.Next;
-                case (int)DAL.Workflow.Approved.Refused:
-                    return Outcome.Refused;
-                case (int)DAL.Workflow.Approved.Inverse:
-                    var previous = steps.Where(p => p < currentStep).OrderByDescending(p => p).ToList();
-                    if (previous.Count == 0)
-                        return Outcome.Stay;
-                    targetStep = previous[0];
-                    return Outcome.Back;
-                default:
-                    return Outcome.Stay;
-            }
-        }
-
-        /// <summary>
-        /// Stores the signer's decision (entity) on its signature in the track, ordered by step, and
-        /// moves the track on as Decide says for approved: returns the signature whose turn it now
-        /// is, null when none; setDepartmentApproval receives the request's decision when the
-        /// track ends.
+        /// Stores the signer's decision (entity) on its signature in the track and moves the track on
+        /// by the signature chain's rule (SignatureChain.MoveOn) for approved: returns the signature
+        /// whose turn it now is, null when none; setDepartmentApproval receives the request's
+        /// decision when the track ends.
         /// </summary>
         internal static TSignature MoveOn<TSignature>(List<TSignature> signatures, TSignature stored, TSignature entity, int approved,
             Action<byte> setDepartmentApproval) where TSignature : class, ISignatureStep
@@ -69,24 +26,11 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
             stored.SignatureDateHijri = entity.SignatureDateHijri;
             stored.SignatureComment = entity.SignatureComment;
 
-            var decision = Decide(approved, signatures.Select(p => p.StepNumber).ToList(), stored.StepNumber, out int targetStep);
-            if (decision == Outcome.Next || decision == Outcome.Back)
-            {
-                var target = signatures.First(p => p.StepNumber == targetStep);
-                target.Turn = (byte)SignatureTurn.YourTurn;
-                if (decision == Outcome.Back)
-                {
-                    target.Approved = (byte)DAL.Workflow.Approved.Pending;
-                    target.SignatureCommentInverse = stored.SignatureComment;
-                    stored.Turn = (byte)SignatureTurn.NotYourTurn;
-                }
-                return target;
-            }
-            if (decision == Outcome.Approved)
-                setDepartmentApproval((byte)WorkflowEnums.WfDepartmentApprovalEnum.Accepted);
-            else if (decision == Outcome.Refused)
-                setDepartmentApproval((byte)WorkflowEnums.WfDepartmentApprovalEnum.Refused);
-            return null;
+            int nextUser = SignatureChain.MoveOn(signatures, stored, (byte)approved, stored.SignatureComment,
+                s => s.StepNumber, s => s.UserCode, s => s.Turn,
+                (s, t) => s.Turn = t, (s, a) => s.Approved = a, (s, c) => s.SignatureCommentInverse = c,
+                setDepartmentApproval);
+            return nextUser == 0 ? null : signatures.First(s => s.UserCode == nextUser && s.Turn == (byte)SignatureTurn.YourTurn);
         }
     }
 }
