@@ -24,18 +24,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public PagingResult<WfMasterRequest> GetAll(RequestSearchModel search)
         {
-            var query = _context.WfMasterRequests.AsNoTracking().AsQueryable();
-            if (search.SrchRequestType.HasValue)
-                query = query.Where(p => p.RequestTypeCode == search.SrchRequestType);
-            if (search.SrchEmployeeCode.HasValue)
-                query = query.Where(p => p.EmployeeCode == search.SrchEmployeeCode);
-            if (search.SrchRequestStatus.HasValue)
-                query = query.Where(p => p.RequestStatusId == search.SrchRequestStatus);
-            if (search.SrchFromDate.HasValue)
-                query = query.Where(p => p.RequestDate >= search.SrchFromDate.Value.Date);
-            if (search.SrchToDate.HasValue)
-                query = query.Where(p => p.RequestDate < search.SrchToDate.Value.Date.AddDays(1));
-            return query.OrderByDescending(p => p.MasterRequestCode).ToPagingResult(search);
+            return MasterRequestQuery.Filter(_context.WfMasterRequests.AsNoTracking(), search).ToPagingResult(search);
         }
 
         public WfMasterRequest GetById(int id)

@@ -40,7 +40,7 @@ namespace DAL.Workflow.Repositories
 
         public PagingResult<WfMasterRequest> GetAll(RequestSearchModel search)
         {
-            return AcademicRequestQuery.Filter(Requests().AsNoTracking(), search).ToPagingResult(search);
+            return MasterRequestQuery.Filter(Requests().AsNoTracking(), search).ToPagingResult(search);
         }
 
         public WfMasterRequest GetById(int id)

@@ -33,7 +33,7 @@ namespace DAL.Workflow.Repositories.Academic
         /// </summary>
         private IQueryable<WfMasterRequest> Search(RequestSearchModel search)
         {
-            return AcademicRequestQuery.Filter(_context.WfMasterRequests.Include(_detail).Where(_hasDetail), search);
+            return MasterRequestQuery.Filter(_context.WfMasterRequests.Include(_detail).Where(_hasDetail), search);
         }
 
         public PagingResult<WfMasterRequest> GetAll(RequestSearchModel search)

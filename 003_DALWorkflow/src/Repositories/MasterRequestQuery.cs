@@ -3,13 +3,13 @@ using DAL.Workflow.Entities;
 using DAL.Workflow.Models;
 using DALTATO.ExtensionMethods;
 
-namespace DAL.Workflow.Repositories.Academic
+namespace DAL.Workflow.Repositories
 {
     /// <summary>
-    /// The search filter shared by the academic request repositories, newest first; unset fields
+    /// The search filter shared by the master request repositories, newest first; unset fields
     /// filter nothing and the date bounds compare dates only.
     /// </summary>
-    internal static class AcademicRequestQuery
+    internal static class MasterRequestQuery
     {
         public static IQueryable<WfMasterRequest> Filter(IQueryable<WfMasterRequest> query, RequestSearchModel search)
         {
