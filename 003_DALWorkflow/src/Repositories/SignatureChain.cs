@@ -1,3 +1,4 @@
+using DAL.Workflow.Entities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,6 +54,27 @@ namespace DAL.Workflow.Repositories
                 default:
                     return 0;
             }
+        }
+
+        /// <summary>
+        /// Stores the signer's decision (entity) on its stored signature and moves the chain on by
+        /// MoveOn for approved: returns the signature whose turn it now is, null when none.
+        /// </summary>
+        public static TSignature MoveOn<TSignature>(List<TSignature> signatures, TSignature stored, TSignature entity, int approved,
+            Action<byte> setDepartmentApproval) where TSignature : class, ISignatureStep
+        {
+            stored.Approved = entity.Approved;
+            stored.Turn = entity.Turn;
+            stored.SignatureDate = entity.SignatureDate;
+            stored.SignatureTime = entity.SignatureTime;
+            stored.SignatureDateHijri = entity.SignatureDateHijri;
+            stored.SignatureComment = entity.SignatureComment;
+
+            int nextUser = MoveOn(signatures, stored, (byte)approved, stored.SignatureComment,
+                s => s.StepNumber, s => s.UserCode, s => s.Turn,
+                (s, t) => s.Turn = t, (s, a) => s.Approved = a, (s, c) => s.SignatureCommentInverse = c,
+                setDepartmentApproval);
+            return nextUser == 0 ? null : signatures.First(s => s.UserCode == nextUser && s.Turn == 0);
         }
     }
 }

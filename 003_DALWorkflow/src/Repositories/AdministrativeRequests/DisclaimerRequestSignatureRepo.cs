@@ -57,17 +57,8 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
                 .Where(s => s.RequestCode == signature.RequestCode && s.RequestTypeId == signature.RequestTypeId)
                 .ToList();
             var stored = signatures.First(s => s.DisclaimerRequestSignatureId == signature.DisclaimerRequestSignatureId);
-            stored.Approved = signature.Approved;
-            stored.Turn = signature.Turn;
-            stored.SignatureDate = signature.SignatureDate;
-            stored.SignatureTime = signature.SignatureTime;
-            stored.SignatureDateHijri = signature.SignatureDateHijri;
-            stored.SignatureComment = signature.SignatureComment;
             signatureId = stored.DisclaimerRequestSignatureId;
-            return SignatureChain.MoveOn(signatures, stored, stored.Approved, stored.SignatureComment,
-                s => s.StepNumber, s => s.UserId, s => s.Turn,
-                (s, t) => s.Turn = t, (s, a) => s.Approved = a, (s, c) => s.SignatureCommentInverse = c,
-                a => { });
+            return SignatureChain.MoveOn(signatures, stored, signature, signature.Approved, a => { })?.UserId ?? 0;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
 
             // A conditional approval (3) moves the track on like an approval.
             int approved = entity.Approved == 3 ? (int)Approved.Approved : entity.Approved;
-            var target = SignatureTrack.MoveOn(signatures, stored, entity, approved, a => request.DepartmentApproval = a);
+            var target = SignatureChain.MoveOn(signatures, stored, entity, approved, a => request.DepartmentApproval = a);
             signatureId = target?.ResignationRequestSignatureCode ?? 0;
             return target?.UserCode ?? 0;
         }

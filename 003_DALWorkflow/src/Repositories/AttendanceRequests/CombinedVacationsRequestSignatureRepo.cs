@@ -46,17 +46,8 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
             var request = _context.CombinedVacationRequests.Include(p => p.CombinedVacationRequestSignatures)
                 .First(p => p.CombinedVacationRequestId == signature.VacationRequestCode);
             var stored = request.CombinedVacationRequestSignatures.First(s => s.VacationRequestSignatureCode == signature.VacationRequestSignatureCode);
-            stored.Approved = signature.Approved;
-            stored.Turn = signature.Turn;
-            stored.SignatureDate = signature.SignatureDate;
-            stored.SignatureTime = signature.SignatureTime;
-            stored.SignatureDateHijri = signature.SignatureDateHijri;
-            stored.SignatureComment = signature.SignatureComment;
             signatureId = stored.VacationRequestSignatureCode;
-            return SignatureChain.MoveOn(request.CombinedVacationRequestSignatures.ToList(), stored, stored.Approved, stored.SignatureComment,
-                s => s.StepNumber, s => s.UserCode, s => s.Turn,
-                (s, t) => s.Turn = t, (s, a) => s.Approved = a, (s, c) => s.SignatureCommentInverse = c,
-                a => request.DepartmentApproval = a);
+            return SignatureChain.MoveOn(request.CombinedVacationRequestSignatures.ToList(), stored, signature, signature.Approved, a => request.DepartmentApproval = a)?.UserCode ?? 0;
         }
     }
 }

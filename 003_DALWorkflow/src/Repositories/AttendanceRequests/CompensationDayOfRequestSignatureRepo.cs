@@ -38,17 +38,8 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
             var request = _context.CompensationDayOfRequests.Include(p => p.CompensationRequestForADayOfRestSignatures)
                 .First(p => p.CompensationDayOfRequestId == signature.CompensationRequestCode);
             var stored = request.CompensationRequestForADayOfRestSignatures.First(s => s.CompensationRequestSignatureCode == signature.CompensationRequestSignatureCode);
-            stored.Approved = signature.Approved;
-            stored.Turn = signature.Turn;
-            stored.SignatureDate = signature.SignatureDate;
-            stored.SignatureTime = signature.SignatureTime;
-            stored.SignatureDateHijri = signature.SignatureDateHijri;
-            stored.SignatureComment = signature.SignatureComment;
             signatureId = stored.CompensationRequestSignatureCode;
-            return SignatureChain.MoveOn(request.CompensationRequestForADayOfRestSignatures.ToList(), stored, stored.Approved, stored.SignatureComment,
-                s => s.StepNumber, s => s.UserCode, s => s.Turn,
-                (s, t) => s.Turn = t, (s, a) => s.Approved = a, (s, c) => s.SignatureCommentInverse = c,
-                a => request.DepartmentApproval = a);
+            return SignatureChain.MoveOn(request.CompensationRequestForADayOfRestSignatures.ToList(), stored, signature, signature.Approved, a => request.DepartmentApproval = a)?.UserCode ?? 0;
         }
     }
 }

@@ -26,7 +26,7 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
             var stored = signatures.First(p => p.FingerPrintRequestSignatureId == entity.FingerPrintRequestSignatureId);
             signatureId = stored.FingerPrintRequestSignatureId;
 
-            var target = SignatureTrack.MoveOn(signatures, stored, entity, entity.Approved, a => request.DepartmentApproval = a);
+            var target = SignatureChain.MoveOn(signatures, stored, entity, entity.Approved, a => request.DepartmentApproval = a);
             return target?.UserId ?? 0;
         }
 

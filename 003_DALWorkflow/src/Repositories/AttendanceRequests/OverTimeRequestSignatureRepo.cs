@@ -36,7 +36,7 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
             var signatures = request.WfOverTimeRequestSignatures.OrderBy(p => p.StepNumber).ToList();
             var stored = signatures.First(p => p.OverTimeRequestSignatureId == entity.OverTimeRequestSignatureId);
 
-            var target = SignatureTrack.MoveOn(signatures, stored, entity, entity.Approved, a => request.DepartmentApproval = a);
+            var target = SignatureChain.MoveOn(signatures, stored, entity, entity.Approved, a => request.DepartmentApproval = a);
             signatureId = target?.OverTimeRequestSignatureId ?? 0;
             return target?.UserId ?? 0;
         }

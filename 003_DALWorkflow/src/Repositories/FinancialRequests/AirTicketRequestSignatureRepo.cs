@@ -38,17 +38,8 @@ namespace DAL.Workflow.Repositories.FinancialRequests
             var request = _context.WF_AirTicketRequests.Include(p => p.WF_AirTicketRequestSignatures)
                 .First(p => p.AirTicketRequestCode == signature.AirTicketRequestCode);
             var stored = request.WF_AirTicketRequestSignatures.First(s => s.AirTicketRequestSignatureCode == signature.AirTicketRequestSignatureCode);
-            stored.Approved = signature.Approved;
-            stored.Turn = signature.Turn;
-            stored.SignatureDate = signature.SignatureDate;
-            stored.SignatureTime = signature.SignatureTime;
-            stored.SignatureDateHijri = signature.SignatureDateHijri;
-            stored.SignatureComment = signature.SignatureComment;
             signatureId = stored.AirTicketRequestSignatureCode;
-            return SignatureChain.MoveOn(request.WF_AirTicketRequestSignatures.ToList(), stored, stored.Approved, stored.SignatureComment,
-                s => s.StepNumber, s => s.UserCode, s => s.Turn,
-                (s, t) => s.Turn = t, (s, a) => s.Approved = a, (s, c) => s.SignatureCommentInverse = c,
-                a => request.DepartmentApproval = a);
+            return SignatureChain.MoveOn(request.WF_AirTicketRequestSignatures.ToList(), stored, signature, signature.Approved, a => request.DepartmentApproval = a)?.UserCode ?? 0;
         }
     }
 }

@@ -49,17 +49,8 @@ namespace DAL.Workflow.Repositories.FinancialRequests
             var request = _context.LoanRequests.Include(p => p.LoanRequestSignatures)
                 .First(p => p.LoanRequestId == signature.LoanRequestId);
             var stored = request.LoanRequestSignatures.First(s => s.LoanRequestSignatureId == signature.LoanRequestSignatureId);
-            stored.Approved = signature.Approved;
-            stored.Turn = signature.Turn;
-            stored.SignatureDate = signature.SignatureDate;
-            stored.SignatureTime = signature.SignatureTime;
-            stored.SignatureDateHijri = signature.SignatureDateHijri;
-            stored.SignatureComment = signature.SignatureComment;
             signatureId = stored.LoanRequestSignatureId;
-            return SignatureChain.MoveOn(request.LoanRequestSignatures.ToList(), stored, stored.Approved, stored.SignatureComment,
-                s => s.StepNumber, s => s.UserId, s => s.Turn,
-                (s, t) => s.Turn = t, (s, a) => s.Approved = a, (s, c) => s.SignatureCommentInverse = c,
-                a => request.DepartmentApproval = a);
+            return SignatureChain.MoveOn(request.LoanRequestSignatures.ToList(), stored, signature, signature.Approved, a => request.DepartmentApproval = a)?.UserId ?? 0;
         }
     }
 }

@@ -26,7 +26,7 @@ namespace DAL.Workflow.Repositories.FinancialRequests
             var signatures = request.WFPenaltyRequestSignature.OrderBy(p => p.StepNumber).ToList();
             var stored = signatures.First(p => p.PenaltyRequestSignatureCode == entity.PenaltyRequestSignatureCode);
 
-            var target = SignatureTrack.MoveOn(signatures, stored, entity, entity.Approved, a => request.DepartmentApproval = a);
+            var target = SignatureChain.MoveOn(signatures, stored, entity, entity.Approved, a => request.DepartmentApproval = a);
             signatureId = target?.PenaltyRequestSignatureCode ?? 0;
             return target?.UserCode ?? 0;
         }
