@@ -31,20 +31,23 @@ namespace Workflow.Tests
                 _factory.ExecuteOnBranch("INSERT OR IGNORE INTO WF_RequestStatus (RequestStatusId, RequestStatusNameEn) VALUES (0, 'Pending'), (1, 'Approved'), (2, 'Refused');" +
                     "INSERT OR REPLACE INTO ConfigParameter (ConfigKey, ConfigValue, ConfigCategoryCode, OrderNo) VALUES ('MailHost', '127.0.0.1', 3, 1), " +
                     $"('MailPort', '{_factory.Sink.Port}', 3, 2), ('MailUserName', 'workflow@example.com', 3, 3), ('MailPassword', '', 3, 4), ('MailSenderName', 'Workflow', 3, 5);");
-                foreach (var user in new[] { 4001, 7001, 7002 })
+                // 4001 signs; in its section 4003 is the manager (type 2) and 4004 of type 3.
+                db.Add(new Section { SectionCode = "S4001", Name = "Section 4001" });
+                foreach (var (user, type) in new[] { (4001, 1), (4003, 2), (4004, 3), (7001, 1), (7002, 1) })
                 {
                     db.Add(new EmployeesExtend { EmployeeCode = user });
-                    db.Add(new Employee { EmployeeCode = user, Name = "Approver " + user, EMail = $"approver{user}@example.com", IsActive = true });
-                    db.Add(new SecurityUser { SecurityUserCode = user, EmployeeCode = user, UserName = "approver" + user, IsActive = true });
+                    db.Add(new Employee { EmployeeCode = user, Name = "Approver " + user, EMail = $"approver{user}@example.com", IsActive = true, SectionCode = "S4001" });
+                    db.Add(new SecurityUser { SecurityUserCode = user, EmployeeCode = user, UserName = "approver" + user, IsActive = true, UserTypeCode = type, SectionCode = "S4001" });
                 }
-                // Request type 4001 is auto-approved after one day; 4002 gets the reminders (every hour of the day).
-                foreach (var (id, auto) in new[] { (4001, true), (4002, false) })
+                // Request type 4001 is auto-approved after one day; 4002 and 4003 get the reminders (every hour of the day),
+                // up-level to the manager with type 3 in CC, and to type 4, which nobody in the section has.
+                foreach (var (id, auto, upType) in new[] { (4001, true, 2), (4002, false, 2), (4003, false, 4) })
                 {
                     db.Add(new WfRequestType { RequestTypeId = id, RequestTypeName = "نوع " + id, RequestTypeNameEn = "Type " + id });
                     db.Add(new WfTrack { TrackId = id, TrackName = "مسار " + id, TrackNameEn = "Track " + id, RequestTypeId = id });
                     db.Add(new WFSendEmailSetup { SendEmailSetupCode = id, RequestTypeId = id, AutoApprovalRequest = auto, AutoApprovalDaysCount = 1,
                         FLevelFromHourCount = 24, FLevelToHourCount = 48, FLevelHoursRepeatReminder = string.Join(",", Enumerable.Range(0, 24)),
-                        ToUpLevelUserAfterHourCount = 24, ToUpLevelUserTypeCode = DAL.Workflow.UserType.Employee });
+                        ToUpLevelUserAfterHourCount = 24, ToUpLevelUserTypeCode = upType, UpLevelCC = "3" });
                     // Last action 30 hours ago: overdue for the auto-approval, inside both reminder windows.
                     db.Add(new WfMasterRequest { MasterRequestCode = id, RequestTypeCode = id, TrackCode = id, EmployeeCode = 4001, CreatedBy = 4001, CreationDate = DateTime.Now.AddHours(-30) });
                     db.Add(new WfMasterRequestsSignature { MasterRequestSignatureCode = id, MasterRequestCode = id, UserCode = 4001, StepNumber = 1 });
@@ -85,10 +88,14 @@ namespace Workflow.Tests
             Assert.Equal(1, approved);
             Assert.Equal(1, permissionApproved);
             Assert.Contains(mails, m => m.Contains("First level: 1 x Type 4002") && m.Contains("approver4001@example.com"));
-            Assert.Contains(mails, m => m.Contains("Up level: 1 x Type 4002 on Approver 4001"));
+            // The up-level mail goes to the signer's manager, with the type 3 user in CC; type 4 resolves to nobody, so nothing is queued.
+            var upLevel = Assert.Single(mails, m => m.Contains("Up level: 1 x Type 4002 on Approver 4001"));
+            Assert.Contains("X-Sink-To: <approver4003@example.com>, <approver4004@example.com>", upLevel);
+            Assert.Matches("(?m)^Cc: .*approver4004@example.com", upLevel);
             using (var db = _factory.BranchContext())
             {
                 Assert.Equal(0, db.Set<WfMasterRequestsSignature>().Single(s => s.MasterRequestSignatureCode == 4002).Approved);
+                Assert.DoesNotContain(db.Set<DAL.Workflow.Entities.General.WfEmailNotification>(), n => n.RequestTypeCode == 4003 && n.SendToLevel == 2);
                 // The next signer's turn comes on 7001; 7002, not yet overdue, stays pending.
                 Assert.Equal(0, db.Set<PermissionRequestSignature>().Single(s => s.PermissionRequestSignatureId == 7011).Turn);
                 Assert.Equal(0, db.Set<PermissionRequestSignature>().Single(s => s.PermissionRequestSignatureId == 7002).Approved);

@@ -306,7 +306,7 @@ namespace BLL.Workflow.AppServices
                             if (user.EmployeeCode != null)
                             {
 
-                                var UpEmpObj = _wFCommonRequestFunctions.GetEmployeeByUserType(new int?(user.EmployeeCode.GetValueOrDefault()),
+                                var UpEmpObj = _wFCommonRequestFunctions.GetEmployeeByUserType(_unitOfWork.EmployeeRepo.GetEmployeeType(user.EmployeeCode.GetValueOrDefault(), ToUpLevelUserTypeCode, null),
                                              ToUpLevelUserTypeCode, null);
 
                                 // If no superior of the configured user type is found, no level-2
@@ -329,7 +329,7 @@ namespace BLL.Workflow.AppServices
                                 List<int> UpLevelCCUserTypes = UpLevelCC.Split(',').Select(int.Parse).ToList();
                                 foreach (var UpLevelCCUserType in UpLevelCCUserTypes)
                                 {
-                                    var UpEmpObj = _wFCommonRequestFunctions.GetEmployeeByUserType(new int?(user.EmployeeCode.GetValueOrDefault()),
+                                    var UpEmpObj = _wFCommonRequestFunctions.GetEmployeeByUserType(_unitOfWork.EmployeeRepo.GetEmployeeType(user.EmployeeCode.GetValueOrDefault(), UpLevelCCUserType, null),
                                          UpLevelCCUserType, null);
 
                                     if (UpEmpObj != null)
@@ -349,7 +349,7 @@ namespace BLL.Workflow.AppServices
                                 List<int> UpLevelBccUserTypes = UpLevelBcc.Split(',').Select(int.Parse).ToList();
                                 foreach (var UpLevelBccUserType in UpLevelBccUserTypes)
                                 {
-                                    var UpEmpObj = _wFCommonRequestFunctions.GetEmployeeByUserType(new int?(user.EmployeeCode.GetValueOrDefault()),
+                                    var UpEmpObj = _wFCommonRequestFunctions.GetEmployeeByUserType(_unitOfWork.EmployeeRepo.GetEmployeeType(user.EmployeeCode.GetValueOrDefault(), UpLevelBccUserType, null),
                                          UpLevelBccUserType, null);
                                     if (UpEmpObj != null)
                                         BccUsers += UpEmpObj.UserId.ToString() + ",";
