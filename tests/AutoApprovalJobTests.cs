@@ -40,14 +40,15 @@ namespace Workflow.Tests
                     db.Add(new SecurityUser { SecurityUserCode = user, EmployeeCode = user, UserName = "approver" + user, IsActive = true, UserTypeCode = type, SectionCode = "S4001" });
                 }
                 // Request type 4001 is auto-approved after one day; 4002 and 4003 get the reminders (every hour of the day),
-                // up-level to the manager with type 3 in CC, and to type 4, which nobody in the section has.
+                // the first level with the manager (type 2) in CC and type 3 in BCC, up-level to the manager with type 3 in CC,
+                // and to type 4, which nobody in the section has.
                 foreach (var (id, auto, upType) in new[] { (4001, true, 2), (4002, false, 2), (4003, false, 4) })
                 {
                     db.Add(new WfRequestType { RequestTypeId = id, RequestTypeName = "نوع " + id, RequestTypeNameEn = "Type " + id });
                     db.Add(new WfTrack { TrackId = id, TrackName = "مسار " + id, TrackNameEn = "Track " + id, RequestTypeId = id });
                     db.Add(new WFSendEmailSetup { SendEmailSetupCode = id, RequestTypeId = id, AutoApprovalRequest = auto, AutoApprovalDaysCount = 1,
                         FLevelFromHourCount = 24, FLevelToHourCount = 48, FLevelHoursRepeatReminder = string.Join(",", Enumerable.Range(0, 24)),
-                        ToUpLevelUserAfterHourCount = 24, ToUpLevelUserTypeCode = upType, UpLevelCC = "3" });
+                        FLevelCC = "2", FLevelBcc = "3", ToUpLevelUserAfterHourCount = 24, ToUpLevelUserTypeCode = upType, UpLevelCC = "3" });
                     // Last action 30 hours ago: overdue for the auto-approval, inside both reminder windows.
                     db.Add(new WfMasterRequest { MasterRequestCode = id, RequestTypeCode = id, TrackCode = id, EmployeeCode = 4001, CreatedBy = 4001, CreationDate = DateTime.Now.AddHours(-30) });
                     db.Add(new WfMasterRequestsSignature { MasterRequestSignatureCode = id, MasterRequestCode = id, UserCode = 4001, StepNumber = 1 });
@@ -87,7 +88,9 @@ namespace Workflow.Tests
 
             Assert.Equal(1, approved);
             Assert.Equal(1, permissionApproved);
-            Assert.Contains(mails, m => m.Contains("First level: 1 x Type 4002") && m.Contains("approver4001@example.com"));
+            var firstLevel = Assert.Single(mails, m => m.Contains("First level: 1 x Type 4002"));
+            Assert.Contains("X-Sink-To: <approver4001@example.com>, <approver4004@example.com>, <approver4003@example.com>", firstLevel);
+            Assert.Matches("(?m)^Cc: .*approver4003@example.com", firstLevel);
             // The up-level mail goes to the signer's manager, with the type 3 user in CC; type 4 resolves to nobody, so nothing is queued.
             var upLevel = Assert.Single(mails, m => m.Contains("Up level: 1 x Type 4002 on Approver 4001"));
             Assert.Contains("X-Sink-To: <approver4003@example.com>, <approver4004@example.com>", upLevel);

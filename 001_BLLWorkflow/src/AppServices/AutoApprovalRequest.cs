@@ -569,7 +569,7 @@ namespace BLL.Workflow.AppServices
                                 List<int> CCUserTypes = FLevelCC.Split(',').Select(int.Parse).ToList();
                                 foreach (var CCUserType in CCUserTypes)
                                 {
-                                    var Emp_CC_Push = _wFCommonRequestFunctions.GetEmployeeByUserType(new int?(user.EmployeeCode.GetValueOrDefault()),
+                                    var Emp_CC_Push = _wFCommonRequestFunctions.GetEmployeeByUserType(_unitOfWork.EmployeeRepo.GetEmployeeType(user.EmployeeCode.GetValueOrDefault(), CCUserType, null),
                                         CCUserType, null);
 
                                     if (Emp_CC_Push != null)
@@ -589,7 +589,7 @@ namespace BLL.Workflow.AppServices
                                 List<int> BccUserTypes = FLevelBcc.Split(',').Select(int.Parse).ToList();
                                 foreach (var BccUserType in BccUserTypes)
                                 {
-                                    var Emp_BCC_Push = _wFCommonRequestFunctions.GetEmployeeByUserType(new int?(user.EmployeeCode.GetValueOrDefault()),
+                                    var Emp_BCC_Push = _wFCommonRequestFunctions.GetEmployeeByUserType(_unitOfWork.EmployeeRepo.GetEmployeeType(user.EmployeeCode.GetValueOrDefault(), BccUserType, null),
                                         BccUserType, null);
                                     if (Emp_BCC_Push != null)
                                         BccUsers += Emp_BCC_Push.UserId.ToString() + ",";
