@@ -104,11 +104,11 @@ namespace DAL.Workflow.ApplicationContext
             BranchConnectionString = ConnectionStringData.GetConnectionString(null, Branch.ServerName, Branch.DataBaseName);
             BranchLogConnectionString = ConnectionStringData.GetConnectionString(null, Branch.ServerName, Branch.LogDatabaseName);
             PayrollConnectionString = ConnectionStringData.GetConnectionString(null, Branch.PayrollServerName, Branch.PayrollDataBaseName);
-            Client = DapperDataLayer.Query<ClientModel>(ErpClientConnectionString, $@"SELECT * FROM Clients WHERE ClientCode='{ClientCode}'").FirstOrDefault();
+            Client = DapperDataLayer.Query<ClientModel>(ErpClientConnectionString, $@"SELECT * FROM Clients WHERE ClientCode='{clientCode}'").FirstOrDefault();
 
 
-            BranchLst = DapperDataLayer.Query<BranchModel>(ErpClientConnectionString, $@"SELECT NameAr as Arabic_Name ,* FROM Branches WHERE IsVisible=1 and ClientCode='{ClientCode}'").ToList();
-            CountryCode = DapperDataLayer.Query<string>(ErpClientConnectionString, $@"  select ValueSetting from AppSettingsBranches where  BranchId='{BranchId}' and AppSettingId=3 ").FirstOrDefault();
+            BranchLst = DapperDataLayer.Query<BranchModel>(ErpClientConnectionString, $@"SELECT NameAr as Arabic_Name ,* FROM Branches WHERE IsVisible=1 and ClientCode='{clientCode}'").ToList();
+            CountryCode = DapperDataLayer.Query<string>(ErpClientConnectionString, $@"  select ValueSetting from AppSettingsBranches where  BranchId='{Branch.BranchId}' and AppSettingId=3 ").FirstOrDefault();
         }
         /// <summary>
         /// Besides the payroll string, this also reloads the branch, client, branch list, log
