@@ -24,7 +24,7 @@ namespace DAL.Workflow.Repositories
             _context = context;
         }
 
-        private static System.Data.Common.DbConnection Branch() => SharedKernel.Global.ConnectionStringData.CreateConnection(ConnectionManager.BranchConnectionString);
+        private static System.Data.Common.DbConnection BranchConnection() => SharedKernel.Global.ConnectionStringData.CreateConnection(ConnectionManager.BranchConnectionString);
 
         #region Areas
 
@@ -202,7 +202,7 @@ namespace DAL.Workflow.Repositories
 
         public bool EditFingerAreaCheckPointLogList(int actionBy, List<FingerAreaCheckPointLogModel> model)
         {
-            using (var conn = Branch())
+            using (var conn = BranchConnection())
             {
                 conn.Execute("UPDATE FingerAreaCheckPointLogs SET FingerAreaCode=@FingerAreaCode, CheckDateTime=@CheckDateTime, CheckType=@CheckType, ModifiedBy=@ActionBy, ModificationDate=GETDATE() WHERE FingerAreaCheckPointLogCode=@FingerAreaCheckPointLogCode",
                     model.Select(m => new { m.FingerAreaCode, m.CheckDateTime, m.CheckType, ActionBy = actionBy, m.FingerAreaCheckPointLogCode }).ToList());
@@ -216,7 +216,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public int AddFingerAreaCheckPointLogModel(FingerAreaCheckPointLogModel model, int actionBy, bool userAttendanceByProject)
         {
-            using (var conn = Branch())
+            using (var conn = BranchConnection())
             {
                 int code = conn.ExecuteScalar<int>(
                     "INSERT INTO FingerAreaCheckPointLogs (EmployeeCode, FingerAreaCode, CheckDateTime, Latitude, Longitude, CheckType, DeviceId, CreatedBy, CreationDate) " +
@@ -230,7 +230,7 @@ namespace DAL.Workflow.Repositories
 
         public List<EmployeeFingerAreaPointgModel> GetEmployeeFingerAreaPoint(EmployeeFingerAreaPointSearchDto search)
         {
-            using (var conn = Branch())
+            using (var conn = BranchConnection())
             {
                 return conn.Query<EmployeeFingerAreaPointgModel>(
                     "SELECT l.FingerAreaCheckPointLogCode, l.FingerAreaCode, l.EmployeeCode, l.CheckDateTime, e.Name AS EmployeeNameEn, e.Arabic_Name AS EmployeeNameAr, e.PositionCode, " +
@@ -247,7 +247,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public List<EmployeeFingerAreaPointgModel> GetEmployeeFingerPrintOutSideArea(RequestSearchModel search)
         {
-            using (var conn = Branch())
+            using (var conn = BranchConnection())
             {
                 return conn.Query<EmployeeFingerAreaPointgModel>(
                     "SELECT l.FingerAreaCheckPointLogCode, l.EmployeeCode, l.CheckDateTime, e.Name AS EmployeeNameEn, e.Arabic_Name AS EmployeeNameAr, e.PositionCode " +
@@ -260,7 +260,7 @@ namespace DAL.Workflow.Repositories
 
         public int? GetFingerAreaCode(int fingerAreaCheckPointLogCode)
         {
-            using (var conn = Branch())
+            using (var conn = BranchConnection())
             {
                 return conn.ExecuteScalar<int?>("SELECT FingerAreaCode FROM FingerAreaCheckPointLogs WHERE FingerAreaCheckPointLogCode=@Code", new { Code = fingerAreaCheckPointLogCode });
             }
@@ -268,7 +268,7 @@ namespace DAL.Workflow.Repositories
 
         public void updateFingerReaCodeInFingerAreaCheckPointLogs(FingerAreaCustomeDataModel model)
         {
-            using (var conn = Branch())
+            using (var conn = BranchConnection())
             {
                 conn.Execute("UPDATE FingerAreaCheckPointLogs SET FingerAreaCode=@FingerAreaCode WHERE FingerAreaCheckPointLogCode=@FingerAreaCheckPointLogCode",
                     new { model.FingerAreaCode, model.FingerAreaCheckPointLogCode });
@@ -277,7 +277,7 @@ namespace DAL.Workflow.Repositories
 
         public int DeleteFingerAreaCheckPointLog(int fingerAreaLogId)
         {
-            using (var conn = Branch())
+            using (var conn = BranchConnection())
             {
                 return conn.Execute("DELETE FROM FingerAreaCheckPointLogs WHERE FingerAreaCheckPointLogCode=@Code", new { Code = fingerAreaLogId });
             }
@@ -289,7 +289,7 @@ namespace DAL.Workflow.Repositories
 
         public bool SaveFingerAreaLogInProjects(FingerAreaLogsModel fingerAreaLogs, int actionBy)
         {
-            using (var conn = Branch())
+            using (var conn = BranchConnection())
             {
                 conn.Execute("UPDATE FingerAreaLogs SET FingerAreaProjectsCode=@FingerAreaProjectsCode, ModifiedBy=@ActionBy WHERE FingerAreaLogId=@FingerAreaLogId",
                     new { fingerAreaLogs.FingerAreaProjectsCode, ActionBy = actionBy, fingerAreaLogs.FingerAreaLogId });
@@ -307,7 +307,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public List<FingerAreaLogsReturnLogInModel> GetFingerAreaLogInDuringDay(int? employeeCode, DateTime? Date)
         {
-            using (var conn = Branch())
+            using (var conn = BranchConnection())
             {
                 return conn.Query<FingerAreaLogsReturnLogInModel>(
                     "SELECT f.FingerAreaLogId, f.LoginId, f.LogoutId, f.FingerAreaProjectsCode, l.CheckDateTime FROM FingerAreaLogs f " +
@@ -319,7 +319,7 @@ namespace DAL.Workflow.Repositories
 
         public bool UpdateFingerAreaLogout(int fingerAreaLogId, int logoutId)
         {
-            using (var conn = Branch())
+            using (var conn = BranchConnection())
             {
                 return conn.Execute("UPDATE FingerAreaLogs SET LogoutId=@LogoutId WHERE FingerAreaLogId=@FingerAreaLogId",
                     new { LogoutId = logoutId, FingerAreaLogId = fingerAreaLogId }) > 0;
@@ -331,7 +331,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public void UpdateCostSplitHours(int fingerAreaLogId)
         {
-            using (var conn = Branch())
+            using (var conn = BranchConnection())
             {
                 conn.Execute(
                     "UPDATE f SET CostSplitHours = DATEDIFF(MINUTE, li.CheckDateTime, lo.CheckDateTime) / 60.0 / NULLIF((SELECT COUNT(1) FROM FingerAreaLogUnits u WHERE u.FingerAreaLogId = f.FingerAreaLogId), 0) " +
@@ -343,7 +343,7 @@ namespace DAL.Workflow.Repositories
 
         public int? AddFingerAreaProjectLogIn(int loginId)
         {
-            using (var conn = Branch())
+            using (var conn = BranchConnection())
             {
                 return conn.ExecuteScalar<int?>("INSERT INTO FingerAreaLogs (LoginId) VALUES (@LoginId); SELECT CAST(SCOPE_IDENTITY() AS INT)",
                     new { LoginId = loginId });
@@ -355,7 +355,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public int? EmpHaveFingerPrintInNotClosed(int employeeCode, DateTime srchDate)
         {
-            using (var conn = Branch())
+            using (var conn = BranchConnection())
             {
                 return conn.ExecuteScalar<int?>(
                     "SELECT TOP 1 f.FingerAreaLogId FROM FingerAreaLogs f INNER JOIN FingerAreaCheckPointLogs l ON l.FingerAreaCheckPointLogCode = f.LoginId " +
@@ -370,7 +370,7 @@ namespace DAL.Workflow.Repositories
 
         public MobileDeviceModel GetMobileDeviceBySecurityUserCode(int securityUserCode)
         {
-            using (var conn = Branch())
+            using (var conn = BranchConnection())
             {
                 return conn.Query<MobileDeviceModel>("SELECT TOP 1 * FROM FingerAreaMobileDevices WHERE SecurityUserCode=@SecurityUserCode",
                     new { SecurityUserCode = securityUserCode }).FirstOrDefault();
@@ -382,7 +382,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public void SaveMobileDeviceId(MobileDeviceModel mobileDevice)
         {
-            using (var conn = Branch())
+            using (var conn = BranchConnection())
             {
                 conn.Execute("DELETE FROM FingerAreaMobileDevices WHERE SecurityUserCode=@SecurityUserCode; " +
                     "INSERT INTO FingerAreaMobileDevices (DeviceId, SecurityUserCode, CreationDate) VALUES (@DeviceId, @SecurityUserCode, GETDATE())",
@@ -392,7 +392,7 @@ namespace DAL.Workflow.Repositories
 
         public bool MobileDeviceIsExist(string deviceId)
         {
-            using (var conn = Branch())
+            using (var conn = BranchConnection())
             {
                 return conn.ExecuteScalar<int>("SELECT COUNT(1) FROM FingerAreaMobileDevices WHERE DeviceId=@DeviceId", new { DeviceId = deviceId }) > 0;
             }
@@ -403,7 +403,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public int MobileDeviceSecuirtyUserCode(string deviceId)
         {
-            using (var conn = Branch())
+            using (var conn = BranchConnection())
             {
                 return conn.ExecuteScalar<int?>("SELECT TOP 1 SecurityUserCode FROM FingerAreaMobileDevices WHERE DeviceId=@DeviceId", new { DeviceId = deviceId }) ?? 0;
             }
