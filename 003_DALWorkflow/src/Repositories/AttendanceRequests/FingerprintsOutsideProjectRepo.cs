@@ -71,28 +71,28 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
             {
                 using (var conn = ConnectionStringData.CreateConnection(ConnectionManager.BranchConnectionString))
                 {
-                    var insertQuery = new StringBuilder();
-                    insertQuery.Append("update FingerAreaLogs set FingerAreaProjectsCode=@FingerAreaProjectsCode  where  FingerAreaLogId=@FingerAreaLogId");
-                    conn.Execute(insertQuery.ToString(), param: new { fingerAreaLogs.FingerAreaProjectsCode, fingerAreaLogs.FingerAreaLogId }, transaction: null);
+                    var updateQuery = new StringBuilder();
+                    updateQuery.Append("update FingerAreaLogs set FingerAreaProjectsCode=@FingerAreaProjectsCode  where  FingerAreaLogId=@FingerAreaLogId");
+                    conn.Execute(updateQuery.ToString(), param: new { fingerAreaLogs.FingerAreaProjectsCode, fingerAreaLogs.FingerAreaLogId }, transaction: null);
 
                     // A null or empty list skips the insert. Rows are only added here, so existing
                     // units for the log are kept.
                     if (fingerAreaLogs.FingerAreaLogUnits != null && fingerAreaLogs.FingerAreaLogUnits.Count > 0)
                     {
-                        var contUnit = new StringBuilder();
-                        contUnit.Append("INSERT [dbo].[FingerAreaLogUnits] ( [FingerAreaLogId], [FingerAreaUnitCode]) VALUES ( @FingerAreaLogId, @FingerAreaUnitCode)");
+                        var insertUnitsQuery = new StringBuilder();
+                        insertUnitsQuery.Append("INSERT [dbo].[FingerAreaLogUnits] ( [FingerAreaLogId], [FingerAreaUnitCode]) VALUES ( @FingerAreaLogId, @FingerAreaUnitCode)");
                         // Dapper runs the insert once per list element. Every row takes the log's
                         // FingerAreaLogId, not a value from the item.
-                        conn.Execute(contUnit.ToString(), param: fingerAreaLogs.FingerAreaLogUnits.Select(item => new { fingerAreaLogs.FingerAreaLogId, item.FingerAreaUnitCode }).ToList(), transaction: null);
+                        conn.Execute(insertUnitsQuery.ToString(), param: fingerAreaLogs.FingerAreaLogUnits.Select(item => new { fingerAreaLogs.FingerAreaLogId, item.FingerAreaUnitCode }).ToList(), transaction: null);
                     }
 
                     if (fingerAreaLogs.FingerAreaLogTasks != null && fingerAreaLogs.FingerAreaLogTasks.Count > 0)
                     {
-                        var contStepType = new StringBuilder();
-                        contStepType.Append("INSERT [dbo].[FingerAreaLogTasks] ( [FingerAreaLogId], [PositionTasksCode]) VALUES ( @FingerAreaLogId, @PositionTasksCode)");
+                        var insertTasksQuery = new StringBuilder();
+                        insertTasksQuery.Append("INSERT [dbo].[FingerAreaLogTasks] ( [FingerAreaLogId], [PositionTasksCode]) VALUES ( @FingerAreaLogId, @PositionTasksCode)");
                         // As with units, one row is inserted per task, keyed by the log's
                         // FingerAreaLogId.
-                        conn.Execute(contStepType.ToString(), param: fingerAreaLogs.FingerAreaLogTasks.Select(item => new { fingerAreaLogs.FingerAreaLogId, item.PositionTasksCode }).ToList(), transaction: null);
+                        conn.Execute(insertTasksQuery.ToString(), param: fingerAreaLogs.FingerAreaLogTasks.Select(item => new { fingerAreaLogs.FingerAreaLogId, item.PositionTasksCode }).ToList(), transaction: null);
                     }
 
                     return true;
