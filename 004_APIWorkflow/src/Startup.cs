@@ -286,9 +286,9 @@ namespace API.Workflow
             {
                 string culture = string.Empty;
 
-                if (context.Request.Headers.TryGetValue("Culture", out StringValues path))
+                if (context.Request.Headers.TryGetValue("Culture", out StringValues cultureHeader))
                 {
-                    culture = path.FirstOrDefault();
+                    culture = cultureHeader.FirstOrDefault();
                 }
 
                 if (!string.IsNullOrWhiteSpace(culture))
