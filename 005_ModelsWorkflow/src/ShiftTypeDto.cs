@@ -52,12 +52,12 @@ namespace Models.Workflow
             var shiftColor = this.ShiftColor ?? 0;
             // Splits the number into its high, middle and low bytes. For example, 255 gives 0, 0,
             // 255 and becomes "#FF0000", while 16711680 becomes "#0000FF".
-            var red = (int)((shiftColor) / (256 * 256));
-            var green = (int)((shiftColor - red * (256 * 256)) / 256);
-            var blue = (int)((shiftColor - (red * (256 * 256)) - (green * 256)));
+            var highByte = (int)((shiftColor) / (256 * 256));
+            var middleByte = (int)((shiftColor - highByte * (256 * 256)) / 256);
+            var lowByte = (int)((shiftColor - (highByte * (256 * 256)) - (middleByte * 256)));
             // The swapped arguments put the low byte into R. Alpha is unused because only RGB is
             // written. A negative value or one above 16777215 throws ArgumentException.
-            var converted = Color.FromArgb(0, blue, green, red);
+            var converted = Color.FromArgb(0, lowByte, middleByte, highByte);
             var hex = converted.R.ToString("X2") + converted.G.ToString("X2") + converted.B.ToString("X2");
             // A ShiftCode of 0 always returns the fixed default colour, whatever ShiftColor holds.
             if (ShiftCode != 0)
