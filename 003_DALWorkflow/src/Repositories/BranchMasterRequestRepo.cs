@@ -95,7 +95,7 @@ namespace DAL.Workflow.Repositories
             var signed = signatures.Where(s => s == current || (masterRequestignatureCodes != null && masterRequestignatureCodes.Contains(s.MasterRequestSignatureCode))).ToList();
             foreach (var signature in signed)
             {
-                signature.Turn = 1;
+                signature.Turn = (byte)WfTurns.SignatureActionTaken;
                 signature.Approved = entity.Approved;
                 signature.SignatureDate = entity.SignatureDate ?? DateTime.Now;
                 signature.SignatureComment = entity.SignatureComment;
@@ -127,7 +127,7 @@ namespace DAL.Workflow.Repositories
                     new Dictionary<string, object> { { "DepartmentApproval", departmentApproval.Value }, { "MasterRequestCode", entity.MasterRequestCode } });
             }
 
-            nextSignId = signatures.Where(s => s.Turn == 0 && s.UserCode == nextUser && nextUser != 0)
+            nextSignId = signatures.Where(s => s.Turn == (byte)WfTurns.SignaturePendingYourTurn && s.UserCode == nextUser && nextUser != 0)
                 .Select(s => s.MasterRequestSignatureCode).FirstOrDefault();
             return nextUser;
         }

@@ -44,7 +44,7 @@ namespace DAL.Workflow.Repositories
         public int GetSignatureIdForNotificationFirstSign(int masterRequestCode)
         {
             return _context.WfClientMasterRequestsSignatures
-                .Where(s => s.MasterRequestCode == masterRequestCode && s.Turn == 0)
+                .Where(s => s.MasterRequestCode == masterRequestCode && s.Turn == (byte)WfTurns.SignaturePendingYourTurn)
                 .OrderBy(s => s.StepNumber).Select(s => s.MasterRequestSignatureCode).FirstOrDefault();
         }
 
@@ -68,8 +68,8 @@ namespace DAL.Workflow.Repositories
         public bool ValidateDuplicateRequest(int? masterRequestCode, int requestTypeCode, int? employeeCode, DateTime? requestDate, bool cantAddOtherReqWhenHavePending = false)
         {
             var others = _context.WfClientMasterRequests.Where(p => p.MasterRequestCode != masterRequestCode
-                && p.RequestTypeId == requestTypeCode && p.EmployeeCode == employeeCode && !p.IsCanceled && p.DepartmentApproval != 2);
-            if (cantAddOtherReqWhenHavePending && others.Any(p => p.DepartmentApproval == null || p.DepartmentApproval == 0))
+                && p.RequestTypeId == requestTypeCode && p.EmployeeCode == employeeCode && !p.IsCanceled && p.DepartmentApproval != (byte)departmentApproval.Refused);
+            if (cantAddOtherReqWhenHavePending && others.Any(p => p.DepartmentApproval == null || p.DepartmentApproval == (byte)departmentApproval.Pending))
                 return false;
             if (requestDate.HasValue)
             {
@@ -173,7 +173,7 @@ namespace DAL.Workflow.Repositories
             var current = signatures.First(s => s.MasterRequestSignatureCode == entity.MasterRequestSignatureCode);
             foreach (var signature in signatures.Where(s => s == current || (masterRequestSignatureCodes != null && masterRequestSignatureCodes.Contains(s.MasterRequestSignatureCode))))
             {
-                signature.Turn = 1;
+                signature.Turn = (byte)WfTurns.SignatureActionTaken;
                 signature.Approved = entity.Approved;
                 signature.SignatureDate = entity.SignatureDate ?? DateTime.Now;
                 signature.SignatureComment = entity.SignatureComment;
@@ -183,7 +183,7 @@ namespace DAL.Workflow.Repositories
                 s => s.StepNumber, s => s.UserCode, s => s.Turn,
                 (s, turn) => s.Turn = turn, (s, approved) => s.Approved = approved, (s, comment) => s.InverseComment = comment,
                 approval => request.DepartmentApproval = approval);
-            nextSignId = signatures.Where(s => nextUser != 0 && s.Turn == 0 && s.UserCode == nextUser)
+            nextSignId = signatures.Where(s => nextUser != 0 && s.Turn == (byte)WfTurns.SignaturePendingYourTurn && s.UserCode == nextUser)
                 .Select(s => s.MasterRequestSignatureCode).FirstOrDefault();
             return nextUser;
         }
@@ -199,7 +199,7 @@ namespace DAL.Workflow.Repositories
         public List<WfClientMasterRequestsSignature> GetMasterRequestSignaturesByUser(RequestSearchModel searchModel)
         {
             return _context.WfClientMasterRequestsSignatures.AsNoTracking()
-                .Where(s => s.UserCode == searchModel.UserId && s.Turn == 0)
+                .Where(s => s.UserCode == searchModel.UserId && s.Turn == (byte)WfTurns.SignaturePendingYourTurn)
                 .OrderByDescending(s => s.MasterRequestCode).ToList();
         }
 
@@ -216,7 +216,7 @@ namespace DAL.Workflow.Repositories
 
         public bool CheckHaveAnySignatureDone(int masterRequestCode)
         {
-            return _context.WfClientMasterRequestsSignatures.Any(s => s.MasterRequestCode == masterRequestCode && s.Turn == 1);
+            return _context.WfClientMasterRequestsSignatures.Any(s => s.MasterRequestCode == masterRequestCode && s.Turn == (byte)WfTurns.SignatureActionTaken);
         }
 
         public int GetCountByUser(int userId, int requestType)

@@ -55,7 +55,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         private IQueryable<WfMasterRequest> Pending()
         {
-            return _context.WfMasterRequests.Where(p => p.DepartmentApproval == 0 && !p.Canceled);
+            return _context.WfMasterRequests.Where(p => p.DepartmentApproval == (byte)departmentApproval.Pending && !p.Canceled);
         }
 
         public IQueryable<WfMasterRequest> GetAll(RequestSearchModel search)
@@ -86,7 +86,7 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public int GetSignatureIdForNotificationFirstSign(int masterRequestCode)
         {
-            return _context.WfMasterRequestsSignatures.Where(s => s.MasterRequestCode == masterRequestCode && s.Turn == 0)
+            return _context.WfMasterRequestsSignatures.Where(s => s.MasterRequestCode == masterRequestCode && s.Turn == (byte)WfTurns.SignaturePendingYourTurn)
                 .OrderBy(s => s.StepNumber).Select(s => s.MasterRequestSignatureCode).FirstOrDefault();
         }
 
@@ -113,8 +113,8 @@ namespace DAL.Workflow.Repositories
         public bool ValidateDuplicateRequest(int? masterRequestCode, int requestTypeCode, int? employeeCode, DateTime? requestDate, bool cantAddOtherReqWhenHavePending = false)
         {
             var others = _context.WfMasterRequests.Where(p => p.MasterRequestCode != masterRequestCode
-                && p.RequestTypeCode == requestTypeCode && p.EmployeeCode == employeeCode && !p.Canceled && p.DepartmentApproval != 2);
-            if (cantAddOtherReqWhenHavePending && others.Any(p => p.DepartmentApproval == null || p.DepartmentApproval == 0))
+                && p.RequestTypeCode == requestTypeCode && p.EmployeeCode == employeeCode && !p.Canceled && p.DepartmentApproval != (byte)departmentApproval.Refused);
+            if (cantAddOtherReqWhenHavePending && others.Any(p => p.DepartmentApproval == null || p.DepartmentApproval == (byte)departmentApproval.Pending))
                 return false;
             if (requestDate.HasValue)
             {
@@ -181,7 +181,7 @@ namespace DAL.Workflow.Repositories
             var current = signatures.First(s => s.MasterRequestSignatureCode == entity.MasterRequestSignatureCode);
             foreach (var signature in signatures.Where(s => s == current || (masterRequestSignatureCodes != null && masterRequestSignatureCodes.Contains(s.MasterRequestSignatureCode))))
             {
-                signature.Turn = 1;
+                signature.Turn = (byte)WfTurns.SignatureActionTaken;
                 signature.Approved = entity.Approved;
                 signature.SignatureDate = entity.SignatureDate ?? DateTime.Now;
                 signature.SignatureComment = entity.SignatureComment;
@@ -191,7 +191,7 @@ namespace DAL.Workflow.Repositories
                 s => s.StepNumber, s => s.UserCode, s => s.Turn,
                 (s, turn) => s.Turn = turn, (s, approved) => s.Approved = approved, (s, comment) => s.InverseComment = comment,
                 approval => request.DepartmentApproval = approval);
-            nextSignId = signatures.Where(s => nextUser != 0 && s.Turn == 0 && s.UserCode == nextUser)
+            nextSignId = signatures.Where(s => nextUser != 0 && s.Turn == (byte)WfTurns.SignaturePendingYourTurn && s.UserCode == nextUser)
                 .Select(s => s.MasterRequestSignatureCode).FirstOrDefault();
             return nextUser;
         }
@@ -207,7 +207,7 @@ namespace DAL.Workflow.Repositories
         public IQueryable<WfMasterRequestsSignature> GetMasterRequestSignaturesByUser(RequestSearchModel searchModel)
         {
             var query = _context.WfMasterRequestsSignatures.Include(s => s.MasterRequestCodeNavigation).AsNoTracking()
-                .Where(s => s.UserCode == searchModel.UserId && s.Turn == 0);
+                .Where(s => s.UserCode == searchModel.UserId && s.Turn == (byte)WfTurns.SignaturePendingYourTurn);
             if (searchModel.SrchRequestType.HasValue)
                 query = query.Where(s => s.MasterRequestCodeNavigation.RequestTypeCode == searchModel.SrchRequestType);
             if (searchModel.SrchEmployeeCode.HasValue)
@@ -237,13 +237,13 @@ namespace DAL.Workflow.Repositories
         /// </summary>
         public WfMasterRequestsSignature GetPrevSignatureById(int masterRequestCode)
         {
-            return _context.WfMasterRequestsSignatures.AsNoTracking().Where(s => s.MasterRequestCode == masterRequestCode && s.Turn == 1)
+            return _context.WfMasterRequestsSignatures.AsNoTracking().Where(s => s.MasterRequestCode == masterRequestCode && s.Turn == (byte)WfTurns.SignatureActionTaken)
                 .OrderByDescending(s => s.StepNumber).FirstOrDefault();
         }
 
         public bool CheckHaveAnySignatureDone(int masterRequestCode)
         {
-            return _context.WfMasterRequestsSignatures.Any(s => s.MasterRequestCode == masterRequestCode && s.Turn == 1);
+            return _context.WfMasterRequestsSignatures.Any(s => s.MasterRequestCode == masterRequestCode && s.Turn == (byte)WfTurns.SignatureActionTaken);
         }
 
         public int GetCountByUser(int userId, int requestType)

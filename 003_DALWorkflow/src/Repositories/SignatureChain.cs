@@ -1,4 +1,5 @@
 using DAL.Workflow.Entities;
+using DAL.Workflow.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,31 +26,31 @@ namespace DAL.Workflow.Repositories
             var others = signatures.Where(s => !ReferenceEquals(s, current)).ToList();
             switch (approved)
             {
-                case 1:
-                    if (others.Any(s => turnOf(s) == 0))
+                case (byte)Approved.Approved:
+                    if (others.Any(s => turnOf(s) == (int)SignatoryTurn.Current))
                         return 0;
-                    var nextStep = others.Where(s => turnOf(s) == 2 && stepOf(s) >= stepOf(current)).OrderBy(stepOf).ToList();
+                    var nextStep = others.Where(s => turnOf(s) == (int)SignatoryTurn.Waiting && stepOf(s) >= stepOf(current)).OrderBy(stepOf).ToList();
                     if (!nextStep.Any())
                     {
-                        setDepartmentApproval(1);
+                        setDepartmentApproval((byte)departmentApproval.Approved);
                         return 0;
                     }
                     var step = stepOf(nextStep[0]);
                     foreach (var s in nextStep.Where(s => stepOf(s) == step))
-                        setTurn(s, 0);
+                        setTurn(s, (byte)SignatoryTurn.Current);
                     return userOf(nextStep[0]);
-                case 2:
-                    setDepartmentApproval(2);
+                case (byte)Approved.Refused:
+                    setDepartmentApproval((byte)departmentApproval.Refused);
                     return 0;
-                case 3:
-                    var previous = others.Where(s => turnOf(s) == 1 && stepOf(s) <= stepOf(current)).OrderByDescending(stepOf).FirstOrDefault();
+                case (byte)Approved.Inverse:
+                    var previous = others.Where(s => turnOf(s) == (int)SignatoryTurn.Done && stepOf(s) <= stepOf(current)).OrderByDescending(stepOf).FirstOrDefault();
                     if (previous == null)
                         return 0;
-                    setTurn(previous, 0);
-                    setApproved(previous, 0);
+                    setTurn(previous, (byte)SignatoryTurn.Current);
+                    setApproved(previous, (byte)Approved.Pending);
                     setInverseComment(previous, comment);
-                    setTurn(current, 2);
-                    setApproved(current, 0);
+                    setTurn(current, (byte)SignatoryTurn.Waiting);
+                    setApproved(current, (byte)Approved.Pending);
                     return userOf(previous);
                 default:
                     return 0;
@@ -74,7 +75,7 @@ namespace DAL.Workflow.Repositories
                 s => s.StepNumber, s => s.UserCode, s => s.Turn,
                 (s, t) => s.Turn = t, (s, a) => s.Approved = a, (s, c) => s.SignatureCommentInverse = c,
                 setDepartmentApproval);
-            return nextUser == 0 ? null : signatures.First(s => s.UserCode == nextUser && s.Turn == 0);
+            return nextUser == 0 ? null : signatures.First(s => s.UserCode == nextUser && s.Turn == (byte)SignatoryTurn.Current);
         }
     }
 }

@@ -2,7 +2,7 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.IRepositories.AdministrativeRequests;
 using DAL.Workflow.Models;
-using DAL.Workflow.Repositories.AttendanceRequests;
+using DAL.Workflow.Enums;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using System.Linq;
@@ -54,7 +54,7 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
                 .Include(p => p.EmployeesCodeNavigation)
                 .Include(p => p.ResignationReasonCodeNavigation)
                 .Include(p => p.TrackCodeNavigation)
-                .Where(p => p.ResignationRequestSignatures.Any(s => s.UserCode == search.SrchUserId && s.Turn == (byte)SignatureTurn.ActionTaken));
+                .Where(p => p.ResignationRequestSignatures.Any(s => s.UserCode == search.SrchUserId && s.Turn == (byte)SignatoryTurn.Done));
             if (search.SrchEmployeeId.HasValue)
                 query = query.Where(p => p.EmployeeCode == search.SrchEmployeeId);
             if (search.FromRequestDate.HasValue)
@@ -67,7 +67,7 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
         public IQueryable<ResignationRequestSignature> GetResignationRequestSignaturesByUser(RequestSearchModel search)
         {
             var query = _context.ResignationRequestSignatures
-                .Where(p => p.UserCode == search.SrchUserId && p.Turn != (byte)SignatureTurn.NotYourTurn);
+                .Where(p => p.UserCode == search.SrchUserId && p.Turn != (byte)SignatoryTurn.Waiting);
             if (search.SrchEmployeeId.HasValue)
                 query = query.Where(p => p.ResignationRequestNavigation.EmployeeCode == search.SrchEmployeeId);
             if (search.FromRequestDate.HasValue)

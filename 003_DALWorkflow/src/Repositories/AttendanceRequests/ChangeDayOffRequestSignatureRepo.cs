@@ -2,6 +2,7 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.IRepositories.AttendanceRequests;
 using DAL.Workflow.Models;
+using DAL.Workflow.Enums;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +22,7 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
         {
             var query = _context.ChangeDayoffRequests
                 .Include(p => p.WF_RequestStatus)
-                .Where(p => p.ChangeDayoffRequestSignatureCodeNavigation.Any(s => s.UserId == search.SrchUserId && s.Turn == (byte)SignatureTurn.ActionTaken));
+                .Where(p => p.ChangeDayoffRequestSignatureCodeNavigation.Any(s => s.UserId == search.SrchUserId && s.Turn == (byte)SignatoryTurn.Done));
             if (search.SrchEmployeeId.HasValue)
                 query = query.Where(p => p.EmployeeId == search.SrchEmployeeId);
             if (search.FromRequestDate.HasValue)
@@ -36,7 +37,7 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
             var query = _context.ChangeDayoffRequestSignatures
                 .Include(p => p.WF_ChangeDayoffRequest).ThenInclude(r => r.Employees)
                 .Include(p => p.WF_ChangeDayoffRequest).ThenInclude(r => r.WF_RequestStatus)
-                .Where(p => p.UserId == search.SrchUserId && p.Turn != (byte)SignatureTurn.NotYourTurn);
+                .Where(p => p.UserId == search.SrchUserId && p.Turn != (byte)SignatoryTurn.Waiting);
             if (search.SrchEmployeeId.HasValue)
                 query = query.Where(p => p.WF_ChangeDayoffRequest.EmployeeId == search.SrchEmployeeId);
             if (search.FromRequestDate.HasValue)

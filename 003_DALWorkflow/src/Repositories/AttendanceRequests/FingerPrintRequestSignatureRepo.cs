@@ -2,6 +2,7 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.IRepositories.AttendanceRequests;
 using DAL.Workflow.Models;
+using DAL.Workflow.Enums;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,7 +37,7 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
                 .Include(p => p.FingerPrintRequestCodeNavigation).ThenInclude(r => r.EmployeeCodeNavigation)
                 .Include(p => p.FingerPrintRequestCodeNavigation).ThenInclude(r => r.WfRequestStatus)
                 .Include(p => p.FingerPrintRequestCodeNavigation).ThenInclude(r => r.FingerPrintTypeCodeNavigation)
-                .Where(p => p.UserId == search.SrchUserId && p.Turn != (byte)SignatureTurn.NotYourTurn);
+                .Where(p => p.UserId == search.SrchUserId && p.Turn != (byte)SignatoryTurn.Waiting);
             if (search.SrchEmployeeId.HasValue)
                 query = query.Where(p => p.FingerPrintRequestCodeNavigation.EmployeeId == search.SrchEmployeeId);
             if (search.FromRequestDate.HasValue)
@@ -56,7 +57,7 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
             var query = _context.FingerPrintRequests
                 .Include(p => p.WfRequestStatus)
                 .Include(p => p.TrackCodeNavigation)
-                .Where(p => p.FingerPrintRequestSignature.Any(s => s.UserId == search.SrchUserId && s.Turn == (byte)SignatureTurn.ActionTaken));
+                .Where(p => p.FingerPrintRequestSignature.Any(s => s.UserId == search.SrchUserId && s.Turn == (byte)SignatoryTurn.Done));
             if (search.SrchEmployeeId.HasValue)
                 query = query.Where(p => p.EmployeeId == search.SrchEmployeeId);
             if (search.FromRequestDate.HasValue)

@@ -3,6 +3,7 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.IRepositories.AttendanceRequests;
 using DAL.Workflow.Models;
+using DAL.Workflow.Enums;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using System.Linq;
@@ -60,7 +61,7 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
                 .Include(p => p.WfRequestStatus)
                 .Include(p => p.EmployeeCodeNavigation)
                 .Include(p => p.TrackCodeNavigation)
-                .Where(p => p.WfOverTimeRequestSignatures.Any(s => s.UserId == search.SrchUserId && s.Turn == (byte)SignatureTurn.ActionTaken));
+                .Where(p => p.WfOverTimeRequestSignatures.Any(s => s.UserId == search.SrchUserId && s.Turn == (byte)SignatoryTurn.Done));
             if (search.SrchEmployeeId.HasValue)
                 query = query.Where(p => p.EmployeeId == search.SrchEmployeeId);
             if (search.FromRequestDate.HasValue)
@@ -76,7 +77,7 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
                 .Include(p => p.OverTimeRequestCodeNavigation).ThenInclude(r => r.EmployeeCodeNavigation).ThenInclude(e => e.SectionCodeNavigation)
                 .Include(p => p.OverTimeRequestCodeNavigation).ThenInclude(r => r.WfRequestStatus)
                 .Include(p => p.OverTimeRequestCodeNavigation).ThenInclude(r => r.OvertimeTypeCodeNavigation)
-                .Where(p => p.UserId == search.SrchUserId && p.Turn != (byte)SignatureTurn.NotYourTurn);
+                .Where(p => p.UserId == search.SrchUserId && p.Turn != (byte)SignatoryTurn.Waiting);
             if (search.SrchEmployeeId.HasValue)
                 query = query.Where(p => p.OverTimeRequestCodeNavigation.EmployeeId == search.SrchEmployeeId);
             if (search.FromRequestDate.HasValue)

@@ -2,6 +2,7 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.IRepositories.AttendanceRequests;
 using DAL.Workflow.Models;
+using DAL.Workflow.Enums;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using System.Linq;
@@ -38,7 +39,7 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
                 .Include(p => p.PermissionRequestCodeNavigation).ThenInclude(r => r.HRApprovalStatus)
                 .Include(p => p.PermissionRequestCodeNavigation).ThenInclude(r => r.TimePermissionTypeCodeNavigation)
                 .Include(p => p.PermissionRequestCodeNavigation).ThenInclude(r => r.TimePermissionsKindNavigation)
-                .Where(p => p.UserId == search.SrchUserId && p.Turn != (byte)SignatureTurn.NotYourTurn);
+                .Where(p => p.UserId == search.SrchUserId && p.Turn != (byte)SignatoryTurn.Waiting);
             if (search.SrchEmployeeId.HasValue)
                 query = query.Where(p => p.PermissionRequestCodeNavigation.EmployeeId == search.SrchEmployeeId);
             if (search.FromRequestDate.HasValue)
@@ -61,7 +62,7 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
                 .Include(p => p.TrackCodeNavigation)
                 .Include(p => p.TimePermissionTypeCodeNavigation)
                 .Include(p => p.TimePermissionsKindNavigation)
-                .Where(p => p.PermissionRequestSignatures.Any(s => s.UserId == search.SrchUserId && s.Turn == (byte)SignatureTurn.ActionTaken));
+                .Where(p => p.PermissionRequestSignatures.Any(s => s.UserId == search.SrchUserId && s.Turn == (byte)SignatoryTurn.Done));
             if (search.SrchEmployeeId.HasValue)
                 query = query.Where(p => p.EmployeeId == search.SrchEmployeeId);
             if (search.FromRequestDate.HasValue)

@@ -158,7 +158,7 @@ namespace DAL.Workflow.Repositories.FinancialRequests
                                                     && p.LoanTypeCodeNavigation.LoanCategoryCode == loanCategoryCode
                                                     && p.DepartmentApproval != Rejected
                                                     && p.Closed != true
-                                                    && p.MainType == 0
+                                                    && p.MainType == (byte)CancelRequestType.MainRequest
                                                     && (loanRequestId == null || p.LoanRequestId != loanRequestId));
         }
 
@@ -193,14 +193,14 @@ namespace DAL.Workflow.Repositories.FinancialRequests
 
         public int GetEmployeeLoanAnnualRequestPerYear(int employeeId, DateTime requestDate, long? loanRequestId)
         {
-            return OpenEmployeeLoans(employeeId, 3, loanRequestId).Count(p => p.RequestDate.Year == requestDate.Year);
+            return OpenEmployeeLoans(employeeId, (int)LoanCategory.ByYears, loanRequestId).Count(p => p.RequestDate.Year == requestDate.Year);
         }
 
         public int GetGuaranteeLoanAnnualCountPerYear(int guarantorCode)
         {
             var year = DateTime.Now.Year;
             return _context.LoanRequests.Count(p => p.GuarantorCode == guarantorCode && p.DepartmentApproval != Rejected
-                                                    && p.MainType == 0 && p.RequestDate.Year == year);
+                                                    && p.MainType == (byte)CancelRequestType.MainRequest && p.RequestDate.Year == year);
         }
 
         /// <summary>
@@ -210,7 +210,7 @@ namespace DAL.Workflow.Repositories.FinancialRequests
         public bool EmployeeIsGuarantee(long? loanRequestId, int employeeId, DateTime requestDate)
         {
             return _context.LoanRequests
-                .Where(p => p.GuarantorCode == employeeId && p.DepartmentApproval != Rejected && p.Closed != true && p.MainType == 0
+                .Where(p => p.GuarantorCode == employeeId && p.DepartmentApproval != Rejected && p.Closed != true && p.MainType == (byte)CancelRequestType.MainRequest
                             && (loanRequestId == null || p.LoanRequestId != loanRequestId) && p.RequestDate <= requestDate)
                 .Select(p => new { p.RequestDate, p.NumberOfInstallments })
                 .ToList()
@@ -225,7 +225,7 @@ namespace DAL.Workflow.Repositories.FinancialRequests
         {
             lastDate = null;
             var last = _context.LoanRequests
-                .Where(p => p.EmployeeId == employeeId && p.DepartmentApproval != Rejected && p.MainType == 0
+                .Where(p => p.EmployeeId == employeeId && p.DepartmentApproval != Rejected && p.MainType == (byte)CancelRequestType.MainRequest
                             && (loanRequestId == null || p.LoanRequestId != loanRequestId))
                 .OrderByDescending(p => p.RequestDate)
                 .Select(p => (DateTime?)p.RequestDate)

@@ -3,6 +3,7 @@ using DAL.Workflow.IRepositories.FinancialRequests;
 using System.Collections.Generic;
 using System.Linq;
 using DAL.Workflow.Entities.FinancialRequests;
+using DAL.Workflow.Enums;
 using Microsoft.EntityFrameworkCore;
 
 namespace DAL.Workflow.Repositories.FinancialRequests
@@ -33,7 +34,7 @@ namespace DAL.Workflow.Repositories.FinancialRequests
         public long GetSignatureIdForNotificationFirstSign(long loanRequestId)
         {
             return _context.LoanRequestSignatures
-                .Where(p => p.LoanRequestId == loanRequestId && p.Turn == 0)
+                .Where(p => p.LoanRequestId == loanRequestId && p.Turn == (byte)SignatoryTurn.Current)
                 .OrderBy(p => p.StepNumber)
                 .Select(p => p.LoanRequestSignatureId)
                 .FirstOrDefault();

@@ -2,7 +2,7 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.IRepositories.FinancialRequests;
 using DAL.Workflow.Models;
-using DAL.Workflow.Repositories.AttendanceRequests;
+using DAL.Workflow.Enums;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using System.Linq;
@@ -51,7 +51,7 @@ namespace DAL.Workflow.Repositories.FinancialRequests
                 .Include(p => p.EmployeesCodeNavigation)
                 .Include(p => p.PenaltiesListNavigation)
                 .Include(p => p.TrackCodeNavigation)
-                .Where(p => p.WFPenaltyRequestSignature.Any(s => s.UserCode == search.SrchUserId && s.Turn == (byte)SignatureTurn.ActionTaken));
+                .Where(p => p.WFPenaltyRequestSignature.Any(s => s.UserCode == search.SrchUserId && s.Turn == (byte)SignatoryTurn.Done));
             if (search.SrchEmployeeId.HasValue)
                 query = query.Where(p => p.EmployeeCode == search.SrchEmployeeId);
             if (search.FromRequestDate.HasValue)
@@ -66,7 +66,7 @@ namespace DAL.Workflow.Repositories.FinancialRequests
             var query = _context.PenaltyRequestSignatures
                 .Include(p => p.WFPenaltyRequestNavigation).ThenInclude(r => r.PenaltiesListNavigation)
                 .Include(p => p.WFRequestStatusNavigation)
-                .Where(p => p.UserCode == search.SrchUserId && p.Turn != (byte)SignatureTurn.NotYourTurn);
+                .Where(p => p.UserCode == search.SrchUserId && p.Turn != (byte)SignatoryTurn.Waiting);
             if (search.SrchEmployeeId.HasValue)
                 query = query.Where(p => p.WFPenaltyRequestNavigation.EmployeeCode == search.SrchEmployeeId);
             if (search.FromRequestDate.HasValue)

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DAL.Workflow.Entities.FinancialRequests;
 using DAL.Workflow.Models;
+using DAL.Workflow.Enums;
 using Microsoft.EntityFrameworkCore;
 
 namespace DAL.Workflow.Repositories.FinancialRequests
@@ -33,7 +34,7 @@ namespace DAL.Workflow.Repositories.FinancialRequests
         /// </summary>
         public IQueryable<PromotionRequestSignature> GetPromotionRequestSignatureByUser(RequestSearchModel search)
         {
-            var query = _context.PromotionRequestSignatures.Where(p => p.UserCode == search.SrchUserId && (p.Turn == 0 || p.Turn == 1));
+            var query = _context.PromotionRequestSignatures.Where(p => p.UserCode == search.SrchUserId && (p.Turn == (byte)SignatoryTurn.Current || p.Turn == (byte)SignatoryTurn.Done));
             if (search.SrchEmployeeId.HasValue)
                 query = query.Where(p => p.WfPromotionRequestCodeNavgation.EmployeeCode == search.SrchEmployeeId);
             if (search.FromRequestDate.HasValue)
@@ -67,7 +68,7 @@ namespace DAL.Workflow.Repositories.FinancialRequests
                                                     .First(p => p.PromotionRequestCode == signature.PromotionRequestCode);
             var stored = request.PromotionRequestSignatureNavigation.First(s => s.PromotionRequestSignatureCode == signature.PromotionRequestSignatureCode);
             stored.Approved = signature.Approved;
-            stored.Turn = 1;
+            stored.Turn = (byte)SignatoryTurn.Done;
             stored.SignatureDate = signature.SignatureDate;
             stored.SignatureTime = signature.SignatureTime;
             stored.SignatureDateHijri = signature.SignatureDateHijri;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.Models;
+using DAL.Workflow.Enums;
 using Microsoft.EntityFrameworkCore;
 
 namespace DAL.Workflow.Repositories.RecruitRequests
@@ -32,7 +33,7 @@ namespace DAL.Workflow.Repositories.RecruitRequests
         /// </summary>
         public IQueryable<WF_CasualRequestSignature> GetCasualRequestsByUser(RequestSearchModel search)
         {
-            var query = _context.WF_CasualRequestSignatures.Where(p => p.UserCode == search.SrchUserId && (p.Turn == 0 || p.Turn == 1));
+            var query = _context.WF_CasualRequestSignatures.Where(p => p.UserCode == search.SrchUserId && (p.Turn == (byte)SignatoryTurn.Current || p.Turn == (byte)SignatoryTurn.Done));
             if (search.FromRequestDate.HasValue)
                 query = query.Where(p => p.WF_CasualRequest.EventDateFrom >= search.FromRequestDate);
             if (search.ToRequestDate.HasValue)
@@ -51,7 +52,7 @@ namespace DAL.Workflow.Repositories.RecruitRequests
                                                     .First(p => p.CasualRequestCode == signature.CasualRequestCode);
             var stored = request.WF_CasualRequestSignature.First(s => s.CasualRequestSignatureCode == signature.CasualRequestSignatureCode);
             stored.Approved = signature.Approved;
-            stored.Turn = 1;
+            stored.Turn = (byte)SignatoryTurn.Done;
             stored.SignatureDate = signature.SignatureDate;
             stored.SignatureTime = signature.SignatureTime;
             stored.SignatureDateHijri = signature.SignatureDateHijri;

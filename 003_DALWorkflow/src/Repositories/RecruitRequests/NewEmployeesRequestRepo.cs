@@ -76,7 +76,7 @@ namespace DAL.Workflow.Repositories.RecruitRequests
         public int CountRequestedEmployees(byte locationCode, string sectionCode, string positionCode)
         {
             return _context.NewEmployeesRequests.Where(p => p.LocationCode == locationCode && p.SectionCode == sectionCode
-                    && p.PositionCode == positionCode && p.MainType == 0 && !p.Canceled && p.DepartmentApproval != (byte)Approved.Refused)
+                    && p.PositionCode == positionCode && p.MainType == (byte)CancelRequestType.MainRequest && !p.Canceled && p.DepartmentApproval != (byte)Approved.Refused)
                 .Sum(p => (int?)p.EmployeesCount) ?? 0;
         }
     }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Collections.Generic;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories.RecruitRequests;
+using DAL.Workflow.Enums;
 
 namespace DAL.Workflow.Repositories.RecruitRequests
 {
@@ -54,7 +55,7 @@ namespace DAL.Workflow.Repositories.RecruitRequests
         {
             var query = _context.NewEmployeesRequestSignatures
                 .Include(s => s.NewEmployeesRequestCodeNavigation).ThenInclude(r => r.DepartmentApprovalNavigation)
-                .Where(s => s.SecurityUserCode == search.SrchUserId && (s.Turn == 0 || s.Turn == 1));
+                .Where(s => s.SecurityUserCode == search.SrchUserId && (s.Turn == (byte)SignatoryTurn.Current || s.Turn == (byte)SignatoryTurn.Done));
             if (search.FromRequestDate.HasValue)
                 query = query.Where(s => s.NewEmployeesRequestCodeNavigation.CreationDate >= search.FromRequestDate.Value.Date);
             if (search.ToRequestDate.HasValue)

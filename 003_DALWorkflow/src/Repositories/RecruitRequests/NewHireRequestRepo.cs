@@ -34,7 +34,7 @@ namespace DAL.Workflow.Repositories.RecruitRequests
         /// </summary>
         public bool CheckNewHireRequestHaveAnyApproval(int newHireRequestCode)
         {
-            return _context.WF_NewHireRequestSignatures.Any(p => p.NewHireRequestCode == newHireRequestCode && (p.Approved == 1 || p.Approved == 2));
+            return _context.WF_NewHireRequestSignatures.Any(p => p.NewHireRequestCode == newHireRequestCode && (p.Approved == (byte)Approved.Approved || p.Approved == (byte)Approved.Refused));
         }
 
         public WF_NewHireRequest GetWithOutSigById(int id)

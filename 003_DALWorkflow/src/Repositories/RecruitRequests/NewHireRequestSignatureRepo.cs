@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.Models;
+using DAL.Workflow.Enums;
 using Microsoft.EntityFrameworkCore;
 
 namespace DAL.Workflow.Repositories.RecruitRequests
@@ -48,7 +49,7 @@ namespace DAL.Workflow.Repositories.RecruitRequests
                                                      .First(p => p.NewHireRequestCode == signature.NewHireRequestCode);
             var stored = request.NewHireRequestSignatures.First(s => s.NewHireRequestSignatureCode == signature.NewHireRequestSignatureCode);
             stored.Approved = signature.Approved;
-            stored.Turn = 1;
+            stored.Turn = (byte)SignatoryTurn.Done;
             stored.SignatureDate = signature.SignatureDate;
             stored.SignatureTime = signature.SignatureTime;
             stored.SignatureDateHijri = signature.SignatureDateHijri;
