@@ -356,9 +356,9 @@ namespace BLL.Workflow.AppServices
                 ReceiverUserNameAr = receiver?.Arabic_Name,
                 SignatureLink = requestType == null ? string.Empty : GetSignatureLink(requestType, dto.MasterRequestCode.GetValueOrDefault())
             };
-            emailTemplate.Body = axw.RazorParse(emailTemplate.Body, fields);
+            emailTemplate.Body = _razorTemplateEngine.RazorParse(emailTemplate.Body, fields);
             if (!string.IsNullOrEmpty(emailTemplate.MessageTemplate))
-                emailTemplate.MessageTemplate = axw.HTMLStripper(axw.RazorParse(emailTemplate.MessageTemplate, fields));
+                emailTemplate.MessageTemplate = _razorTemplateEngine.HTMLStripper(_razorTemplateEngine.RazorParse(emailTemplate.MessageTemplate, fields));
             return emailTemplate;
         }
 
@@ -383,8 +383,8 @@ namespace BLL.Workflow.AppServices
                 SignatoryName = employee?.English_Name,
                 SignatoryNameAr = employee?.Arabic_Name
             };
-            template.Body = axw.HTMLStripper(axw.RazorParse(template.Body ?? string.Empty, fields));
-            template.Arabic_Body = axw.HTMLStripper(axw.RazorParse(template.Arabic_Body ?? string.Empty, fields));
+            template.Body = _razorTemplateEngine.HTMLStripper(_razorTemplateEngine.RazorParse(template.Body ?? string.Empty, fields));
+            template.Arabic_Body = _razorTemplateEngine.HTMLStripper(_razorTemplateEngine.RazorParse(template.Arabic_Body ?? string.Empty, fields));
             return template;
         }
 

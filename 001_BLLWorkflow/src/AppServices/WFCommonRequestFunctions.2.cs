@@ -722,12 +722,12 @@ namespace BLL.Workflow.AppServices
             var emailTemplateDto = _mapper.Map<EmailTemplateDto>(emailTemplate);
 
             var templateFields = GetDeletedRequestTemplateFields(request, lstMailAddresses);
-            emailTemplateDto.Body = axw.RazorParse(emailTemplateDto.Body, templateFields);
+            emailTemplateDto.Body = _razorTemplateEngine.RazorParse(emailTemplateDto.Body, templateFields);
 
             if (!string.IsNullOrEmpty(emailTemplateDto.MessageTemplate))
             {
-                emailTemplateDto.MessageTemplate = axw.RazorParse(emailTemplateDto.MessageTemplate, templateFields);
-                emailTemplateDto.MessageTemplate = axw.HTMLStripper(emailTemplateDto.MessageTemplate);
+                emailTemplateDto.MessageTemplate = _razorTemplateEngine.RazorParse(emailTemplateDto.MessageTemplate, templateFields);
+                emailTemplateDto.MessageTemplate = _razorTemplateEngine.HTMLStripper(emailTemplateDto.MessageTemplate);
             }
 
             if (emailTemplateDto.SubjectAppendCode.HasValue)

@@ -84,9 +84,9 @@ namespace BLL.Workflow.AppServices
                 SignatoryNameAr = signatory?.Arabic_Name,
                 SignatureLink = requestType == null ? string.Empty : GetSignatureLink(requestType, mailDto.RequestId)
             };
-            emailTemplate.Body = axw.RazorParse(emailTemplate.Body, fields);
+            emailTemplate.Body = _razorTemplateEngine.RazorParse(emailTemplate.Body, fields);
             if (!string.IsNullOrEmpty(emailTemplate.MessageTemplate))
-                emailTemplate.MessageTemplate = axw.HTMLStripper(axw.RazorParse(emailTemplate.MessageTemplate, fields));
+                emailTemplate.MessageTemplate = _razorTemplateEngine.HTMLStripper(_razorTemplateEngine.RazorParse(emailTemplate.MessageTemplate, fields));
             return emailTemplate;
         }
     }

@@ -21,10 +21,9 @@ namespace BLL.Workflow.AppServices
     public partial class WFCommonRequestFunctions
     {
         private readonly IMapper _mapper;
-        protected readonly IRazorTemplateEngine axw;
-        // The services read the template engine under these names too.
-        protected IRazorTemplateEngine _razorTemplateEngine => axw;
-        protected IRazorTemplateEngine razor => axw;
+        protected readonly IRazorTemplateEngine _razorTemplateEngine;
+        // Some services read the template engine under this name too.
+        protected IRazorTemplateEngine razor => _razorTemplateEngine;
         private readonly IUnitOfWork _unitOfWork;
 
         public LogData LogData { get; set; }
@@ -38,7 +37,7 @@ namespace BLL.Workflow.AppServices
         {
             _unitOfWork = unitOfWork;
             _mapper = mapper;
-            axw = razorTemplateEngine;
+            _razorTemplateEngine = razorTemplateEngine;
         }
 
 

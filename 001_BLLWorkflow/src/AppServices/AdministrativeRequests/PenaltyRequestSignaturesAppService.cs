@@ -522,11 +522,11 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
             // The body stays HTML. The short message is parsed and then stripped of HTML for
             // plain-text use.
-            emailTemplate.Body = axw.RazorParse(emailTemplate.Body, fields);
+            emailTemplate.Body = _razorTemplateEngine.RazorParse(emailTemplate.Body, fields);
             if (!string.IsNullOrEmpty(emailTemplate.MessageTemplate))
             {
-                emailTemplate.MessageTemplate = axw.RazorParse(emailTemplate.MessageTemplate, fields);
-                emailTemplate.MessageTemplate = axw.HTMLStripper(emailTemplate.MessageTemplate);
+                emailTemplate.MessageTemplate = _razorTemplateEngine.RazorParse(emailTemplate.MessageTemplate, fields);
+                emailTemplate.MessageTemplate = _razorTemplateEngine.HTMLStripper(emailTemplate.MessageTemplate);
             }
             // Only the Arabic and English codes add a name. Any other code appends just a trailing
             // space.
@@ -596,8 +596,8 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
 
             PenaltyRequestFields fields = GetTemplateFields(GetSignatureLink(requestTypeDto, penaltyRequest.PenaltyRequestCode.GetValueOrDefault()), penaltyRequest, currentEmployee, null, employee);
-            mobileNotificationTemplateDto.Body = axw.RazorParse(mobileNotificationTemplateDto.Body, fields);
-            mobileNotificationTemplateDto.Arabic_Body = axw.RazorParse(mobileNotificationTemplateDto.Arabic_Body, fields);
+            mobileNotificationTemplateDto.Body = _razorTemplateEngine.RazorParse(mobileNotificationTemplateDto.Body, fields);
+            mobileNotificationTemplateDto.Arabic_Body = _razorTemplateEngine.RazorParse(mobileNotificationTemplateDto.Arabic_Body, fields);
 
             return mobileNotificationTemplateDto;
         }

@@ -54,12 +54,12 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         /// </summary>
         string RazorParse(string body, object model)
         {
-            return axw.RazorParse(body, model);
+            return _razorTemplateEngine.RazorParse(body, model);
         }
 
         string HTMLStripper(string body)
         {
-            return axw.HTMLStripper(body);
+            return _razorTemplateEngine.HTMLStripper(body);
         }
 
         /// <summary>

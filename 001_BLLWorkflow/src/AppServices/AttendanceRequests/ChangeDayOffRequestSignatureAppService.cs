@@ -262,8 +262,8 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             var signatureLink = GetSignatureLink(requestTypeDto, request.ChangeDayoffRequestId.GetValueOrDefault());
 
             var templateFields = GetTemplateFields(signatureLink, request, employee, null, employeeInfo);
-            mobileNotificationTemplateDto.Body = axw.RazorParse(mobileNotificationTemplateDto.Body, templateFields);
-            mobileNotificationTemplateDto.Arabic_Body = axw.RazorParse(mobileNotificationTemplateDto.Arabic_Body, templateFields);
+            mobileNotificationTemplateDto.Body = _razorTemplateEngine.RazorParse(mobileNotificationTemplateDto.Body, templateFields);
+            mobileNotificationTemplateDto.Arabic_Body = _razorTemplateEngine.RazorParse(mobileNotificationTemplateDto.Arabic_Body, templateFields);
             
             return mobileNotificationTemplateDto;
         }
@@ -370,13 +370,13 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             var requestTypeDto = _mapper.Map<WfRequestTypeDto>(requestType);
             var templateFields = GetTemplateFields(GetSignatureLink(requestTypeDto, Request.ChangeDayoffRequestId.GetValueOrDefault()), Request, signatoryEmployee, receiverUser, employee);
 
-            emailTemplateDto.Body = axw.RazorParse(emailTemplateDto.Body, templateFields);
+            emailTemplateDto.Body = _razorTemplateEngine.RazorParse(emailTemplateDto.Body, templateFields);
             if (!string.IsNullOrEmpty(emailTemplateDto.MessageTemplate))
             {
                 // Razor runs first so the fields are filled in, and then the HTML is stripped to
                 // leave a plain-text message.
-                emailTemplateDto.MessageTemplate = axw.RazorParse(emailTemplateDto.MessageTemplate, templateFields);
-                emailTemplateDto.MessageTemplate = axw.HTMLStripper(emailTemplateDto.MessageTemplate);
+                emailTemplateDto.MessageTemplate = _razorTemplateEngine.RazorParse(emailTemplateDto.MessageTemplate, templateFields);
+                emailTemplateDto.MessageTemplate = _razorTemplateEngine.HTMLStripper(emailTemplateDto.MessageTemplate);
             }
 
             if (emailTemplateDto.SubjectAppendCode != null)

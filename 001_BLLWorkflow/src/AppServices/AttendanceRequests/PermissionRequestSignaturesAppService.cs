@@ -354,7 +354,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             // The body is rendered before the subject is extended. Subject "Request" with EnName
             // becomes "Request " + English_Name. Any other append code still adds a trailing
             // space.
-            emailTemplate.Body = axw.RazorParse(emailTemplate.Body, fields);
+            emailTemplate.Body = _razorTemplateEngine.RazorParse(emailTemplate.Body, fields);
 
             if (emailTemplate.SubjectAppendCode.HasValue)
             {
@@ -556,8 +556,8 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
 
             var fields = GetTemplateFields(GetSignatureLink(requestTypeDto, requestDto.PermissionRequestId.GetValueOrDefault(), 0), requestDto, reaciever, null, employee, permissionType);
 
-            templateMobile.Body = axw.RazorParse(templateMobile.Body, fields);
-            templateMobile.Arabic_Body = axw.RazorParse(templateMobile.Arabic_Body, fields);
+            templateMobile.Body = _razorTemplateEngine.RazorParse(templateMobile.Body, fields);
+            templateMobile.Arabic_Body = _razorTemplateEngine.RazorParse(templateMobile.Arabic_Body, fields);
 
             return templateMobile;
         }
