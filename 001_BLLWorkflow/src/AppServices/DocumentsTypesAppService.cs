@@ -37,16 +37,16 @@ namespace BLL.Workflow.AppServices
         /// The list is the whole table as the user left it: a row with code 0 is added, a stored
         /// row is edited, and a stored row missing from the list is removed.
         /// </summary>
-        public void Save(List<DocumentsTypesDto> modelint, int actionBy, DateTime actionDate)
+        public void Save(List<DocumentsTypesDto> documentsTypes, int actionBy, DateTime actionDate)
         {
             _unitOfWork.LogData = this.LogData;
 
             var stored = _unitOfWork.DocumentsTypesRepo.GetAll().ToList();
-            var keptCodes = modelint.Select(x => x.DocumentsTypeCode).ToList();
+            var keptCodes = documentsTypes.Select(x => x.DocumentsTypeCode).ToList();
 
             _unitOfWork.DocumentsTypesRepo.RemoveRange(stored.Where(x => !keptCodes.Contains(x.DocumentsTypeCode)).ToList());
 
-            foreach (var dto in modelint)
+            foreach (var dto in documentsTypes)
             {
                 var entity = _mapper.Map<DocumentsType>(dto);
                 var original = stored.FirstOrDefault(x => x.DocumentsTypeCode == dto.DocumentsTypeCode);

@@ -772,15 +772,15 @@ namespace BLL.Workflow.AppServices
                         RequestStatus = nextSignId > 0 ? (byte)mobileRequestStatus.Pending : dto.Approved
                     }
                 };
-                var request1 = _mapper.Map<WfMasterRequestDto>(request);
+                var requestDto = _mapper.Map<WfMasterRequestDto>(request);
 
                 // The same data object builds two templates. The first uses the status chosen
                 // above. TemplateStatus is then overwritten to build the after-track one, and it
                 // keeps that value when sent. The ternary treats every state other than Approved
                 // as refused.
-                firebaseData.MobileNotificationTemplate = GetNotificationTemplate(request1, firebaseData);
+                firebaseData.MobileNotificationTemplate = GetNotificationTemplate(requestDto, firebaseData);
                 firebaseData.TemplateStatus = request.DepartmentApproval == (byte)departmentApproval.Approved ? (byte)mobileNotificationTypes.ApprovedRequestAfterTrack : (byte)mobileNotificationTypes.RefusedRequestAfterTrack;
-                firebaseData.MobileNotificationTemplateAfterTrack = GetNotificationTemplate(request1, firebaseData);
+                firebaseData.MobileNotificationTemplateAfterTrack = GetNotificationTemplate(requestDto, firebaseData);
                 SendFirebaseNotificationSig(firebaseData);
             }
         }

@@ -516,10 +516,10 @@ namespace BLL.Workflow.Helper
                         // Plain concatenation, so physicalPath must already end with a directory
                         // separator. For example, "C:\Mail\" plus "logo.png" gives
                         // "C:\Mail\logo.png".
-                        var m1 = (physicalPath + Path.GetFileName(path));
+                        var imageFilePath = (physicalPath + Path.GetFileName(path));
                         // Every embedded image is declared as image/jpeg, whatever its file
                         // extension.
-                        var imgLink = new LinkedResource(m1, "image/jpeg");
+                        var imgLink = new LinkedResource(imageFilePath, "image/jpeg");
                         imgLink.ContentId = picid;
                         linkedResources.Add(imgLink);
                     }

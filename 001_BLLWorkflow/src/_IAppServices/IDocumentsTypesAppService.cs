@@ -13,6 +13,6 @@ namespace BLL.Workflow._IAppServices
         /// <summary>
         /// Like the contract save, takes the full list plus the caller's actionBy and actionDate.
         /// </summary>
-        void Save(List<DocumentsTypesDto> modelint, int actionBy, DateTime actionDate);
+        void Save(List<DocumentsTypesDto> documentsTypes, int actionBy, DateTime actionDate);
     }
 }

@@ -142,7 +142,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
 
                         // Project check-in and check-out are recorded only when the department
                         // approved and both the project and area codes are set.
-                        DAL.Workflow.Models.FingerPrintInProjectModel mm = new DAL.Workflow.Models.FingerPrintInProjectModel
+                        DAL.Workflow.Models.FingerPrintInProjectModel checkIn = new DAL.Workflow.Models.FingerPrintInProjectModel
                         {
                             EmployeeCode = requestDto.EmployeeId,
                             CheckDateTime = requestDto.RequestDate + requestDto.RequestTime,
@@ -156,17 +156,17 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
 
                         // Check-in must be recorded before check-out, because the id it returns
                         // becomes the check-out's LogInId.
-                        int iNeedInId = _unitOfWork.FingerPrintInOutProjectRepo.AddFingerPrintInProject(dto.UserId, mm, true);
+                        int checkInLogId = _unitOfWork.FingerPrintInOutProjectRepo.AddFingerPrintInProject(dto.UserId, checkIn, true);
 
 
 
-                        DAL.Workflow.Models.FingerPrintOutProjectModel md = new DAL.Workflow.Models.FingerPrintOutProjectModel();
-                        md.LogInId = iNeedInId;
+                        DAL.Workflow.Models.FingerPrintOutProjectModel checkOut = new DAL.Workflow.Models.FingerPrintOutProjectModel();
+                        checkOut.LogInId = checkInLogId;
                         // Check-out is the request day at midnight plus OutFingerPrintTime. For
                         // example, 17:15 gives 17:15 on the request day. A null OutFingerPrintTime
                         // gives midnight of that day.
-                        md.CheckDateTimeOut = requestDto.RequestDate.Date.Add(requestDto.OutFingerPrintTime.GetValueOrDefault());
-                        _unitOfWork.FingerPrintInOutProjectRepo.SaveFingerPrintOutProject(dto.UserId, md);
+                        checkOut.CheckDateTimeOut = requestDto.RequestDate.Date.Add(requestDto.OutFingerPrintTime.GetValueOrDefault());
+                        _unitOfWork.FingerPrintInOutProjectRepo.SaveFingerPrintOutProject(dto.UserId, checkOut);
 
                     }
                 }
@@ -184,10 +184,10 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                     // day plus RequestTime.
                     if (requestDto.FingerAreaCheckPointLogCode.HasValue)
                     {
-                        DAL.Workflow.Models.FingerPrintOutProjectModel md = new DAL.Workflow.Models.FingerPrintOutProjectModel();
-                        md.LogInId = requestDto.FingerAreaCheckPointLogCode.GetValueOrDefault();
-                        md.CheckDateTimeOut = requestDto.RequestDate.Date.Add(requestDto.RequestTime);
-                        _unitOfWork.FingerPrintInOutProjectRepo.SaveFingerPrintOutProject(dto.UserId, md);
+                        DAL.Workflow.Models.FingerPrintOutProjectModel checkOut = new DAL.Workflow.Models.FingerPrintOutProjectModel();
+                        checkOut.LogInId = requestDto.FingerAreaCheckPointLogCode.GetValueOrDefault();
+                        checkOut.CheckDateTimeOut = requestDto.RequestDate.Date.Add(requestDto.RequestTime);
+                        _unitOfWork.FingerPrintInOutProjectRepo.SaveFingerPrintOutProject(dto.UserId, checkOut);
                     }
                 }
             }

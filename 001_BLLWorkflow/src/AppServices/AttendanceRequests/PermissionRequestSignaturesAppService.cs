@@ -96,8 +96,8 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                 }
             }
             
-            var ss = _unitOfWork.WfCommenRepo.GetRequestType((int)RequestEnum.PermissionRequest);
-            if (ss.SendEmailNotification)
+            var requestType = _unitOfWork.WfCommenRepo.GetRequestType((int)RequestEnum.PermissionRequest);
+            if (requestType.SendEmailNotification)
             {
                 // Max throws InvalidOperationException if the request has no signatures. The
                 // lookup below throws NullReferenceException if this signature id is not among

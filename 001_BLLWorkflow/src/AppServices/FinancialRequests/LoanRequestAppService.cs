@@ -68,7 +68,7 @@ namespace BLL.Workflow.AppServices.FinancialRequests
             var displayUserName = DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString,
                                                         string.Format("SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={0}", (int)RequestType.LoanRequest)).FirstOrDefault();
 
-            var pr = _unitOfWork.LoanRequestRepo.GetAll(srchModel)
+            var pagingResult = _unitOfWork.LoanRequestRepo.GetAll(srchModel)
                                 .Select(p => new LoanRequestGridDto
                                 {
                                     EmployeeId = p.EmployeeId,
@@ -99,9 +99,9 @@ namespace BLL.Workflow.AppServices.FinancialRequests
                                     IsEdit = p.RecordAddBy == search.SrchUserId ? true : false
                                 })
                                 .ToPagingResult(search.PagingRequest);
-            if (pr.Count == 0)
+            if (pagingResult.Count == 0)
                 throw new NotExistException(ValidationMessageRes.MsgRequestNotExist);
-            return pr;
+            return pagingResult;
         }
 
         /// <summary>
