@@ -90,7 +90,7 @@ namespace BLL.Workflow.AppServices
             // Convert.ToBoolean gives false for a null value and throws FormatException for text
             // other than "True" or "False" in any case. True loads photos from Azure; false uses
             // local image paths.
-            var _configValue = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("WFWorkedAzure"));
+            var _configValue = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFWorkedAzure");
             var _isAzureWorked = Convert.ToBoolean(_configValue);
             // A DisplayUserName of 1 shows the security user's own name. Any other value,
             // including 0 when the request type has no row, shows the linked employee's name when
@@ -147,7 +147,7 @@ namespace BLL.Workflow.AppServices
             if (_unitOfWork.CombinedVacationsRequestSignatureRepo.CheckIsReplacementEmployee(actionBy, unitNumber))
                 return new List<CombinedVacationRequestSignatureDto>();
             var result = _unitOfWork.CombinedVacationsRequestSignatureRepo.GetCombinedVacationsRequestSignature(unitNumber);
-            var _configValue = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("WFWorkedAzure"));
+            var _configValue = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFWorkedAzure");
             var _isAzureWorked = Convert.ToBoolean(_configValue);
             var PositionList = _unitOfWork.WfCommenRepo.GetAllPositions();
             var displayUserName = DapperDataLayer.Query<byte>(ConnectionManager.BranchConnectionString, string.Format(@"SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={0}", (int)RequestType.CombinedVacations), null).FirstOrDefault();
@@ -194,7 +194,7 @@ namespace BLL.Workflow.AppServices
         public async Task<List<ChangeDayoffRequestSignatureWithNavigationDto>> GetChangeDayOffRequestSignatures(long id)
         {
             var result = _unitOfWork.ChangeDayOffRequestSignatureRepo.GetChangeDayoffRequestSignature(id);
-            var _configValue = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("WFWorkedAzure"));
+            var _configValue = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFWorkedAzure");
             var _isAzureWorked = Convert.ToBoolean(_configValue);
             var PositionList = _unitOfWork.WfCommenRepo.GetAllPositions();
             var displayUserName = DapperDataLayer.Query<byte>(ConnectionManager.BranchConnectionString, string.Format(@"SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={0}", (int)RequestType.ChangeDayoffRequest), null).FirstOrDefault();

@@ -31,7 +31,7 @@ namespace BLL.Workflow.AppServices
 
             // Convert.ToBoolean gives false for a null value and accepts "True"/"False" in any
             // case; any other text throws FormatException.
-            var _config = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("WFWorkedAzure"));
+            var _config = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFWorkedAzure");
             bool _isAzureWorked = Convert.ToBoolean(_config);
 
             // A missing row for this request type gives 0, so the approver's employee name is
@@ -115,7 +115,7 @@ namespace BLL.Workflow.AppServices
             // repository's order.
             var result = _unitOfWork.OverTimeRequestSignatureRepo.GetOverTimeRequestsSignatures(id).OrderBy(x => x.StepNumber).ToList();
 
-            var _config = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("WFWorkedAzure"));
+            var _config = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFWorkedAzure");
             bool _isAzureWorked = Convert.ToBoolean(_config);
 
             // A missing row for this request type gives 0, which selects the employee name when
@@ -191,7 +191,7 @@ namespace BLL.Workflow.AppServices
         {
             var result = _unitOfWork.PenaltyRequestSignaturesRepo.GetPenaltyRequestSignature(id);
 
-            var _config = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("WFWorkedAzure"));
+            var _config = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFWorkedAzure");
             bool _isAzureWorked = Convert.ToBoolean(_config);
 
             byte displayUserName =
@@ -260,7 +260,7 @@ namespace BLL.Workflow.AppServices
         {
             var result = _unitOfWork.ResignationRequestSignatureRepo.GetResignationRequestsSignatures(id);
 
-            var _config = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("WFWorkedAzure"));
+            var _config = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFWorkedAzure");
             bool _isAzureWorked = Convert.ToBoolean(_config);
 
 

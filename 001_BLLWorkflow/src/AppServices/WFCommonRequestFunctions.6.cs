@@ -24,7 +24,7 @@ namespace BLL.Workflow.AppServices
             // The request type id in this query is fixed per method. A missing row gives 0 from
             // FirstOrDefault, which shows the linked employee's name rather than the user's own.
             var result = _unitOfWork.LoanRequestSignatureRepo.GetLoanRequestsSignatures(id);
-            var isAzureWorked = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("WFWorkedAzure"));
+            var isAzureWorked = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFWorkedAzure");
             // A null setting converts to false, which selects the local image path. Only text
             // reading true or false (any case) converts without throwing.
             bool _isAzureWorked = Convert.ToBoolean(isAzureWorked);
@@ -85,7 +85,7 @@ namespace BLL.Workflow.AppServices
         public async Task<List<PromotionRequestSignatureDto>> GetPromotionRequestSignatures(long id)
         {
             var result = _unitOfWork.PromotionRequestSignaturRepo.GetPromotionRequestSignature(id);
-            var isAzureWorked = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("WFWorkedAzure"));
+            var isAzureWorked = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFWorkedAzure");
             bool _isAzureWorked = Convert.ToBoolean(isAzureWorked);
             var displayUserName = DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString, string.Format("SELECT DisplayUserName " +
              " FROM WF_RequestType WHERE RequestTypeId={0}", 10)).FirstOrDefault();
@@ -137,7 +137,7 @@ namespace BLL.Workflow.AppServices
         public async Task<List<NewEmployeesRequestSignatureDto>> GetNewEmployeesRequestSignature(long id)
         {
             var result = _unitOfWork.NewEmployeesRequestSignatureRepo.GetNewEmployeesRequestSignature(id);
-            var isAzureWorked = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("WFWorkedAzure"));
+            var isAzureWorked = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFWorkedAzure");
             bool _isAzureWorked = Convert.ToBoolean(isAzureWorked);
             var displayUserName = DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString, string.Format("SELECT DisplayUserName " +
             " FROM WF_RequestType WHERE RequestTypeId={0}", 14)).FirstOrDefault();
@@ -179,7 +179,7 @@ namespace BLL.Workflow.AppServices
         public async Task<List<CasualRequestSignatureDto>> GetCasualRequestSignature(long id)
         {
             var result = _unitOfWork.CasualRequestSignatureRepo.GetCasualRequestSignature(id);
-            var isAzureWorked = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("WFWorkedAzure"));
+            var isAzureWorked = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFWorkedAzure");
             bool _isAzureWorked = Convert.ToBoolean(isAzureWorked);
             var displayUserName = DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString, string.Format("SELECT DisplayUserName " +
             " FROM WF_RequestType WHERE RequestTypeId={0}", 8)).FirstOrDefault();

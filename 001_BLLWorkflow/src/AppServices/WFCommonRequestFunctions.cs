@@ -44,7 +44,7 @@ namespace BLL.Workflow.AppServices
         public void SyncWithPayRollRepo(DAL.Workflow.Models.RequestsSignatureModel dto)
         {
             // Payroll sync is opt-in. A null setting converts to false and returns here.
-            if (!Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("ReadTimeAttandancePayRoll"))))
+            if (!Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("ReadTimeAttandancePayRoll")))
                 return;
 
             // Both connection strings are read before the thread starts, so the thread works with
@@ -76,13 +76,13 @@ namespace BLL.Workflow.AppServices
             // they stay empty and UpdateMailingList leaves recipients unchanged.
             if (SendMailData.IsGeneralPassword)
             {
-                alternateReceiveEmail = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("AlternateReceiveEmail")));
-                alternateReceiveMobile = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("WhatsAppAlternateMobileNumber")));
+                alternateReceiveEmail = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("AlternateReceiveEmail"));
+                alternateReceiveMobile = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WhatsAppAlternateMobileNumber"));
             }
 
             // A null setting converts to 0. The value is passed unchanged to every WhatsApp send
             // below.
-            int sendWhatsAppMessage = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("SendWhatsAppMessageSetting")));
+            int sendWhatsAppMessage = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("SendWhatsAppMessageSetting"));
 
             WfRequestType requestType = _unitOfWork.WfCommenRepo.GetRequestType(model.RequestTypeId);
             List<int> sentUsers = new List<int>();
@@ -519,7 +519,7 @@ namespace BLL.Workflow.AppServices
 
                 if (SendMailData.IsGeneralPassword)
                 {
-                    string alternateReceiveEmail = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("AlternateReceiveEmail")));
+                    string alternateReceiveEmail = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("AlternateReceiveEmail"));
                     // This overwrites the caller's DTOs in place, so the alternate address remains
                     // on them after the call.
                     sendMailDto.lstMailAddresses.ForEach(x => { x.EMail = alternateReceiveEmail; });
@@ -544,12 +544,12 @@ namespace BLL.Workflow.AppServices
 
                 if (SendMailData.IsGeneralPassword)
                 {
-                    string WhatsAppAlternateMobileNumber = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("WhatsAppAlternateMobileNumber")));
+                    string WhatsAppAlternateMobileNumber = Convert.ToString(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WhatsAppAlternateMobileNumber"));
                     // This also replaces the mobile on the caller's DTOs in place.
                     sendMailDto.lstMailAddresses.ForEach(x => { x.Mobile = WhatsAppAlternateMobileNumber; });
                 }
 
-                int sendWhatsAppMessage = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("SendWhatsAppMessageSetting")));
+                int sendWhatsAppMessage = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("SendWhatsAppMessageSetting"));
 
                 MessageService.SendWhatsAppMessage((RequestType)sendMailDto.RequestTypeId,
                                           sendMailDto.TrackCode,

@@ -108,7 +108,7 @@ namespace BLL.Workflow.AppServices.Academic
         {
             // The setting is read on every call. If the stored value is null, Convert.ToBoolean
             // gives false. It must be set before base.Add, which receives this model.
-            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("AcademicAwardReqIsApplyDuplicate")));
+            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("AcademicAwardReqIsApplyDuplicate"));
 
             var wfMasterRequest = base.Add(model, out lstMailAddresses);
 
@@ -127,7 +127,7 @@ namespace BLL.Workflow.AppServices.Academic
 
         public int Edit(WfMasterRequestDto model, out List<EmployeeDto> lstMailAddresses)
         {
-            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("AcademicAwardReqIsApplyDuplicate")));
+            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("AcademicAwardReqIsApplyDuplicate"));
 
             var wfMasterRequest = base.Edit(model, out lstMailAddresses);
 

@@ -109,7 +109,7 @@ namespace BLL.Workflow.AppServices.Academic
             // The key includes the hyphen and must match the stored parameter exactly. If the
             // stored value is null, Convert.ToBoolean gives false. It must be set before base.Add,
             // which receives this model.
-            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("AcademicCo-ExtraReqIsApplyDuplicate")));
+            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("AcademicCo-ExtraReqIsApplyDuplicate"));
 
             var wfMasterRequest = base.Add(model, out lstMailAddresses);
 
@@ -133,7 +133,7 @@ namespace BLL.Workflow.AppServices.Academic
 
         public int Edit(WfMasterRequestDto model, out List<EmployeeDto> lstMailAddresses)
         {
-            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("AcademicCo-ExtraReqIsApplyDuplicate")));
+            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("AcademicCo-ExtraReqIsApplyDuplicate"));
 
             var wfMasterRequest = base.Edit(model, out lstMailAddresses);
 

@@ -90,7 +90,7 @@ namespace BLL.Workflow.AppServices.Academic
         {
             // The duplicate rule comes from configuration on every call, never from the client. A
             // missing value converts to false.
-            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("AcademicSponserReqIsApplyDuplicate")));
+            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("AcademicSponserReqIsApplyDuplicate"));
             // The track fields are set on the detail only after the base call has built the
             // entity. The detail is then added and committed here.
             var entity = base.Add(model, out lstMailAddresses,false);
@@ -107,7 +107,7 @@ namespace BLL.Workflow.AppServices.Academic
         }
         public int Edit(WfMasterRequestDto model, out List<EmployeeDto> lstMailAddresses)
         {
-            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("AcademicSponserReqIsApplyDuplicate")));
+            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("AcademicSponserReqIsApplyDuplicate"));
             var entity = base.Edit(model, out lstMailAddresses,false);
             // A null MasterRequestCode becomes 0 on the detail row.
             entity.AcademicSponser.MasterRequestCode =model.MasterRequestCode.GetValueOrDefault();

@@ -95,7 +95,7 @@ namespace BLL.Workflow.AppServices.Academic
         {
             // The duplicate rule is taken from configuration, overwriting whatever the client
             // sent. A missing value converts to false.
-            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("AcademicStructuralInstCapBReqIsApplyDuplicate")));
+            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("AcademicStructuralInstCapBReqIsApplyDuplicate"));
 
             // The base call builds the master entity and the mail recipient list. The detail row
             // gets the track fields only after that call returns.
@@ -113,7 +113,7 @@ namespace BLL.Workflow.AppServices.Academic
         }
         public int Edit(WfMasterRequestDto model, out List<EmployeeDto> lstMailAddresses)
         {
-            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("AcademicStructuralInstCapBReqIsApplyDuplicate")));
+            model.IsApplyDuplicate = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("AcademicStructuralInstCapBReqIsApplyDuplicate"));
             // The config value is set on the model before the base Edit, so base.Edit sees the
             // configured flag.
             var entity = base.Edit(model, out lstMailAddresses,false);

@@ -313,7 +313,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             // day of 20, on 5 March the period runs from 20 February to 20 March, and on 25 March
             // it runs from 20 March to 20 April. The DateTime constructor throws if the day is
             // below 1 or greater than the days in the current month.
-            if (transStartPeriod > Convert.ToInt32(DateTime.Now.Day))
+            if (transStartPeriod > DateTime.Now.Day)
             {
                 dtBeginDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, transStartPeriod).AddMonths(-1);
                 dtEndDate = dtBeginDate.AddMonths(1);

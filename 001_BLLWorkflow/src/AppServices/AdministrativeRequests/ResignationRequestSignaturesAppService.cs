@@ -320,7 +320,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             var resignationRequest = _unitOfWork.ResignationRequestRepo.GetByIdAsQueryable(dto.ResignationRequestCode).FirstOrDefault();
 
             //  ---------------------------------------add disclaimer resignation
-            bool disclaimerCanAdd = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("WFResignationAddDisclaimerRequest"))) == (int)DisclaimerYesOrNo.Yes || resignationRequest.SalaryAdvanceRequired;
+            bool disclaimerCanAdd = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFResignationAddDisclaimerRequest")) == (int)DisclaimerYesOrNo.Yes || resignationRequest.SalaryAdvanceRequired;
             List<EmployeeDto> disclaimerMailingList = new List<EmployeeDto>();
             if (disclaimerCanAdd)
             {
@@ -370,7 +370,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             }
 
             //--------------------------------------Follow resignation request
-            bool followUpRequests = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString("WF_FollowUpRequests")));
+            bool followUpRequests = Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WF_FollowUpRequests"));
          
             
             if (followUpRequests)

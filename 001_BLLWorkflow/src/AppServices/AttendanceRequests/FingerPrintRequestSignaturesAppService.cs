@@ -229,7 +229,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             // A missing config value converts to false and skips the sync. Text other than "true"
             // or "false" makes Convert.ToBoolean throw.
             if (!Convert.ToBoolean(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(
-               Convert.ToString(nameof(SystemConfigParams.ReadTimeAttandancePayRoll)))))
+               nameof(SystemConfigParams.ReadTimeAttandancePayRoll))))
             {
                 return;
             }
