@@ -37,7 +37,7 @@ namespace BLL.Workflow.AppServices
                 try
                 {
                     var entity = SignatureRepo.GetSignatureById(signatureId);
-                    LogData = HeaderData.CreateAutoApproveRequestLogData(entity.UserCode, 721);
+                    LogData = HeaderData.CreateAutoApproveRequestLogData(entity.UserCode, (int)AppActions.AutoApproveSignature);
                     entity.SignatureDate = signature.SignatureDate;
                     entity.Approved = signature.Approved;
                     entity.SignatureComment = signature.SignatureComment;

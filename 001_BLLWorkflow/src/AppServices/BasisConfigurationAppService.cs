@@ -116,7 +116,7 @@ namespace BLL.Workflow.AppServices
         /// </summary>
         public Task<List<BasisDto>> GetAssignmentRequestBandSalary()
         {
-            bool arabic = (int)ApplicationContext.AppConfiguration.CurrentLanguage == 1;
+            bool arabic = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic;
             return _unitOfWork.BasisConfigurationRepo.GetAllAsync().AsNoTracking().Where(x => x.IsActive)
                 .Select(x => new BasisDto
                 {

@@ -110,7 +110,7 @@ namespace BLL.Workflow.AppServices
         /// </summary>
         public List<BonusTypeDto> GetBonusTypes()
         {
-            bool arabic = (int)ApplicationContext.AppConfiguration.CurrentLanguage == 1;
+            bool arabic = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic;
             var list = _mapper.Map<List<BonusTypeDto>>(_unitOfWork.BonusTypeRepo.GetBonusTypes().Where(x => x.IsActive).ToList());
             list.ForEach(x => x.BonusTypeName = arabic ? x.Arabic_Name : x.Name);
             return list;
@@ -125,7 +125,7 @@ namespace BLL.Workflow.AppServices
             var penalties = _mapper.Map<List<BonusTypePenaltyDto>>(_unitOfWork.BonusTypeRepo.GetBonusTypePenalty(bonusTypeCode).ToList());
             var categories = _unitOfWork.BonusTypeRepo.GetpenaltyCategory(penalties.Select(p => p.PenaltyCategoryCode).Distinct().ToList())
                 .ToDictionary(c => c.PenaltyCategoryCode);
-            bool arabic = (int)ApplicationContext.AppConfiguration.CurrentLanguage == 1;
+            bool arabic = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic;
 
             foreach (var penalty in penalties)
             {

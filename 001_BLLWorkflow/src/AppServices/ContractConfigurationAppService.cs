@@ -78,7 +78,7 @@ namespace BLL.Workflow.AppServices
         /// </summary>
         public IList<ProjectContractDto> GetProjectContractByContractCode(int contractCode)
         {
-            bool arabic = (int)ApplicationContext.AppConfiguration.CurrentLanguage == 1;
+            bool arabic = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic;
             var projects = _unitOfWork.FingerAreaProjectRepo.GetAll().ToDictionary(p => p.FingerAreaProjectsCode);
 
             return _unitOfWork.ProjectContractRepo.Find(p => p.ContractCode == contractCode)

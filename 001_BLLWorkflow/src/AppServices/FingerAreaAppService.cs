@@ -31,7 +31,7 @@ namespace BLL.Workflow.AppServices
             _mapper = mapper;
         }
 
-        private static bool IsArabic => (int)ApplicationContext.AppConfiguration.CurrentLanguage == 1;
+        private static bool IsArabic => ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic;
 
         /// <summary>
         /// True when the point lies inside the polygon of the given corners (ray casting).

@@ -44,7 +44,7 @@ namespace BLL.Workflow.AppServices
                 .Select(x => new KeepingTypeListDto
                 {
                     KeepingTypeCode = x.KeepingTypeCode,
-                    KeepingTypeName = (int)ApplicationContext.AppConfiguration.CurrentLanguage == 1 ? x.Arabic_Name : x.Name
+                    KeepingTypeName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? x.Arabic_Name : x.Name
                 }).ToList();
         }
 

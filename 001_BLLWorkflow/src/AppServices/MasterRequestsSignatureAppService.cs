@@ -172,7 +172,7 @@ namespace BLL.Workflow.AppServices
             // For request type 72, each row is resolved as a helpdesk request. When it has an
             // Azure DevOps work item, its status is refreshed from that item. All updates are
             // committed once after the loop.
-            if (searchDto.SrchRequestType == 72)
+            if (searchDto.SrchRequestType == (int)RequestType.HelpdeskRequest)
             {
                 pagingResult.Items.ForEach(p =>
                 {

@@ -97,7 +97,7 @@ namespace BLL.Workflow.AppServices
         /// </summary>
         public PagingResult<NewHireOnboardingChecklistGridDto> GetAllSearch(QuickSearchDto search, int actionBy)
         {
-            bool arabic = (int)ApplicationContext.AppConfiguration.CurrentLanguage == 1;
+            bool arabic = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic;
             var allData = _unitOfWork.NewHireOnboardingChecklistRepo.GetAllQueryable().AsNoTracking()
                 .Where(x => x.NewHireRequestCodeNavigation.CreatedBy == actionBy);
 

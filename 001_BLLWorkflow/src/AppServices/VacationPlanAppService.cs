@@ -30,7 +30,7 @@ namespace BLL.Workflow.AppServices
         /// </summary>
         public List<VacationPlanDto> GetVacationPlan(VacationPlanSearch search)
         {
-            bool arabic = (int)ApplicationContext.AppConfiguration.CurrentLanguage == 1;
+            bool arabic = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic;
             var query = _unitOfWork.VacationPlanRepo.GetAll().Where(p => p.Year == search.Year);
 
             if (search.Month.HasValue)

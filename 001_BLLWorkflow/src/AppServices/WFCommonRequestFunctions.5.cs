@@ -39,7 +39,7 @@ namespace BLL.Workflow.AppServices
             byte displayUserName =
                 DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString,
                     string.Format(
-                        "SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={0}", 20), null)
+                        "SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={0}", (int)RequestType.OverTimeRequestFinal), null)
                     .FirstOrDefault();
 
             var resultDto = _mapper.Map<List<OverTimeRequestFinalSignatureDto>>(result);
@@ -123,7 +123,7 @@ namespace BLL.Workflow.AppServices
             byte displayUserName =
                 DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString,
                     string.Format(
-                        "SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={0}", 3), null)
+                        "SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={0}", (int)RequestType.OverTimeRequest), null)
                     .FirstOrDefault();
 
             var resultDto = _mapper.Map<List<OverTimeRequestSignatureDto>>(result);
@@ -197,7 +197,7 @@ namespace BLL.Workflow.AppServices
             byte displayUserName =
                 DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString,
                     string.Format(
-                        "SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={0}", 13), null)
+                        "SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={0}", (int)RequestType.Penalty), null)
                     .FirstOrDefault();
 
             var resultDto = _mapper.Map<List<PenaltyRequestSignatureDto>>(result);
@@ -270,7 +270,7 @@ namespace BLL.Workflow.AppServices
             byte displayUserName =
                 DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString,
                     string.Format(
-                        "SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={0}", 7), null)
+                        "SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={0}", (int)RequestType.Resignation), null)
                     .FirstOrDefault();
 
             var resultDto = _mapper.Map<List<ResignationRequestSignatureDto>>(result);

@@ -29,7 +29,7 @@ namespace BLL.Workflow.AppServices
             // reading true or false (any case) converts without throwing.
             bool _isAzureWorked = Convert.ToBoolean(isAzureWorked);
             var displayUserName = DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString, string.Format("SELECT DisplayUserName " +
-             " FROM WF_RequestType WHERE RequestTypeId={0}", 9)).FirstOrDefault();
+             " FROM WF_RequestType WHERE RequestTypeId={0}", (int)RequestType.LoanRequest)).FirstOrDefault();
             var PositionList = _unitOfWork.WfCommenRepo.GetAllPositions();
             // Requester code and name come from the first signature row and are copied onto every
             // entry. With no rows, both are default values.
@@ -88,7 +88,7 @@ namespace BLL.Workflow.AppServices
             var isAzureWorked = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFWorkedAzure");
             bool _isAzureWorked = Convert.ToBoolean(isAzureWorked);
             var displayUserName = DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString, string.Format("SELECT DisplayUserName " +
-             " FROM WF_RequestType WHERE RequestTypeId={0}", 10)).FirstOrDefault();
+             " FROM WF_RequestType WHERE RequestTypeId={0}", (int)RequestType.PromotionRequest)).FirstOrDefault();
             var resultDto = _mapper.Map<List<PromotionRequestSignatureDto>>(result);
             var PositionList = _unitOfWork.WfCommenRepo.GetAllPositions();
             // Here the requester is read from the promotion navigation on the entities, before
@@ -182,7 +182,7 @@ namespace BLL.Workflow.AppServices
             var isAzureWorked = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey("WFWorkedAzure");
             bool _isAzureWorked = Convert.ToBoolean(isAzureWorked);
             var displayUserName = DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString, string.Format("SELECT DisplayUserName " +
-            " FROM WF_RequestType WHERE RequestTypeId={0}", 8)).FirstOrDefault();
+            " FROM WF_RequestType WHERE RequestTypeId={0}", (int)RequestType.CasualRequest)).FirstOrDefault();
             var resultDto = _mapper.Map<List<CasualRequestSignatureDto>>(result);
             var PositionList = _unitOfWork.WfCommenRepo.GetAllPositions();
             await resultDto.ForEachAsync(async x =>
@@ -223,7 +223,7 @@ namespace BLL.Workflow.AppServices
             // ArabicName or Name, so a value of 2 shows the user's own name, while the other lists
             // would show the employee's.
             var displayUserName = DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString, string.Format("SELECT DisplayUserName " +
-                                " FROM WF_RequestType WHERE RequestTypeId={0}", 5)).FirstOrDefault();
+                                " FROM WF_RequestType WHERE RequestTypeId={0}", (int)RequestType.NewHireRequest)).FirstOrDefault();
             var PositionList = _unitOfWork.WfCommenRepo.GetAllPositions();
             /*for languages no need new query */
             var result = result1.Select(p =>

@@ -40,10 +40,10 @@ namespace BLL.Workflow.AppServices
             // All signatures share one request, so the first one's type decides the source. Type 7
             // reads the resignation request and its display setting; every other type reads the
             // combined vacation request with type 11's setting.
-            if (requestTypeId == 7)
+            if (requestTypeId == (int)RequestType.Resignation)
             {
                 //get request type displayusername
-                displayUserName = DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString, $"SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={7}", null).FirstOrDefault();
+                displayUserName = DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString, $"SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={(int)RequestType.Resignation}", null).FirstOrDefault();
 
                 // Get Employee Name 
                 employeeName = _unitOfWork.ResignationRequestRepo.GetEmployeeName(requestCode,
@@ -52,7 +52,7 @@ namespace BLL.Workflow.AppServices
             else
             {
                 //get request type displayusername
-                displayUserName = DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString, $"SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={11}", null).FirstOrDefault();
+                displayUserName = DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString, $"SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={(int)RequestType.CombinedVacations}", null).FirstOrDefault();
 
                 // Get Employee Name 
                 employeeName = _unitOfWork.CombinedVacationRequestRepo.GetEmployeeName(requestCode,
@@ -109,7 +109,7 @@ namespace BLL.Workflow.AppServices
         /// </summary>
         public async Task<List<OverTimeSymphonyRequestSignatureDetailDto>> GetAllSignaturesByOverTimeRequestId(long id)
         {
-            var displayUserName = DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString, $"SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={3}", null).FirstOrDefault();
+            var displayUserName = DapperDataLayer.Query<byte>(ApplicationContext.ConnectionManager.BranchConnectionString, $"SELECT DisplayUserName  FROM WF_RequestType WHERE RequestTypeId={(int)RequestType.OverTimeRequest}", null).FirstOrDefault();
             var sign = await _unitOfWork.OverTimeSymphonyRequestRepo.GetAllSignaturesByOverTimeRequestId(id);
             // Get all positions
             var PositionList = _unitOfWork.WfCommenRepo.GetAllPositions();

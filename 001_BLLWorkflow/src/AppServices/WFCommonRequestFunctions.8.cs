@@ -19,9 +19,9 @@ namespace BLL.Workflow.AppServices
         /// </summary>
         protected static void ValidateSignatureTurn(int turn)
         {
-            if (turn == 1)
+            if (turn == (int)BLL.Workflow.Helper.Approve.Taken)
                 throw new CustomException(WorkflowCommonRes.SignatureActionTaken);
-            if (turn == 2)
+            if (turn == (int)BLL.Workflow.Helper.Approve.NotPendingYourTurn)
                 throw new CustomException(WorkflowCommonRes.SignatureNotPendingYourTurn);
         }
 

@@ -284,7 +284,7 @@ namespace BLL.Workflow.AppServices
                     {
                         int? employeeCode = _unitOfWork.EmployeeRepo.GetEmployeeType(0,15,model.RequestCreatedBy,"","");
 
-                        EmployeeDto employeeMail = GetEmployeeByUserType(employeeCode, 15, model.RequestCreatedBy);
+                        EmployeeDto employeeMail = GetEmployeeByUserType(employeeCode, UserType.CurrentUser, model.RequestCreatedBy);
 
                         var toItems = new List<EmployeeDto>() { employeeMail };
 
@@ -324,9 +324,9 @@ namespace BLL.Workflow.AppServices
                 // 15.
                 if (NextUserTrackCode != 0)
                 {
-                    int? employeeCode = _unitOfWork.EmployeeRepo.GetEmployeeType(0, 15, NextUserTrackCode, "", "");
+                    int? employeeCode = _unitOfWork.EmployeeRepo.GetEmployeeType(0, UserType.CurrentUser, NextUserTrackCode, "", "");
 
-                    EmployeeDto employeeMailInNextUser = GetEmployeeByUserType(employeeCode, 15, NextUserTrackCode);
+                    EmployeeDto employeeMailInNextUser = GetEmployeeByUserType(employeeCode, UserType.CurrentUser, NextUserTrackCode);
 
                     var toItems = new List<EmployeeDto>() { employeeMailInNextUser };
 
@@ -364,9 +364,9 @@ namespace BLL.Workflow.AppServices
                 {
                     if (securityUserId == null || model.RequestCreatedBy != securityUserId)
                     {
-                        int? employeeCode = _unitOfWork.EmployeeRepo.GetEmployeeType(0, 15, model.RequestCreatedBy,"","");
+                        int? employeeCode = _unitOfWork.EmployeeRepo.GetEmployeeType(0, UserType.CurrentUser, model.RequestCreatedBy,"","");
 
-                        EmployeeDto employeeMailCreateby = GetEmployeeByUserType(employeeCode, 15, model.RequestCreatedBy);
+                        EmployeeDto employeeMailCreateby = GetEmployeeByUserType(employeeCode, UserType.CurrentUser, model.RequestCreatedBy);
 
                         var toItems = new List<EmployeeDto>() { employeeMailCreateby };
 
@@ -661,7 +661,7 @@ namespace BLL.Workflow.AppServices
 
                 }
             }
-            else if (userType == 15 && (employeeTypeId == 0 || !employeeTypeId.HasValue))
+            else if (userType == UserType.CurrentUser && (employeeTypeId == 0 || !employeeTypeId.HasValue))
             {
                 return MapFromSecurityUser(_unitOfWork.EmployeeRepo.GetEmployeeTargetByUser(userId));
             }
@@ -703,7 +703,7 @@ namespace BLL.Workflow.AppServices
                     return MapFromSecurityUser(_unitOfWork.EmployeeRepo.GetEmployeeTargetByUser(userId, connection));
                 }
             }
-            else if (userType == 15 && (employeeTypeId == 0 || !employeeTypeId.HasValue))
+            else if (userType == UserType.CurrentUser && (employeeTypeId == 0 || !employeeTypeId.HasValue))
             {
                 return MapFromSecurityUser(_unitOfWork.EmployeeRepo.GetEmployeeTargetByUser(userId, connection));
             }

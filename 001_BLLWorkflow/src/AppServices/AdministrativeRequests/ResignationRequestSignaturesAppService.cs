@@ -854,7 +854,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
                     // Set per signature from its own user before SaveSignature hands it to the
                     // unit of work.
-                    LogData = HeaderData.CreateAutoApproveRequestLogData(requestSignature.UserCode, 721);
+                    LogData = HeaderData.CreateAutoApproveRequestLogData(requestSignature.UserCode, (int)AppActions.AutoApproveSignature);
                     requestSignature.SignatureDate = signature.SignatureDate;
                     requestSignature.SignatureTime = signature.SignatureTime;
                     requestSignature.SignatureDateHijri = signature.SignatureDateHijri;

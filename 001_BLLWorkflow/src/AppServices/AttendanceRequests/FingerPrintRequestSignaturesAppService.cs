@@ -529,7 +529,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                     // LogData must be set before SaveSignature, which copies it into the unit of
                     // work. The stored signer is logged, and since the DTO keeps that UserId, the
                     // owner check passes.
-                    LogData = HeaderData.CreateAutoApproveRequestLogData(requestSignature.UserId, 721);
+                    LogData = HeaderData.CreateAutoApproveRequestLogData(requestSignature.UserId, (int)AppActions.AutoApproveSignature);
                     requestSignature.SignatureDate = signature.SignatureDate;
                     requestSignature.SignatureTime = signature.SignatureTime;
                     requestSignature.SignatureDateHijri = signature.SignatureDateHijri;

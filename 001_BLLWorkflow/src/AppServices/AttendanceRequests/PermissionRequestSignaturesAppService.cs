@@ -126,7 +126,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             // mandatory. Value 3 without a comment is always blocked.
             if (dto.Approved == 2 && string.IsNullOrEmpty(dto.SignatureComment))
             {
-                if ( _unitOfWork.WfCommenRepo.CheckSignatureRefusedComentMandatory(2) )
+                if ( _unitOfWork.WfCommenRepo.CheckSignatureRefusedComentMandatory((int)RequestEnum.PermissionRequest) )
                 {
                     throw new CustomException(Resource2.MsgSignatureRefusedComentMandatory);
                 }
@@ -648,7 +648,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                     var entity = _unitOfWork.PermissionRequestSignatureRepo.GetSignatureById(signatureId);
                     // LogData is set for each signature before SaveSignature, which copies it onto
                     // the unit of work before writing.
-                    LogData = DAL.Workflow.HeaderData.CreateAutoApproveRequestLogData(entity.UserId, 721);
+                    LogData = DAL.Workflow.HeaderData.CreateAutoApproveRequestLogData(entity.UserId, (int)AppActions.AutoApproveSignature);
                     entity.SignatureDate = signature.SignatureDate;
                     entity.SignatureTime = signature.SignatureTime;
                     entity.SignatureDateHijri = signature.SignatureDateHijri;

@@ -595,7 +595,7 @@ namespace BLL.Workflow.AppServices.FinancialRequests
                 throw new CustomException(LoanRequestRes.MonthToStartLoanDeductRequired);
             }
 
-            if (loanType.LoanCategoryCode != 3)
+            if (loanType.LoanCategoryCode != (int)LoanCategory.ByYears)
             {
                 loanRequest.PYear = null;
             }
@@ -670,7 +670,7 @@ namespace BLL.Workflow.AppServices.FinancialRequests
 
         private static bool CheckIsMonthToStartLoanDeductRequired(LoanRequestDto loanRequest, LoanType loanType, LoanTypeDetials loanTypeDetail)
         {
-            return loanRequest.Period == null && loanType.LoanCategoryCode == 3 && loanTypeDetail.DisplayMonthToStartLoanDeduct;
+            return loanRequest.Period == null && loanType.LoanCategoryCode == (int)LoanCategory.ByYears && loanTypeDetail.DisplayMonthToStartLoanDeduct;
         }
 
         /// <summary>
@@ -734,7 +734,7 @@ namespace BLL.Workflow.AppServices.FinancialRequests
             {
                 CheckMonthlyLoanRequest(model, loanTypeDetail, emp, loanType);
             }
-            else if (loanType.LoanCategoryCode == 3) // LoanCategoryCode = 3 (قروض السنوية)
+            else if (loanType.LoanCategoryCode == (int)LoanCategory.ByYears) // LoanCategoryCode = 3 (قروض السنوية)
             {
                 CheckAnnualLoanRequest(model, loanTypeDetail, emp, loanType);
             }
@@ -1078,7 +1078,7 @@ namespace BLL.Workflow.AppServices.FinancialRequests
             {
                 maxAmount = CheckLoanMonthlyAllowAmount(emp, requestDate, loanType, loanRequestId);
             }
-            else if (loanType.LoanCategoryCode == 3)
+            else if (loanType.LoanCategoryCode == (int)LoanCategory.ByYears)
             {
                 maxAmount = CheckLoanAnnualAllowAmount(emp, requestDate, loanType);
             }
@@ -1553,7 +1553,7 @@ namespace BLL.Workflow.AppServices.FinancialRequests
                 var loanType = _unitOfWork.LoanTypeRepo.GetById(loanTypeCode);
                 var loanTypeDetail = _unitOfWork.LoanTypeRepo.GetLoanTypeDetails(loanTypeCode);
 
-                if (loanType.LoanCategoryCode == 2 || loanType.LoanCategoryCode == 3)
+                if (loanType.LoanCategoryCode == 2 || loanType.LoanCategoryCode == (int)LoanCategory.ByYears)
                 {
 
 

@@ -80,9 +80,9 @@ namespace BLL.Workflow.AppServices.FinancialRequests
             var signatrue = GetSignatureById(dto.PromotionRequestSignatureCode);
             // Turn 1 means the signature has already been acted on, and turn 2 means it is not yet
             // this signer's turn. Only another turn value reaches the owner check.
-            if (signatrue.Turn == 1)
+            if (signatrue.Turn == (int)Approve.Taken)
                 throw new CustomException(WorkflowCommonRes.SignatureActionTaken);
-            if (signatrue.Turn == 2)
+            if (signatrue.Turn == (int)Approve.NotPendingYourTurn)
                 throw new CustomException(WorkflowCommonRes.SignatureNotPendingYourTurn);
             if (signatrue.UserCode != dto.UserCode)
                 throw new CustomException(WorkflowCommonRes.SignatureNotPendingInThisUser);

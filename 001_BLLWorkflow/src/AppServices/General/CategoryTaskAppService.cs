@@ -119,7 +119,7 @@ namespace BLL.Workflow.AppServices.General
                 .Select(p => new CategoryTaskDto
                 {
                     CategoryTaskCode = p.CategoryTaskCode,
-                    CategoryTaskName = (int)ApplicationContext.AppConfiguration.CurrentLanguage == 1 ? p.Arabic_Name : p.Name,
+                    CategoryTaskName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? p.Arabic_Name : p.Name,
 
                 }).ToList();
         }

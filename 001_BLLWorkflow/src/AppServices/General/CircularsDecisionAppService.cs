@@ -42,7 +42,7 @@ namespace BLL.Workflow.AppServices.General
             _mapper = mapper;
         }
 
-        private static bool IsArabic => (int)ApplicationContext.AppConfiguration.CurrentLanguage == 1;
+        private static bool IsArabic => ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic;
 
         private IQueryable<CircularsDecision> Active()
         {

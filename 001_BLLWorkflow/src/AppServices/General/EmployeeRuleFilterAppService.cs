@@ -109,7 +109,7 @@ namespace BLL.Workflow.AppServices.General
         /// </summary>
         public IList<EmployeeRuleFilterDto> GetEmployeeRuleFilterDropDown()
         {
-            bool arabic = (int)ApplicationContext.AppConfiguration.CurrentLanguage == 1;
+            bool arabic = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic;
             return _unitOfWork.EmployeeRuleFilterRepo.GetAllQueryable().AsNoTracking().Where(x => x.IsActive)
                 .Select(x => new EmployeeRuleFilterDto
                 {

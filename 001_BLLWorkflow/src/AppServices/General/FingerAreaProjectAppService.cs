@@ -186,7 +186,7 @@ namespace BLL.Workflow.AppServices.General
 
         private List<FingerAreaProjectFAPDto> ToGrid(List<FingerAreaProject> projects)
         {
-            bool arabic = (int)ApplicationContext.AppConfiguration.CurrentLanguage == 1;
+            bool arabic = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic;
             var list = _mapper.Map<List<FingerAreaProjectFAPDto>>(projects);
             for (int i = 0; i < projects.Count; i++)
             {

@@ -34,7 +34,7 @@ namespace BLL.Workflow.AppServices.General
         /// </summary>
         public async Task<List<ReplacementOrganizationStructureGridDto>> GetOrganizationStructuresByManager(int managerCode, long? requestCode, int requestTypeCode, int? replacementEmployeeCode)
         {
-            bool arabic = (int)ApplicationContext.AppConfiguration.CurrentLanguage == 1;
+            bool arabic = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic;
 
             var sections = await _unitOfWork.ReplacementOrganizationStructureRepo.GetManagerSections(managerCode).ToListAsync();
 

@@ -37,7 +37,7 @@ namespace BLL.Workflow.AppServices.General
         /// </summary>
         public PagingResult<TaskDto> GetAll(TaskSearchDto search)
         {
-            bool arabic = (int)ApplicationContext.AppConfiguration.CurrentLanguage == 1;
+            bool arabic = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic;
             var allData = _unitOfWork.TaskRepo.GetAllQueryable().AsNoTracking();
 
             if (search.SrchEmployeeCode.HasValue)
@@ -109,7 +109,7 @@ namespace BLL.Workflow.AppServices.General
         /// </summary>
         public List<TaskDto> GetEmployeeTask(DateTime dtTaskFromDate, DateTime dtTaskToDate, int employeeCode, int? categoryTaskCode, byte sortType = 1)
         {
-            bool arabic = (int)ApplicationContext.AppConfiguration.CurrentLanguage == 1;
+            bool arabic = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic;
             var query = _unitOfWork.TaskRepo.GetAllQueryable().AsNoTracking()
                 .Where(p => p.EmployeeCode == employeeCode)
                 .Where(p => p.Date >= dtTaskFromDate.Date && p.Date < dtTaskToDate.Date.AddDays(1));

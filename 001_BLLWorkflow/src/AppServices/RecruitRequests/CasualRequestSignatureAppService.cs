@@ -402,7 +402,7 @@ namespace BLL.Workflow.AppServices.RecruitRequests
                     var WF_CasualRequestSignature = _unitOfWork.CasualRequestSignatureRepo.GetSignatureById(id);
                     // LogData is replaced for every id, so each save is logged under that
                     // signature's own user.
-                    LogData = HeaderData.CreateAutoApproveRequestLogData(WF_CasualRequestSignature.UserCode, 721);
+                    LogData = HeaderData.CreateAutoApproveRequestLogData(WF_CasualRequestSignature.UserCode, (int)AppActions.AutoApproveSignature);
 
                     WF_CasualRequestSignature.SignatureDate = signature.SignatureDate;
                     WF_CasualRequestSignature.SignatureTime = signature.SignatureTime;

@@ -137,7 +137,7 @@ namespace BLL.Workflow.AppServices.RecruitRequests
                 try
                 {
                     var entity = _unitOfWork.NewEmployeesRequestSignatureRepo.GetSignatureById(signatureId);
-                    LogData = HeaderData.CreateAutoApproveRequestLogData(entity.SecurityUserCode, 721);
+                    LogData = HeaderData.CreateAutoApproveRequestLogData(entity.SecurityUserCode, (int)AppActions.AutoApproveSignature);
                     var dto = _mapper.Map<NewEmployeesRequestSignatureDto>(entity);
                     dto.SignatureDate = signature.SignatureDate;
                     dto.Approved = signature.Approved;

@@ -102,13 +102,13 @@ namespace BLL.Workflow.AppServices.RecruitRequests
 
             // Turn 1 and Turn 2 are rejected, so only other Turn values get through. The user must
             // also match the signature's assigned UserCode.
-            if (signatureDto.Turn == 1)
+            if (signatureDto.Turn == (int)Approve.Taken)
             {
 
                 throw new CustomException(Models.Workflow.Resource.WorkflowCommonRes.SignatureActionTaken);
             }
 
-            if (signatureDto.Turn == 2)
+            if (signatureDto.Turn == (int)Approve.NotPendingYourTurn)
             {
                 throw new CustomException(Models.Workflow.Resource.WorkflowCommonRes.SignatureNotPendingYourTurn);
             }
@@ -197,8 +197,8 @@ namespace BLL.Workflow.AppServices.RecruitRequests
 
             if (SendMailData.IsSendMail)
             {
-                var signatoryEmployeeTypeCode = _unitOfWork.EmployeeRepo.GetEmployeeType(0, 15, dto.UserCode);
-                var signatoryEmployee = GetEmployeeByUserType(signatoryEmployeeTypeCode, 15, dto.UserCode);
+                var signatoryEmployeeTypeCode = _unitOfWork.EmployeeRepo.GetEmployeeType(0, UserType.CurrentUser, dto.UserCode);
+                var signatoryEmployee = GetEmployeeByUserType(signatoryEmployeeTypeCode, UserType.CurrentUser, dto.UserCode);
 
                 var employeeAfterTrackEmailTemplate = new EmailTemplateDto();
 
@@ -405,7 +405,7 @@ namespace BLL.Workflow.AppServices.RecruitRequests
 
                     // LogData is set for each signature so that SaveSignature logs under that
                     // signature's user.
-                    LogData = HeaderData.CreateAutoApproveRequestLogData(dbSignatureData.UserCode, 721);
+                    LogData = HeaderData.CreateAutoApproveRequestLogData(dbSignatureData.UserCode, (int)AppActions.AutoApproveSignature);
 
                     dbSignatureData.SignatureDate = signature.SignatureDate;
                     dbSignatureData.SignatureTime = signature.SignatureTime;
