@@ -371,7 +371,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             // Worked example: with a cap of 10, 7 days already in the period and 5 days on this
             // request, the total is 12. That gives 2 days moved to next month and 3 days kept in
             // this period. The method returns true only when the total is strictly above the cap.
-            discountByDayNextMonth = countOfPenaltiesInCurrentMonth - MaximumPenaltiesPerMonth;
+            discountByDayNextMonth = Math.Min(countOfPenaltiesInCurrentMonth - MaximumPenaltiesPerMonth, discountByDay);
             discountByDayMonth = discountByDay - discountByDayNextMonth;
 
             return countOfPenaltiesInCurrentMonth > MaximumPenaltiesPerMonth;
@@ -454,7 +454,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                 byte[] fileAsBytes = await GenerateCrystalReportAsync(crystalRequest);
                 using (var stream = new System.IO.MemoryStream(fileAsBytes))
                 {
-                    Attachment attachment = new Attachment(stream, "Penality.pdf", "application/pdf");
+                    Attachment attachment = new Attachment(new System.IO.MemoryStream(fileAsBytes), "Penality.pdf", "application/pdf");
                     attachments.Add(attachment);
 
                     // Save the file into Attachment Folder
