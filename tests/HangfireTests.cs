@@ -48,10 +48,8 @@ namespace Workflow.Tests
             using (var db = _factory.BranchContext())
             {
                 _factory.ExecuteOnBranch("INSERT OR IGNORE INTO WF_RequestStatus (RequestStatusId, RequestStatusNameEn) VALUES (0, 'Pending'), (1, 'Approved'), (2, 'Refused');");
-                // The job reads the permission type (2) and mails with the sender of request type 11.
-                if (db.WfRequestTypes.Find(2) == null)
-                    db.Add(new WfRequestType { RequestTypeId = 2, RequestTypeNameEn = "Permission" });
-                var sender = db.WfRequestTypes.Find(11) ?? db.Add(new WfRequestType { RequestTypeId = 11, RequestTypeNameEn = "Leave" }).Entity;
+                // The job mails with the sender of the permission request type (2).
+                var sender = db.WfRequestTypes.Find(2) ?? db.Add(new WfRequestType { RequestTypeId = 2, RequestTypeNameEn = "Permission" }).Entity;
                 (sender.SenderHostName, sender.SenderFrom, sender.SenderPort) = ("127.0.0.1", "workflow@example.com", _factory.Sink.Port);
                 db.Add(new EmployeesExtend { EmployeeCode = 6001 });
                 db.Add(new Employee { EmployeeCode = 6001, Name = "Employee 6001", EMail = "employee6001@example.com", IsActive = true });

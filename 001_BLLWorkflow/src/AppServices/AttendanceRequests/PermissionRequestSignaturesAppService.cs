@@ -622,7 +622,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                     // The sent flag is written and committed per request, and only when sending
                     // returns true. Unsent requests are picked up again on the next run, and
                     // earlier commits survive a later failure.
-                    if (MessageService.SendMailWithEmbeddedImagesAsync(DAL.Workflow.RequestType.LeaveRequest, requestDto.TrackCode, users, null, null, emailTemplate.Subject, emailTemplate.Body, requestDto.PermissionRequestId.GetValueOrDefault(), 1, true, false, 0, true))
+                    if (MessageService.SendMailWithEmbeddedImagesAsync(DAL.Workflow.RequestType.PermissionRequest, requestDto.TrackCode, users, null, null, emailTemplate.Subject, emailTemplate.Body, requestDto.PermissionRequestId.GetValueOrDefault(), 1, true, false, 0, true))
                     {
                         _unitOfWork.LogData = LogData;
                         _unitOfWork.PermissionRequestRepo.UpdateHREmailIsSent((double)requestDto.PermissionRequestId.GetValueOrDefault());
