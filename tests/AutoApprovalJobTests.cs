@@ -53,6 +53,8 @@ namespace Workflow.Tests
                     db.Add(new WfMasterRequest { MasterRequestCode = id, RequestTypeCode = id, TrackCode = id, EmployeeCode = 4001, CreatedBy = 4001, CreationDate = DateTime.Now.AddHours(-30) });
                     db.Add(new WfMasterRequestsSignature { MasterRequestSignatureCode = id, MasterRequestCode = id, UserCode = 4001, StepNumber = 1 });
                 }
+                // A setup switched to auto-approval with no day count is left out; the other setups still run.
+                db.Add(new WFSendEmailSetup { SendEmailSetupCode = 4005, RequestTypeId = 4001, AutoApprovalRequest = true });
                 // Permission requests (type 2) sign in their own table, auto-approved after two days:
                 // 7001 waits for five days on its first signer (7002 signs next), 7002 for one day.
                 if (db.WfRequestTypes.Find(2) == null)

@@ -168,8 +168,8 @@ namespace BLL.Workflow.AppServices
                                 RequestName = requestType.RequestTypeNameEn,
                                 RequestNameAr = requestType.RequestTypeName,
                                 PendingFromHourCount = PendingFromHourCount.ToString(),
-                                PendingOnEmployee = Emp.Name,
-                                PendingOnEmployeeAr = Emp.ArabicName
+                                PendingOnEmployee = Emp?.Name,
+                                PendingOnEmployeeAr = Emp?.ArabicName
                             };
 
                             // Each section is prefixed with a newline, so the body starts with a
@@ -644,7 +644,7 @@ namespace BLL.Workflow.AppServices
             // Only setups with auto-approval enabled and a positive day count are processed. Each
             // setup runs in its own try, so one failing setup does not stop the others.
             sendEmailSetupList.Where(p => p.AutoApprovalRequest == true
-                                        && p.AutoApprovalDaysCount.Value > 0).ToList().ForEach(x =>
+                                        && p.AutoApprovalDaysCount.GetValueOrDefault() > 0).ToList().ForEach(x =>
                                         {
                                             try
                                             {
