@@ -37,9 +37,11 @@ namespace BLL.Workflow.AppServices
                 // reach the update.
                 if (timeCheckPures.Any(x => x.SerialAuto == p.SerialAuto))
                 {
-                    // Checks the stored date, not the edited one, so a record moved out of a
-                    // closed period is judged by where it was.
+                    // Checks both the stored date and the edited one, so a record can be moved
+                    // neither out of nor into a closed period.
                     ValidateClosingRequest(6, timeCheckPures.FirstOrDefault(x => x.SerialAuto == p.SerialAuto).MyDate.GetValueOrDefault(), actionBy, true);
+                    if (p.MyDate.HasValue)
+                        ValidateClosingRequest(6, p.MyDate.Value, actionBy, true);
                 }
 
             });
