@@ -886,7 +886,7 @@ namespace BLL.Workflow.AppServices.FinancialRequests
             {
                 employeeSalary = emp.TotalSalary;
             }
-            if (loanTypeDetail.LoanDependOnCode == (byte)LoanDependOn.FromEmployeeStandardNet)
+            else if (loanTypeDetail.LoanDependOnCode == (byte)LoanDependOn.FromEmployeeStandardNet)
             {
                 employeeSalary = employeeStandardNet;
             }
@@ -1163,7 +1163,7 @@ namespace BLL.Workflow.AppServices.FinancialRequests
             {
                 employeeSalary = employee.TotalSalary;
             }
-            if (loanTypeDetails.LoanDependOnCode == (byte)LoanDependOn.FromEmployeeStandardNet)
+            else if (loanTypeDetails.LoanDependOnCode == (byte)LoanDependOn.FromEmployeeStandardNet)
             {
                 employeeSalary = employeeStandardNet;
             }
@@ -1515,7 +1515,7 @@ namespace BLL.Workflow.AppServices.FinancialRequests
             SendMail(loanRequest, actionBy, lstMailAddresses, EmailTemplateCodes.AddingCancellRequest);
             if (requestDto.IsFromMobile)
             {
-                SendNotification(requestDto, lstMailAddresses, usrIds);
+                SendNotification(loanRequest, lstMailAddresses, usrIds);
             }
         }
 
@@ -1631,7 +1631,7 @@ namespace BLL.Workflow.AppServices.FinancialRequests
                 return false;
             }
 
-            double maxExceedAmount = (double)GetLoanAnnualMaximumExceedAmount(loanRequest);
+            double? maxExceedAmount = GetLoanAnnualMaximumExceedAmount(loanRequest);
 
             if (loanRequest.LoanAmount > maxExceedAmount)
             {
@@ -1663,7 +1663,7 @@ namespace BLL.Workflow.AppServices.FinancialRequests
                 {
                     employeeSalary = employee.TotalSalary;
                 }
-                if (loanTypeDetails.LoanDependOnCode == (byte)LoanDependOn.FromEmployeeStandardNet)
+                else if (loanTypeDetails.LoanDependOnCode == (byte)LoanDependOn.FromEmployeeStandardNet)
                 {
                     employeeSalary = employeeStandardNet;
                 }
