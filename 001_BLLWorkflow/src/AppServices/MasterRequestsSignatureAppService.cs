@@ -490,9 +490,9 @@ namespace BLL.Workflow.AppServices
                 var reqManpower = _unitOfWork.ManpowerBudgetRequestRepo.GetById(dto.MasterRequestCode.GetValueOrDefault());
                 sectionCode = reqManpower.WF_ManpowerBudgetRequestNavigations.SectionCode;
                 managerApproval = reqManpower.WF_ManpowerBudgetRequestNavigations.ApproveSectionManager;
-                // Year and month are compared separately against today. Checked in May 2024, year
-                // 2024 period 3 is refused and year 2024 period 6 is allowed.
-                if (reqManpower.WF_ManpowerBudgetRequestNavigations.PYear <= DateTime.Now.Year && reqManpower.WF_ManpowerBudgetRequestNavigations.Period <= DateTime.Now.Month)
+                // A period up to the current month is refused. Checked in May 2024, year 2023 period
+                // 8 and year 2024 period 3 are refused, and year 2024 period 6 is allowed.
+                if (reqManpower.WF_ManpowerBudgetRequestNavigations.PYear < DateTime.Now.Year || (reqManpower.WF_ManpowerBudgetRequestNavigations.PYear == DateTime.Now.Year && reqManpower.WF_ManpowerBudgetRequestNavigations.Period <= DateTime.Now.Month))
                 {
                     throw new ConflictException(WorkflowCommonRes.MsgCantCancelRequest);
                 }
@@ -598,7 +598,7 @@ namespace BLL.Workflow.AppServices
                     // is saved.
                     return await CreateWorkItemAsync(dto.MasterRequestCode);
                 }
-                if (dto.IsAskToReopenWorkItem && (helpdeskRequestEntity.AzureDevOpsWorkItemId.HasValue && helpdeskRequestEntity.HelpdeskStatusCode == (int)HelpdeskStatus.Active) || helpdeskRequestEntity.HelpdeskStatusCode == (int)HelpdeskStatus.Closed)
+                if (dto.IsAskToReopenWorkItem && ((helpdeskRequestEntity.AzureDevOpsWorkItemId.HasValue && helpdeskRequestEntity.HelpdeskStatusCode == (int)HelpdeskStatus.Active) || helpdeskRequestEntity.HelpdeskStatusCode == (int)HelpdeskStatus.Closed))
                 {
                     await ReopenWorkItemStatusAsync(helpdeskRequestEntity.AzureDevOpsWorkItemId.GetValueOrDefault());
                     // After a reopen the method returns 1 and saves no signature.
@@ -920,14 +920,15 @@ namespace BLL.Workflow.AppServices
             //Update RenewContract Request
             if (dto.RequestTypeCode == (int)RequestType.RenewContractRequest)
             {
-                // Entered when any of the three values is given. ContractCode is always written
-                // and becomes 0 when no code was sent. The dates change only when supplied.
+                // Entered when any of the three values is given. ContractCode and the dates
+                // change only when supplied.
                 if (dto.UpdateRequestExtraProperty != null && (dto.UpdateRequestExtraProperty.RenewContractRequestRenewContractCode != null || dto.UpdateRequestExtraProperty.RenewContractRequestRenewContractFromDate != null || dto.UpdateRequestExtraProperty.RenewContractRequestRenewContractToDate != null))
                 {
                     var entity = _unitOfWork.RenewContractRequestRepo.GetById(dto.MasterRequestCode);
                     if (entity.MainType != (byte)CancelRequestType.CancelRequest)
                     {
-                        entity.RenewContractRequestNavigations.ContractCode = dto.UpdateRequestExtraProperty.RenewContractRequestRenewContractCode.GetValueOrDefault();
+                        if (dto.UpdateRequestExtraProperty.RenewContractRequestRenewContractCode != null)
+                            entity.RenewContractRequestNavigations.ContractCode = dto.UpdateRequestExtraProperty.RenewContractRequestRenewContractCode.GetValueOrDefault();
                         if (dto.UpdateRequestExtraProperty.RenewContractRequestRenewContractFromDate != null)
                             entity.RenewContractRequestNavigations.ContractFromDate = dto.UpdateRequestExtraProperty.RenewContractRequestRenewContractFromDate;
                         if (dto.UpdateRequestExtraProperty.RenewContractRequestRenewContractToDate != null)
@@ -1084,7 +1085,7 @@ namespace BLL.Workflow.AppServices
                 // Needs EditTimeSheetDetail permission, and UpdateRequestExtraProperty must not be
                 // null. Only details whose code is in the submitted list change; the rest keep
                 // their amounts.
-                if (_unitOfWork.WfCommenRepo.CheckAuthorization(dto.UserCode, (int)Helper.Constants.AdminAuthorizations.EditTimeSheetDetail) && dto.UpdateRequestExtraProperty.TimeSheetRequestDetailReqProperty != null)
+                if (_unitOfWork.WfCommenRepo.CheckAuthorization(dto.UserCode, (int)Helper.Constants.AdminAuthorizations.EditTimeSheetDetail) && dto.UpdateRequestExtraProperty != null && dto.UpdateRequestExtraProperty.TimeSheetRequestDetailReqProperty != null)
                 {
                     var timesheetRequest = _unitOfWork.TimeSheetRequestDetailRepo.GetById(dto.MasterRequestCode);
                     List<TimeSheetRequestDetail> updatedTimeSheetRequestDetails = new List<TimeSheetRequestDetail>();
@@ -1125,7 +1126,7 @@ namespace BLL.Workflow.AppServices
             {
                 // Needs UpdateHealthCertificateRequest permission, and UpdateRequestExtraProperty
                 // must not be null.
-                if (_unitOfWork.WfCommenRepo.CheckAuthorization(dto.UserCode, (int)Helper.Constants.AdminAuthorizations.UpdateHealthCertificateRequest) && dto.UpdateRequestExtraProperty.UpdateHealthCertificateRequestProperty != null)
+                if (_unitOfWork.WfCommenRepo.CheckAuthorization(dto.UserCode, (int)Helper.Constants.AdminAuthorizations.UpdateHealthCertificateRequest) && dto.UpdateRequestExtraProperty != null && dto.UpdateRequestExtraProperty.UpdateHealthCertificateRequestProperty != null)
                 {
                     var masterRequestRequest = _unitOfWork.HealthCertificateRequestRepo.GetById(dto.MasterRequestCode);
                     if (masterRequestRequest.MainType != (byte)CancelRequestType.CancelRequest)
