@@ -434,7 +434,7 @@ namespace BLL.Workflow.AppServices
         /// </summary>
         public int GetOtherEmployeeTrackCode(int employeeId, int otherCode, int requestTypeId, bool isOverloadBudget = false)
         {
-            return GetOtherEmployeeTrackDto(employeeId, otherCode, requestTypeId).TrackId.GetValueOrDefault();
+            return GetOtherEmployeeTrackDto(employeeId, otherCode, requestTypeId, isOverloadBudget)?.TrackId.GetValueOrDefault() ?? 0;
         }
         #endregion
 
@@ -578,12 +578,9 @@ namespace BLL.Workflow.AppServices
                {
                    if (!string.IsNullOrEmpty(p.Filebase64))
                    {
-                       using (var stream = new MemoryStream(Convert.FromBase64String(p.Filebase64)))
-                       {
-                           System.Net.Mail.Attachment attachment = new System.Net.Mail.Attachment(stream, p.FileName);
-                           attachments.Add(attachment);
-                           stream.Dispose();
-                       }
+                       var stream = new MemoryStream(Convert.FromBase64String(p.Filebase64));
+                       System.Net.Mail.Attachment attachment = new System.Net.Mail.Attachment(stream, p.FileName);
+                       attachments.Add(attachment);
                    }
                });
             }
