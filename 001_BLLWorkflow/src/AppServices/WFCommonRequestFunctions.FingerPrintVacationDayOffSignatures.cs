@@ -120,8 +120,8 @@ namespace BLL.Workflow.AppServices
                     // Signers with no linked employee keep PositionName, UserImage and ImagePath
                     // unset.
                     x.PositionName = AppConfiguration.CurrentLanguage == Languages.Arabic
-                                        ? PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).ArabicName
-                                        : PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).Name;
+                                        ? PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode)?.ArabicName
+                                        : PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode)?.Name;
                 }
                 // The result reads "code _ name", e.g. code 1024 gives "1024 _ " followed by the
                 // name.
@@ -165,8 +165,8 @@ namespace BLL.Workflow.AppServices
                     x.UserCodeNavigation.UserImage = _isAzureWorked ? await GetImagesUserAzure(x.UserCodeNavigation.EmployeeCode.ToString()) : GetImagePathUser(picName.ToString(), x.UserCodeNavigation.EmployeeCodeNavigation.Sex, out imagePath);
                     x.ImagePath = imagePath;
                     x.PositionName = AppConfiguration.CurrentLanguage == Languages.Arabic
-                                        ? PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).ArabicName
-                                        : PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).Name;
+                                        ? PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode)?.ArabicName
+                                        : PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode)?.Name;
                 }
                 x.EmployeeName = employeeCode.ToString() + " _ " + employeeName;
                 x.RequestStatusId = (int)x.WfRequestStatus.RequestStatusId;
@@ -211,8 +211,8 @@ namespace BLL.Workflow.AppServices
                     string picName = !string.IsNullOrEmpty(x.SecurityUser.EmployeeCodeNavigation.EmployeeGuide) ?
                         x.SecurityUser.EmployeeCodeNavigation.EmployeeGuide : x.SecurityUser.EmployeeCode.ToString();
                     x.PositionName = AppConfiguration.CurrentLanguage == Languages.Arabic
-                                        ? PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUser.EmployeeCodeNavigation.PositionCode).ArabicName
-                                        : PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUser.EmployeeCodeNavigation.PositionCode).Name;
+                                        ? PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUser.EmployeeCodeNavigation.PositionCode)?.ArabicName
+                                        : PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUser.EmployeeCodeNavigation.PositionCode)?.Name;
                     var imagePath = string.Empty;
                     x.SecurityUser.UserImage = _isAzureWorked ? await GetImagesUserAzure(x.SecurityUser.EmployeeCode.ToString()) : GetImagePathUser(picName.ToString(), x.SecurityUser.EmployeeCodeNavigation.Sex, out imagePath);
                     x.ImagePath = imagePath;
