@@ -56,7 +56,7 @@ namespace BLL.Workflow.AppServices
                     x.ImagePath = imagePath;
                     // Position is matched on PositionCode against the list loaded once above, so
                     // each row costs no query.
-                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).ArabicName : PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).Name;
+                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode)?.ArabicName : PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode)?.Name;
                 }
                 // The result reads "login - display name". A flag of 1, or no linked employee,
                 // shows the security user's own name. Any other flag value shows the employee
@@ -107,7 +107,7 @@ namespace BLL.Workflow.AppServices
                     var employeeId = !String.IsNullOrEmpty(x.SecurityUserCodeNavgation.EmployeeCodeNavigation.EmployeeGuide) ? x.SecurityUserCodeNavgation.EmployeeCodeNavigation.EmployeeGuide : x.SecurityUserCodeNavgation.EmployeeCode.ToString();
 
                     x.SecurityUserCodeNavgation.UserImage = _isAzureWorked ? await GetImagesUserAzure(x.SecurityUserCodeNavgation.EmployeeCode.ToString()) : GetImagePathUser(employeeId.ToString(), x.SecurityUserCodeNavgation.EmployeeCodeNavigation.Sex, out imagePath);
-                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserCodeNavgation.EmployeeCodeNavigation.PositionCode).ArabicName : PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserCodeNavgation.EmployeeCodeNavigation.PositionCode).Name;
+                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserCodeNavgation.EmployeeCodeNavigation.PositionCode)?.ArabicName : PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserCodeNavgation.EmployeeCodeNavigation.PositionCode)?.Name;
 
 
                 }
@@ -154,7 +154,7 @@ namespace BLL.Workflow.AppServices
 
                     // In the cloud branch the lookup key is the employee code, not the guide.
                     x.SecurityUserCodeNavigations.UserImage = _isAzureWorked ? await GetImagesUserAzure(x.SecurityUserCodeNavigations.EmployeeCode.ToString()) : GetImagePathUser(employeeId.ToString(), x.SecurityUserCodeNavigations.EmployeeCodeNavigation.Sex, out imagePath);
-                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserCodeNavigations.EmployeeCodeNavigation.PositionCode).ArabicName : PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserCodeNavigations.EmployeeCodeNavigation.PositionCode).Name;
+                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserCodeNavigations.EmployeeCodeNavigation.PositionCode)?.ArabicName : PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserCodeNavigations.EmployeeCodeNavigation.PositionCode)?.Name;
 
                 }
                 x.UserName = x.SecurityUserCodeNavigations.UserName + " - " + (ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic
@@ -194,7 +194,7 @@ namespace BLL.Workflow.AppServices
                     var employeeId = !String.IsNullOrEmpty(x.SecurityUser.EmployeeCodeNavigation.EmployeeGuide) ? x.SecurityUser.EmployeeCodeNavigation.EmployeeGuide : x.SecurityUser.EmployeeCode.ToString();
 
                     x.SecurityUser.UserImage = _isAzureWorked ? await GetImagesUserAzure(x.SecurityUser.EmployeeCode.ToString()) : GetImagePathUser(employeeId.ToString(), x.SecurityUser.EmployeeCodeNavigation.Sex, out imagePath);
-                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUser.EmployeeCodeNavigation.PositionCode).ArabicName : PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUser.EmployeeCodeNavigation.PositionCode).Name;
+                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUser.EmployeeCodeNavigation.PositionCode)?.ArabicName : PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUser.EmployeeCodeNavigation.PositionCode)?.Name;
 
                 }
                 x.UserName = x.SecurityUser.UserName + " - " + (ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic
@@ -262,7 +262,7 @@ namespace BLL.Workflow.AppServices
                     NewHireRequestSignatureCode = p.NewHireRequestSignatureCode
                     ,
                     RequestStatusId = (int)p.ApprovedNavigation.RequestStatusId,
-                    PositionName = p.UserCodeNavigation.EmployeeCodeNavigation != null ? ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.FirstOrDefault(c => c.PositionCode == p.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).ArabicName : PositionList.FirstOrDefault(c => c.PositionCode == p.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).Name : string.Empty,
+                    PositionName = p.UserCodeNavigation.EmployeeCodeNavigation != null ? ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.FirstOrDefault(c => c.PositionCode == p.UserCodeNavigation.EmployeeCodeNavigation.PositionCode)?.ArabicName : PositionList.FirstOrDefault(c => c.PositionCode == p.UserCodeNavigation.EmployeeCodeNavigation.PositionCode)?.Name : string.Empty,
                     ImagePath = imagePath
 
                 };
