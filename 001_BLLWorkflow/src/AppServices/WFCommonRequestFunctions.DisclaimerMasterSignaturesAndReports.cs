@@ -78,10 +78,9 @@ namespace BLL.Workflow.AppServices
                     // imagePath is filled only by GetImagePathUser. With Azure on, ImagePath stays
                     // empty.
                     x.ImagePath = imagePath;
-                    // Expects the employee's PositionCode to be present in the position list.
-                    // FirstOrDefault yields null otherwise and the member access throws.
-                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Ar ? PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserNavigation.EmployeeCodeNavigation.PositionCode).ArabicName :
-                    PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserNavigation.EmployeeCodeNavigation.PositionCode).Name;
+                    // A PositionCode absent from PositionList leaves PositionName null.
+                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Ar ? PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserNavigation.EmployeeCodeNavigation.PositionCode)?.ArabicName :
+                    PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserNavigation.EmployeeCodeNavigation.PositionCode)?.Name;
                 }
                 // Result is "login - display name". DisplayUserName 0 with a linked employee shows
                 // the employee's name. Any other value, or no employee, shows the security user's
@@ -139,8 +138,8 @@ namespace BLL.Workflow.AppServices
                     SignatureComment = p.SignatureComment,
                     Email = p.OverTimeSymphonyRequestnavigation.EmployeeCodeNavigation?.EMail,
                     RequestStatusId = (int)p.WfRequestStatus.RequestStatusId,
-                    PositionName = p.SecurityUser.EmployeeCodeNavigation != null ? (ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Ar ? PositionList.FirstOrDefault(c => c.PositionCode == p.SecurityUser.EmployeeCodeNavigation.PositionCode).ArabicName :
-                    PositionList.FirstOrDefault(c => c.PositionCode == p.SecurityUser.EmployeeCodeNavigation.PositionCode).Name) : string.Empty,
+                    PositionName = p.SecurityUser.EmployeeCodeNavigation != null ? (ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Ar ? PositionList.FirstOrDefault(c => c.PositionCode == p.SecurityUser.EmployeeCodeNavigation.PositionCode)?.ArabicName :
+                    PositionList.FirstOrDefault(c => c.PositionCode == p.SecurityUser.EmployeeCodeNavigation.PositionCode)?.Name) : string.Empty,
                     ImagePath =imagePath,
                 };
             }).ToList();
@@ -211,8 +210,8 @@ namespace BLL.Workflow.AppServices
                     }
 
                     x.ImagePath = imagePath;
-                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Ar ? PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).ArabicName :
-                    PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).Name;
+                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Ar ? PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode)?.ArabicName :
+                    PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode)?.Name;
                 }
                 // Joined with " _ ", so code 1024 gives "1024 _ name". Without a code, the name
                 // stands alone.
@@ -348,7 +347,7 @@ namespace BLL.Workflow.AppServices
                 }
                 // A day before the start day falls in the period that ends in the current month.
                 // With start day 25, the 10th of March reports month 3.
-                formatedDate = new DateTime(gregorianDate.Year, gregorianDate.Month, StartPeriodTransaction);
+                formatedDate = new DateTime(gregorianDate.Year, gregorianDate.Month, 1);
                 year = formatedDate.Year;
                 month = formatedDate.Month;
             }
