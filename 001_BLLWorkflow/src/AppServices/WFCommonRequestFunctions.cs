@@ -56,7 +56,14 @@ namespace BLL.Workflow.AppServices
             // shutdown is cut off. The caller returns without waiting for it.
             var t = new System.Threading.Thread(() =>
             {
-                _unitOfWork.SyncWithPayRollRepo.SyncRequestWithPayRoll(dto.RequestTypeCode, localConnectionString, remoteConnectionString, (byte)dto.MainType, dto.RequestCode.GetValueOrDefault());
+                try
+                {
+                    _unitOfWork.SyncWithPayRollRepo.SyncRequestWithPayRoll(dto.RequestTypeCode, localConnectionString, remoteConnectionString, (byte)dto.MainType, dto.RequestCode.GetValueOrDefault());
+                }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Trace.TraceError(ex.ToString());
+                }
             }) { IsBackground = true };
             t.Start();
         }
@@ -137,16 +144,6 @@ namespace BLL.Workflow.AppServices
                                      SendMailData.IsSendMail);
 
                                 // for whatsApp 
-                                UpdateMailingListMobile(toItems, alternateReceiveMobile);
-
-                                MessageService.SendWhatsAppMessage((RequestType)model.RequestTypeId,
-                                     model.TrackCode,
-                                     toItems,
-                                     emailTemplateAfterTrack.MessageTemplate,
-                                     model.RequestId,
-                                     model.UserId,
-                                     SendMailData.IsSendMail, sendWhatsAppMessage, 0);
-
                                 if (requestType.AsyncWhatsAppMessage && !string.IsNullOrEmpty(emailTemplateAfterTrack.MessageTemplate))
                                 {
                                     UpdateMailingListMobile(toItems, alternateReceiveMobile);
@@ -346,14 +343,14 @@ namespace BLL.Workflow.AppServices
 
                     // for whatsApp 
 
-                    if (requestType.AsyncWhatsAppMessage && !string.IsNullOrEmpty(emailTemplate.MessageTemplate))
+                    if (requestType.AsyncWhatsAppMessage && !string.IsNullOrEmpty(sendingEmailTemplateInOrderLabel.MessageTemplate))
                     {
                         UpdateMailingListMobile(toItems, alternateReceiveMobile);
 
                         MessageService.SendWhatsAppMessage((RequestType)model.RequestTypeId,
                                 model.TrackCode,
                                 toItems,
-                                emailTemplate.MessageTemplate,
+                                sendingEmailTemplateInOrderLabel.MessageTemplate,
                                 model.RequestId,
                                 model.UserId,
                                 SendMailData.IsSendMail, sendWhatsAppMessage, 0);
