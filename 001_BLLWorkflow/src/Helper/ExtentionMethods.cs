@@ -28,8 +28,9 @@ namespace BLL.Workflow.Helper
         }
 
         /// <summary>
-        /// Reads the whole stream from its start, whatever its current position. The original
-        /// position is put back afterwards when the stream can seek.
+        /// Reads the whole stream from its start, whatever its current position, or from the current
+        /// position when the stream cannot seek. The original position is put back afterwards when
+        /// the stream can seek.
         /// </summary>
         public static byte[] ToArray(this Stream s)
         {
@@ -49,6 +50,15 @@ namespace BLL.Workflow.Helper
             {
                 // MemoryStream.ToArray copies the full contents regardless of Position.
                 return ms.ToArray();
+            }
+
+            if (!s.CanSeek)
+            {
+                using (MemoryStream copy = new MemoryStream())
+                {
+                    s.CopyTo(copy);
+                    return copy.ToArray();
+                }
             }
 
             long originalPosition = s.CanSeek ? s.Position : 0;
