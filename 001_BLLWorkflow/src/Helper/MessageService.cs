@@ -510,9 +510,8 @@ namespace BLL.Workflow.Helper
                         // so two tags at different positions get different ids, such as pic5 and
                         // pic40.
                         var picid = "pic" + srcindex;
-                        // Replace rewrites every occurrence of this path in the body, not only the
-                        // one in this tag.
-                        body = body.Replace(path, "cid:" + picid);
+                        // Only the value in this tag is rewritten; other tags keep their own path.
+                        body = body.Substring(0, startIndex) + "cid:" + picid + body.Substring(endIndex);
                         // Plain concatenation, so physicalPath must already end with a directory
                         // separator. For example, "C:\Mail\" plus "logo.png" gives
                         // "C:\Mail\logo.png".
