@@ -14,6 +14,7 @@ namespace BLL.Workflow.Helper
         private const int MaxCachedTemplates = 200;
 
         private readonly object _syncRoot = new object();
+        private static readonly object TempFilesLock = new object();
         /// <summary>
         /// Tracks which keys were compiled so the cache size can be counted; the byte value is
         /// unused.
@@ -54,7 +55,7 @@ namespace BLL.Workflow.Helper
 
                 if (!_razorEngine.IsTemplateCached(templateKey, null))
                 {
-                    _razorEngine.Compile(body, templateKey);
+                    lock (TempFilesLock) _razorEngine.Compile(body, templateKey);
                     _templateKeys.TryAdd(templateKey, 0);
                 }
 
@@ -70,6 +71,7 @@ namespace BLL.Workflow.Helper
 
         private void ClearRazorTempFiles()
         {
+            lock (TempFilesLock)
             try
             {
                 var tempPath = System.IO.Path.GetTempPath();
