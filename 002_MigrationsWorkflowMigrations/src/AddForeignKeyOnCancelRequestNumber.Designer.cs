@@ -155,8 +155,7 @@ namespace Migrations.Workflow.Migrations
 
                 b.Property<DateTimeOffset?>("CancelledAt")
                     .HasColumnType("datetimeoffset")
-                    .HasColumnName("cancelled_at")
-                    .HasDefaultValueSql("getutcdate()");
+                    .HasColumnName("cancelled_at");
 
                 b.Property<int>("ChildRequestCount")
                     .HasColumnType("int")
@@ -164,8 +163,7 @@ namespace Migrations.Workflow.Migrations
 
                 b.Property<DateTimeOffset?>("ClosedAt")
                     .HasColumnType("datetimeoffset")
-                    .HasColumnName("closed_at")
-                    .HasDefaultValueSql("getutcdate()");
+                    .HasColumnName("closed_at");
 
                 b.Property<DateTimeOffset>("CreatedAt")
                     .HasColumnType("datetimeoffset")
@@ -1348,7 +1346,7 @@ namespace Migrations.Workflow.Migrations
                     .OnDelete(DeleteBehavior.Cascade)
                     .IsRequired();
 
-                b.HasOne("DAL.Workflow.Models.RequestCardsView", "RouteBlock")
+                b.HasOne("WorkflowCore.Models.RouteBlock", "RouteBlock")
                     .WithMany()
                     .HasForeignKey("RouteBlockId")
                     .OnDelete(DeleteBehavior.Restrict)
