@@ -68,6 +68,11 @@ namespace Workflow.Tests
 
             var newValues = (string)_factory.QueryLog("SELECT NewValues FROM AuditData WHERE MenuCode = 9001 AND Action = 'Added'");
             Assert.Equal(int.Parse(code), (int)JObject.Parse(newValues)["UserTypeCode"]);
+
+            // Linking disclaimer conditions to the user type is audited too.
+            _factory.ExecuteOnBranch("INSERT INTO DisclaimerCondition (DisclaimerConditionCode) VALUES (9001);");
+            await client.PostAsync("/api/UserType/SaveUserTypeDisclaimerCondition", Json(new SaveUserTypeDisclaimerConditionDto { UserTypeCode = int.Parse(code), DisclaimerConditionCodes = new List<int> { 9001 } }));
+            Assert.Equal(1L, _factory.QueryLog("SELECT COUNT(*) FROM AuditData WHERE MenuCode = 9001 AND Action = 'Added' AND NewValues LIKE '%\"DisclaimerConditionCode\":9001%'"));
         }
 
         [Fact]

@@ -169,10 +169,13 @@ namespace API.Workflow.Controllers
         /// ارتباط شروط اخلاء السؤلية بنوع المستخدم
         /// </summary>
         [HttpPost("SaveUserTypeDisclaimerCondition")]
+        [DALTATOPermissionAction(3332)]
         public async Task<IActionResult> SaveUserTypeDisclaimerCondition(Models.Workflow.SaveUserTypeDisclaimerConditionDto dto)
         {
             try
             {
+                _userTypeAppService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);
+
                 // Returns a fixed OK status; nothing the service produces is passed back.
                 _userTypeAppService.SaveUserTypeDisclaimerCondition(dto);
                 return GetOk(System.Net.HttpStatusCode.OK);
