@@ -244,7 +244,10 @@ namespace API.Workflow
 
         public void Configure(IApplicationBuilder app, IWebHostEnvironment env)
         {
-            app.UseDeveloperExceptionPage();
+            if (env.IsDevelopment())
+            {
+                app.UseDeveloperExceptionPage();
+            }
 
             if (env.IsDevelopment())
             {
@@ -387,7 +390,7 @@ namespace API.Workflow
                 }
                 catch (Exception)
                 {
-
+                    throw;
                 }
             });
 
@@ -442,6 +445,7 @@ namespace API.Workflow
             }
             catch (Exception)
             {
+                throw;
             }
 
 
