@@ -64,9 +64,8 @@ namespace BLL.Workflow.AppServices
                     // so ImagePath is empty.
                     x.UserCodeNavigation.UserImage = _isAzureWorked == true ? await GetImagesUserAzure(x.UserCodeNavigation.EmployeeCode.ToString()) : GetImagePathUser(employeeGuid.ToString(), x.UserCodeNavigation.EmployeeCodeNavigation.Sex, out imagePath);
                     x.ImagePath = imagePath;
-                    // Every linked employee's PositionCode must be present in PositionList.
-                    // Otherwise FirstOrDefault returns null and reading the name throws.
-                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.Where(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).FirstOrDefault().ArabicName : PositionList.Where(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).FirstOrDefault().Name;
+                    // A PositionCode absent from PositionList leaves PositionName null.
+                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.Where(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).FirstOrDefault()?.ArabicName : PositionList.Where(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).FirstOrDefault()?.Name;
                 }
                 // This gives the form "code _ name", for example 1024 and a name give "1024 _
                 // name".
@@ -111,7 +110,7 @@ namespace BLL.Workflow.AppServices
                 if (x.UserCodeNavigation.EmployeeCodeNavigation != null)
                 {
                     var employeeGuid = string.IsNullOrEmpty(x.UserCodeNavigation.EmployeeCodeNavigation.EmployeeGuide) ? x.UserCodeNavigation.EmployeeCode.ToString() : x.UserCodeNavigation.EmployeeCodeNavigation.EmployeeGuide;
-                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.Where(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).FirstOrDefault().ArabicName : PositionList.Where(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).FirstOrDefault().Name;
+                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.Where(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).FirstOrDefault()?.ArabicName : PositionList.Where(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).FirstOrDefault()?.Name;
                     string imagePath = string.Empty;
                     x.UserCodeNavigation.UserImage = _isAzureWorked == true ? await GetImagesUserAzure(x.UserCodeNavigation.EmployeeCode.ToString()) : GetImagePathUser(employeeGuid.ToString(), x.UserCodeNavigation.EmployeeCodeNavigation.Sex, out imagePath);
                     x.ImagePath = imagePath;
@@ -154,7 +153,7 @@ namespace BLL.Workflow.AppServices
                 if (x.UserCodeNavigation.EmployeeCodeNavigation != null)
                 {
                     var employeeGuid = string.IsNullOrEmpty(x.UserCodeNavigation.EmployeeCodeNavigation.EmployeeGuide) ? x.UserCodeNavigation.EmployeeCode.ToString() : x.UserCodeNavigation.EmployeeCodeNavigation.EmployeeGuide;
-                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.Where(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).FirstOrDefault().ArabicName : PositionList.Where(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).FirstOrDefault().Name;
+                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.Where(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).FirstOrDefault()?.ArabicName : PositionList.Where(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).FirstOrDefault()?.Name;
                     string imagePath = string.Empty;
                     x.UserCodeNavigation.UserImage = _isAzureWorked == true ? await GetImagesUserAzure(x.UserCodeNavigation.EmployeeCode.ToString()) : GetImagePathUser(employeeGuid.ToString(), x.UserCodeNavigation.EmployeeCodeNavigation.Sex, out imagePath);
                     x.ImagePath = imagePath;
@@ -198,7 +197,7 @@ namespace BLL.Workflow.AppServices
                 if (x.UserCodeNavigation.EmployeeCodeNavigation != null)
                 {
                     var employeeGuid = string.IsNullOrEmpty(x.UserCodeNavigation.EmployeeCodeNavigation.EmployeeGuide) ? x.UserCodeNavigation.EmployeeCode.ToString() : x.UserCodeNavigation.EmployeeCodeNavigation.EmployeeGuide;
-                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.Where(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).FirstOrDefault().ArabicName : PositionList.Where(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).FirstOrDefault().Name;
+                    x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? PositionList.Where(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).FirstOrDefault()?.ArabicName : PositionList.Where(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).FirstOrDefault()?.Name;
                     string imagePath = string.Empty;
                     // The local lookup is passed the guide string directly. The cloud branch again
                     // uses the employee code and leaves ImagePath empty.

@@ -61,11 +61,10 @@ namespace BLL.Workflow.AppServices
                     // When the employee has no guide, the employee code as text is used as the
                     // file key instead.
                     string employeeGuide = string.IsNullOrEmpty(x.UserCodeNavigation.EmployeeCodeNavigation.EmployeeGuide) ? x.UserCodeNavigation.EmployeeCode.ToString() : x.UserCodeNavigation.EmployeeCodeNavigation.EmployeeGuide;
-                    // The position must exist in PositionList; an unknown PositionCode makes
-                    // FirstOrDefault return null and the name lookup throws.
+                    // A PositionCode absent from PositionList leaves PositionName null.
                     x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic
-                        ? PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).ArabicName :
-                        PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).Name;
+                        ? PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode)?.ArabicName :
+                        PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode)?.Name;
                     var imagePath = string.Empty;
                     // In the cloud branch the photo is looked up by employee code rather than by
                     // guide, and imagePath stays empty.
@@ -151,11 +150,10 @@ namespace BLL.Workflow.AppServices
 
                     x.ImagePath = imagePath;
 
-                    // A PositionCode absent from PositionList throws here, because FirstOrDefault
-                    // returns null.
+                    // A PositionCode absent from PositionList leaves PositionName null.
                     x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic
-                        ? PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).ArabicName :
-                        PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode).Name;
+                        ? PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode)?.ArabicName :
+                        PositionList.FirstOrDefault(c => c.PositionCode == x.UserCodeNavigation.EmployeeCodeNavigation.PositionCode)?.Name;
                 }
                 x.EmployeeName = employeeCode.ToString() + " _ " + employeeName;
                 x.RequestStatusId = (int)x.WfRequestStatus.RequestStatusId;
@@ -220,8 +218,8 @@ namespace BLL.Workflow.AppServices
                     var employeeGuide = string.IsNullOrEmpty(x.SecurityUserNavigation.EmployeeCodeNavigation.EmployeeGuide) ? x.SecurityUserNavigation.EmployeeCode.ToString() : x.SecurityUserNavigation.EmployeeCodeNavigation.EmployeeGuide;
 
                     x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic
-                       ? PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserNavigation.EmployeeCodeNavigation.PositionCode).ArabicName :
-                       PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserNavigation.EmployeeCodeNavigation.PositionCode).Name;
+                       ? PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserNavigation.EmployeeCodeNavigation.PositionCode)?.ArabicName :
+                       PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserNavigation.EmployeeCodeNavigation.PositionCode)?.Name;
                     var imagePath = string.Empty;
                     // ImagePath is set only for approvers linked to an employee and stays empty in
                     // cloud mode.
@@ -295,8 +293,8 @@ namespace BLL.Workflow.AppServices
                     x.SecurityUserNavigation.UserImage = _isAzureWorked ? await GetImagesUserAzure(x.SecurityUserNavigation.EmployeeCode.ToString()) :
                         GetImagePathUser(employeeCode: employeeGuide.ToString(),  x.SecurityUserNavigation.EmployeeCodeNavigation.Sex, out imagePath);
                     x.PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic
-                       ? PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserNavigation.EmployeeCodeNavigation.PositionCode).ArabicName :
-                       PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserNavigation.EmployeeCodeNavigation.PositionCode).Name;
+                       ? PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserNavigation.EmployeeCodeNavigation.PositionCode)?.ArabicName :
+                       PositionList.FirstOrDefault(c => c.PositionCode == x.SecurityUserNavigation.EmployeeCodeNavigation.PositionCode)?.Name;
                 }
                 // Here only 0 shows the employee name, so any other value, not just 1, shows the
                 // account name.
