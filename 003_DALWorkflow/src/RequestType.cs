@@ -8,7 +8,6 @@ namespace DAL.Workflow
         PermissionRequest = 2,
         ExternalFingerPrint = 3,
         FingerPrintRequest = 3,
-        LeaveRequest = 11,
         ChangeDaysOff = 24,
         ChangeDayoffRequest = 24,
         NewHireRequest = 5,
