@@ -218,7 +218,7 @@ namespace BLL.Workflow.AppServices
         public List<NewHireRequestSignatureDto> GetNewHireRequestSignature(int id)
         {
 
-            var result1 = _unitOfWork.NewHireRequestSignatureRepo.GetNewHireRequestSignatures(id);
+            var signatures = _unitOfWork.NewHireRequestSignatureRepo.GetNewHireRequestSignatures(id);
             // The flag test is inverted here. Only 0 with a linked employee shows the employee's
             // ArabicName or Name, so a value of 2 shows the user's own name, while the other lists
             // would show the employee's.
@@ -226,7 +226,7 @@ namespace BLL.Workflow.AppServices
                                 " FROM WF_RequestType WHERE RequestTypeId={0}", (int)RequestType.NewHireRequest)).FirstOrDefault();
             var PositionList = _unitOfWork.WfCommenRepo.GetAllPositions();
             /*for languages no need new query */
-            var result = result1.Select(p =>
+            var result = signatures.Select(p =>
             {
                 string imagePath = string.Empty;
                 if (p.UserCodeNavigation.EmployeeCodeNavigation != null)

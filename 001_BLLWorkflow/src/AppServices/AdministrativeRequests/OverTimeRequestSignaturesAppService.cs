@@ -280,7 +280,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                     // department signature id.
                     long firstSignIdForNotif = _unitOfWork.OverTimeRequestFinalSignatureRepo.GetSignatureIdForNotificationFirstSign(dto.OverTimeRequestId);
                     //DepartmentApproval (old flow) plus Final signatures (after department only and final track found) now 
-                    var firebaseNotification20 = new FirebaseNotificationCommenDto
+                    var finalFirebaseNotification = new FirebaseNotificationCommenDto
                     {
                         RequestType = (int)RequestType.OverTimeRequestFinal,
                         NextUserId = userCode,
@@ -298,7 +298,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                             RequestType = (int)RequestType.OverTimeRequestFinal,
                         }
                     };
-                    SendFirebaseNotificationForFinalSig(overTimeRequestDto, firebaseNotification20);
+                    SendFirebaseNotificationForFinalSig(overTimeRequestDto, finalFirebaseNotification);
 
                 }
                 //end firebase

@@ -422,9 +422,9 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         /// <param name="searchDto">Contains the request search parameters.</param>
         public PagingResult<PermissionRequestSignatureGridDto> GetRequestSignaturesByUser(RequestSearchDto searchDto)
         {
-            var searchDto2 = _mapper.Map<RequestSearchModel>(searchDto);
+            var searchModel = _mapper.Map<RequestSearchModel>(searchDto);
 
-            var query = _unitOfWork.PermissionRequestSignatureRepo.GetPermissionRequestSignaturesByUser(searchDto2).Select(p => new PermissionRequestSignatureGridDto
+            var query = _unitOfWork.PermissionRequestSignatureRepo.GetPermissionRequestSignaturesByUser(searchModel).Select(p => new PermissionRequestSignatureGridDto
             {
                 PermissionRequestId = p.PermissionRequestId,
                 EmployeeId = p.PermissionRequestCodeNavigation.EmployeeId,

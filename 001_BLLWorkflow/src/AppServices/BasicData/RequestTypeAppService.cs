@@ -537,7 +537,7 @@ namespace BLL.Workflow.AppServices.BasicData
             };
             lstWfRequestTypeDto.Add(objWfRequestTypeDto);
 
-            List<WfRequestTypeDto> lstWfRequestTypeDto2 = _unitOfWork.RequestTypeRepo.GetAllTypeQueryable()
+            List<WfRequestTypeDto> configuredRequestTypes = _unitOfWork.RequestTypeRepo.GetAllTypeQueryable()
                 .Where(p => requestTypeIdz.Contains(p.RequestTypeId))
                 .Select(p => new WfRequestTypeDto
                 {
@@ -546,7 +546,7 @@ namespace BLL.Workflow.AppServices.BasicData
                 })
                 .ToList();
 
-            lstWfRequestTypeDto.AddRange(lstWfRequestTypeDto2);
+            lstWfRequestTypeDto.AddRange(configuredRequestTypes);
             return lstWfRequestTypeDto;
         }
 
