@@ -247,10 +247,7 @@ namespace API.Workflow
             if (env.IsDevelopment())
             {
                 app.UseDeveloperExceptionPage();
-            }
 
-            if (env.IsDevelopment())
-            {
                 // Enable middleware to serve generated Swagger as a JSON endpoint.
                 app.UseSwagger(c =>
                 {
@@ -384,14 +381,7 @@ namespace API.Workflow
                             ? tenant.DbServer
                             : dbClientServer;
 
-                try
-                {
-                    await next.Invoke();
-                }
-                catch (Exception)
-                {
-                    throw;
-                }
+                await next.Invoke();
             });
 
 
@@ -432,21 +422,11 @@ namespace API.Workflow
 
             using var scope = app.ApplicationServices.CreateScope();
 
-            try
-            {
-
-                var tenant = scope.ServiceProvider.GetRequiredService<TenantContext>();
-                tenant.ClientCode = Configuration.GetValue<int>("ConnectionData:ClientCode");
-                tenant.DbClientServer = Configuration.GetValue<string>("ConnectionData:dbClientServer");
-                var migration = scope.ServiceProvider.GetRequiredService<TenantMigrationService>();
-                migration.MigrateAllAsync().GetAwaiter().GetResult();
-
-             
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            var tenant = scope.ServiceProvider.GetRequiredService<TenantContext>();
+            tenant.ClientCode = Configuration.GetValue<int>("ConnectionData:ClientCode");
+            tenant.DbClientServer = Configuration.GetValue<string>("ConnectionData:dbClientServer");
+            var migration = scope.ServiceProvider.GetRequiredService<TenantMigrationService>();
+            migration.MigrateAllAsync().GetAwaiter().GetResult();
 
 
         }

@@ -61,7 +61,7 @@ namespace BLL.Workflow.Helper
                 }
             }
 
-            long originalPosition = s.CanSeek ? s.Position : 0;
+            long originalPosition = s.Position;
 
             if (originalPosition != 0)
             {
@@ -79,10 +79,7 @@ namespace BLL.Workflow.Helper
                 totalBytesRead += bytesRead;
             }
 
-            if (s.CanSeek)
-            {
-                s.Seek(originalPosition, SeekOrigin.Begin);
-            }
+            s.Seek(originalPosition, SeekOrigin.Begin);
 
             return buffer;
         }
