@@ -1,9 +1,13 @@
 using DAL.Workflow.Entities;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Data.Sqlite;
+using Models.Workflow;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -57,6 +61,26 @@ namespace Workflow.Tests
             var noHeaders = await Settings(_factory.CreateClient());
             Assert.Contains(noHeaders, s => (int)s["userId"] == 5001);
             Assert.DoesNotContain(noHeaders, s => (int)s["userId"] == 5002);
+        }
+
+        [Fact]
+        public async Task ConcurrentRequestsOfTwoBranchesEachAuditIntoTheirOwnLog()
+        {
+            var clients = new[] { 1, 2 }.Select(branch =>
+            {
+                var client = _factory.CreateTenantClient(dbName: "Workflow_Branch" + branch, branchId: branch);
+                client.DefaultRequestHeaders.Add("IsAuditingDataEnabled", "true");
+                client.DefaultRequestHeaders.Add("MenuCode", (9300 + branch).ToString());
+                return client;
+            }).ToArray();
+
+            var saves = Enumerable.Range(1, 40).Select(i => clients[i % 2].PostAsync("/api/UserType",
+                new StringContent(JsonConvert.SerializeObject(new UserTypeDto { UserTypeCode = 9400 + i, Name = "Concurrent " + i, ArabicName = "متزامن" }), Encoding.UTF8, "application/json")));
+            Assert.All(await Task.WhenAll(saves), saved => Assert.True(saved.IsSuccessStatusCode));
+
+            foreach (var branch in new[] { 1, 2 })
+                Assert.Equal((20L, 0L), ((long)_factory.QueryLog($"SELECT COUNT(*) FROM AuditData WHERE MenuCode = {9300 + branch}", "WorkflowLog_Branch" + branch),
+                    (long)_factory.QueryLog($"SELECT COUNT(*) FROM AuditData WHERE MenuCode = {9303 - branch}", "WorkflowLog_Branch" + branch)));
         }
 
         private void Seed(string dbName, int userId, string trackName, string trackNameEn)

@@ -101,11 +101,12 @@ namespace Workflow.Tests
         }
 
         /// <summary>
-        /// The first value of a query on branch 1's log database (audit rows).
+        /// The first value of a query on a branch's log database (audit rows), branch 1's unless
+        /// named.
         /// </summary>
-        public object QueryLog(string sql)
+        public object QueryLog(string sql, string logDbName = "WorkflowLog_Branch1")
         {
-            using var connection = new SqliteConnection($"Data Source={Path.Combine(DataPath, "WorkflowLog_Branch1.db")}");
+            using var connection = new SqliteConnection($"Data Source={Path.Combine(DataPath, logDbName + ".db")}");
             connection.Open();
             using var command = connection.CreateCommand();
             command.CommandText = sql;

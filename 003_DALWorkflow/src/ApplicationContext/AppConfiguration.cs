@@ -5,8 +5,9 @@ using System;
 namespace DAL.Workflow.ApplicationContext
 {
     /// <summary>
-    /// Static counterpart of AppConfigService. It reads process-wide ConnectionManager state rather
-    /// than a per-request tenant, so every path follows whichever branch was last set there.
+    /// Static counterpart of AppConfigService. It reads ConnectionManager state rather than the
+    /// request's TenantContext, so every path follows the branch that its request or job run set
+    /// there.
     /// </summary>
     public class AppConfiguration
     {

@@ -5,36 +5,67 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
 using DAL.Workflow.Repositories;
 
 namespace DAL.Workflow.ApplicationContext
 {
     /// <summary>
-    /// All members are static, so every caller in the process shares one branch, client and set of
-    /// connection strings. Setting them for one branch changes them for all.
+    /// All members are static, but each request and job run reads back the values it set itself,
+    /// so concurrent requests of other branches don't change them. A value that a run has not set
+    /// is the last one set in the process.
     /// </summary>
     public class ConnectionManager
     {
-        public static string dbServer;
-        public static string dbClientServer;
-        public static string dbName;
-        public static string logDbName;
-        public static string PayrollServerName;
-        public static string PayrollDataBaseName;
-        public static string BranchConnectionString { get; set; }
-        public static string BranchLogConnectionString { get; set; }
-        public static string PayrollConnectionString { get; set; }
-        public static string ErpClientConnectionString { get; set; }
+        private class RunValue<T>
+        {
+            private readonly AsyncLocal<StrongBox<T>> _run = new AsyncLocal<StrongBox<T>>();
+            private T _last;
+            public T Value
+            {
+                get { return _run.Value != null ? _run.Value.Value : _last; }
+                set { _run.Value = new StrongBox<T>(value); _last = value; }
+            }
+        }
+        private static readonly RunValue<string> _dbServer = new RunValue<string>();
+        public static string dbServer { get => _dbServer.Value; set => _dbServer.Value = value; }
+        private static readonly RunValue<string> _dbClientServer = new RunValue<string>();
+        public static string dbClientServer { get => _dbClientServer.Value; set => _dbClientServer.Value = value; }
+        private static readonly RunValue<string> _dbName = new RunValue<string>();
+        public static string dbName { get => _dbName.Value; set => _dbName.Value = value; }
+        private static readonly RunValue<string> _logDbName = new RunValue<string>();
+        public static string logDbName { get => _logDbName.Value; set => _logDbName.Value = value; }
+        private static readonly RunValue<string> _PayrollServerName = new RunValue<string>();
+        public static string PayrollServerName { get => _PayrollServerName.Value; set => _PayrollServerName.Value = value; }
+        private static readonly RunValue<string> _PayrollDataBaseName = new RunValue<string>();
+        public static string PayrollDataBaseName { get => _PayrollDataBaseName.Value; set => _PayrollDataBaseName.Value = value; }
+        private static readonly RunValue<string> _BranchConnectionString = new RunValue<string>();
+        public static string BranchConnectionString { get => _BranchConnectionString.Value; set => _BranchConnectionString.Value = value; }
+        private static readonly RunValue<string> _BranchLogConnectionString = new RunValue<string>();
+        public static string BranchLogConnectionString { get => _BranchLogConnectionString.Value; set => _BranchLogConnectionString.Value = value; }
+        private static readonly RunValue<string> _PayrollConnectionString = new RunValue<string>();
+        public static string PayrollConnectionString { get => _PayrollConnectionString.Value; set => _PayrollConnectionString.Value = value; }
+        private static readonly RunValue<string> _ErpClientConnectionString = new RunValue<string>();
+        public static string ErpClientConnectionString { get => _ErpClientConnectionString.Value; set => _ErpClientConnectionString.Value = value; }
 
-        public static bool HasWhatsAppService { get; set; }
+        private static readonly RunValue<bool> _HasWhatsAppService = new RunValue<bool>();
+        public static bool HasWhatsAppService { get => _HasWhatsAppService.Value; set => _HasWhatsAppService.Value = value; }
 
-        public static BranchModel Branch { get; set; }
-        public static ClientModel Client { get; set; }
-        public static int ClientCode { get; set; }
-        public static int ActionBy { get; set; }
-        public static int BranchId { get; set; }
-        public static List<BranchModel> BranchLst { get; set; }
-        public static string CountryCode { get; set; }
+        private static readonly RunValue<BranchModel> _Branch = new RunValue<BranchModel>();
+        public static BranchModel Branch { get => _Branch.Value; set => _Branch.Value = value; }
+        private static readonly RunValue<ClientModel> _Client = new RunValue<ClientModel>();
+        public static ClientModel Client { get => _Client.Value; set => _Client.Value = value; }
+        private static readonly RunValue<int> _ClientCode = new RunValue<int>();
+        public static int ClientCode { get => _ClientCode.Value; set => _ClientCode.Value = value; }
+        private static readonly RunValue<int> _ActionBy = new RunValue<int>();
+        public static int ActionBy { get => _ActionBy.Value; set => _ActionBy.Value = value; }
+        private static readonly RunValue<int> _BranchId = new RunValue<int>();
+        public static int BranchId { get => _BranchId.Value; set => _BranchId.Value = value; }
+        private static readonly RunValue<List<BranchModel>> _BranchLst = new RunValue<List<BranchModel>>();
+        public static List<BranchModel> BranchLst { get => _BranchLst.Value; set => _BranchLst.Value = value; }
+        private static readonly RunValue<string> _CountryCode = new RunValue<string>();
+        public static string CountryCode { get => _CountryCode.Value; set => _CountryCode.Value = value; }
         private static string dbClientName { get { return "DALTATO.ERP_Client"; } }
         public static void SetAppConnectionString()
         {
