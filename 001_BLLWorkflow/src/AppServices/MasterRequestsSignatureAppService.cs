@@ -972,9 +972,7 @@ namespace BLL.Workflow.AppServices
             //Update Transfer Request
             if (dto.RequestTypeCode == (int)RequestType.HrTransferRequest)
             {
-                // Only an empty string skips the update. A null cost center passes and is written
-                // as null.
-                if (dto.UpdateRequestExtraProperty != null && dto.UpdateRequestExtraProperty.TransferRequestCostCenter != "")
+                if (dto.UpdateRequestExtraProperty != null && !string.IsNullOrEmpty(dto.UpdateRequestExtraProperty.TransferRequestCostCenter))
                 {
                     var entity = _unitOfWork.TransferRequestFromDepartmentRepo.GetById(dto.MasterRequestCode);
                     entity.TransferRequestNavigations.CostCenter = dto.UpdateRequestExtraProperty?.TransferRequestCostCenter;

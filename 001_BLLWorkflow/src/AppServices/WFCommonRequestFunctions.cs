@@ -697,6 +697,9 @@ namespace BLL.Workflow.AppServices
                         userId = DapperDataLayer.Query<int?>(connection, queryUser, null).FirstOrDefault();
                     }
 
+                    if (!userId.HasValue)
+                        return null;
+
                     return MapFromSecurityUser(_unitOfWork.EmployeeRepo.GetEmployeeTargetByUser(userId, connection));
                 }
             }

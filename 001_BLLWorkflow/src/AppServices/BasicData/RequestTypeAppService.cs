@@ -346,7 +346,6 @@ namespace BLL.Workflow.AppServices.BasicData
         public int SaveWFSendEmailSetup(WFSendEmailSetupDto sendEmailSetupModel)
         {
             _unitOfWork.LogData = LogData;
-            var entity = _mapper.Map<WFSendEmailSetupDto, WFSendEmailSetup>(sendEmailSetupModel);
 
 
             if (sendEmailSetupModel.AutoApprovalRequest)
@@ -355,6 +354,7 @@ namespace BLL.Workflow.AppServices.BasicData
                 sendEmailSetupModel.FLevelFromHourCount = 0.0;
                 sendEmailSetupModel.FLevelToHourCount = 0.0;
             }
+            var entity = _mapper.Map<WFSendEmailSetupDto, WFSendEmailSetup>(sendEmailSetupModel);
 
             if (sendEmailSetupModel.SendEmailSetupCode == 0)
             {
